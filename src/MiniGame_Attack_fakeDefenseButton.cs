@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// The outcomes are reversed: tapping counts as a dodge and letting it run out hurts the player.
+/// </summary>
+public class MiniGame_Attack_fakeDefenseButton : MiniGame_Attack_defenseButton
+{
+	public override void AttackPlayer()
+	{
+		if(this.coreScript != null)
+		{
+			this.coreScript.missPlayer(this.enemyID);
+			this.coreScript.IncreaseCriticalBar(this.coreScript.player.playerStats.specialAttack_Chance);
+		}
+		this.DestroyThisButton();
+	}
+	
+	public override void MissPlayer()
+	{
+		if(this.coreScript != null)
+		{
+			this.coreScript.hitPlayer(this.enemyID, 0f);
+			
+			GameObject newObject = Instantiate(this.bloodPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+			Transform myButtonTransform = newObject.transform;
+			myButtonTransform.SetParent(this.coreScript.myGameObject.transform);
+			myButtonTransform.SetAsFirstSibling();
+
+			RectTransform _tButtonTransform = newObject.GetComponent<RectTransform>();
+			_tButtonTransform.anchoredPosition = new Vector2(this.position.x, this.position.y);
+			_tButtonTransform.localScale = new Vector3(1, 1, 1);
+		}
+		this.DestroyThisButton();
+	}
+}
