@@ -66,7 +66,7 @@ public class ActiveObject_npc : ActiveObject
 
 	public override void UseAttack(bool useAssassinationAnyway = false)
 	{
-		base.player.SendSearchMessage(base.player.translator.searchWords[63], Vector3.zero);
+		player.SendSearchMessage(player.translator.searchWords[63], Vector3.zero);
 	}
 
 	/// <summary>
@@ -131,7 +131,7 @@ public class ActiveObject_npc : ActiveObject
 	public virtual void ShowWrongMessage() //virtul do npc finish
 	{
 		alreadyTalk = true;
-		base.player.SendSearchMessage(wrongAnswer[Random.Range(0, wrongAnswer.Length)], myTransform.position + new Vector3(0, 1.25f, 0));
+		player.SendSearchMessage(wrongAnswer[Random.Range(0, wrongAnswer.Length)], myTransform.position + new Vector3(0, 1.25f, 0));
 	}
 
 	/// <summary>

@@ -90,6 +90,6 @@ public class ActiveObject_npcFinish_Level4 : ActiveObject_npc
 			}
 		}
 		
-		base.player.SendSearchMessage(wrongAnswer[UnityEngine.Random.Range(0, wrongAnswer.Length)], myTransform.position + new Vector3(0, 1.25f, 0));
+		player.SendSearchMessage(wrongAnswer[UnityEngine.Random.Range(0, wrongAnswer.Length)], myTransform.position + new Vector3(0, 1.25f, 0));
 	}
 }

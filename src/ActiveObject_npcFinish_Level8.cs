@@ -20,6 +20,6 @@ public class ActiveObject_npcFinish_Level8 : ActiveObject_npc
 	/// </summary>
 	public override void ShowWrongMessage()
 	{
-		base.player.SendSearchMessage(wrongAnswer[UnityEngine.Random.Range(0, wrongAnswer.Length)], myTransform.position + new Vector3(0, 1.25f, 0));
+		player.SendSearchMessage(wrongAnswer[UnityEngine.Random.Range(0, wrongAnswer.Length)], myTransform.position + new Vector3(0, 1.25f, 0));
 	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Linq.Expressions;
-using System.Runtime.Remoting.Messaging;
 
 /// <summary>
 /// Usable object that also completes a level objective; a negative targetObjectiveID skips that.

@@ -391,7 +391,7 @@ public class MainMenu : MonoBehaviour {
 			windowMain.SetActive(true);	
 		}
 		MasterAudio.StartPlaylist("menuMusic");
-		StartCoroutine(playerAchievements.signIn());
+		StartCoroutine(playerAchievements.signIn(-1));
 	}
 	
 	

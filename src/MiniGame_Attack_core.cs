@@ -326,7 +326,7 @@ using DarkTonic.MasterAudio;
         // shows the stamina message and counts as a miss.
         if (!useStamina || player.playerStats.changeStamina(neededStaminaPoints))
         {
-            player.StartCoroutine(activeObject_enemy[enemyID].UseAttackEffect());
+            player.StartCoroutine(activeObject_enemy[enemyID].UseAttackEffect(0.22f));
 
             player.playerActions.playerTransform.LookAt(activeObject_enemy[enemyID].enemyTransform.position, Vector3.up);
 
@@ -638,7 +638,7 @@ using DarkTonic.MasterAudio;
                         }
                         else
                         {
-                            player.StartCoroutine(activeObject_enemy[enemyID].UseAttackEffect());
+                            player.StartCoroutine(activeObject_enemy[enemyID].UseAttackEffect(0.22f));
 
                             if (activeObject_enemy[enemyID].enemyStats.hitMe(hitPowerPart))
                             {

@@ -88,7 +88,7 @@ public class PlayerAds {
 		
 		// The menu opened next reads this field to know which reward the film stands in for.
 		lastDrataVelType = type;
-		player.playerMenu.OpenDrataVelReklama();
+		player.playerMenu.OpenAleHistoriaReklama();
 	}
 
 //*********************************************** SkipLevel ***********************************************

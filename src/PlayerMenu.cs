@@ -865,7 +865,7 @@ public class PlayerMenu : MonoBehaviour {
 	}
 	public void CloseAleHistoriaReklama() {
 		// The reward follows the last ad type. Any other type does nothing here.
-		switch(player.playerAds.lastAleHistoriaType) {
+		switch(player.playerAds.lastDrataVelType) {
 			case Type_adverisement.LEVEL_BONUS: {
 				player.levelManager.AddBonusToLevel();
 				break;

@@ -1,0 +1,23 @@
+// Stand-in for UnityEngine.Ray: an origin and a normalized direction.
+using System.Globalization;
+
+namespace UnityEngine {
+	public struct Ray {
+		Vector3 o;
+		Vector3 d;
+
+		public Ray(Vector3 origin, Vector3 direction) {
+			o = origin;
+			d = direction.normalized;
+		}
+
+		public Vector3 origin { get { return o; } set { o = value; } }
+		public Vector3 direction { get { return d; } set { d = value.normalized; } }
+
+		public Vector3 GetPoint(float distance) { return o + d * distance; }
+
+		public override string ToString() {
+			return string.Format(CultureInfo.InvariantCulture, "Origin: {0}, Dir: {1}", o, d);
+		}
+	}
+}
