@@ -17,6 +17,6 @@ public class EnemyWaypoint : MonoBehaviour {
     /// </summary>
     void Awake() {
         myPosition = gameObject.transform.position;
-        my2DPosition.Set(myPosition.x, myPosition.y);
+        my2DPosition.Set(myPosition.x, myPosition.z);
     }
 }

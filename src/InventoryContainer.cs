@@ -64,6 +64,7 @@ public class InventoryContainer : MonoBehaviour {
 						equipmentTemp.SetParent(equipmentSlots[i]);
 						equipmentTemp.localPosition = new Vector3(0,0,0);
 						equipmentTemp.localScale = new Vector3(1,1,1);
+						equipmentSprites[i] = equipmentTemp.gameObject;
 						
 						levelManager.player.playerEquipment.currentEquipment[i].Translate();
 						equipmentTexts[i].text = levelManager.player.playerEquipment.currentEquipment[i].myDescription;

@@ -179,6 +179,7 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 		// The pan rects depend on the platform rotation, so they are calculated here before the
 		// first touch.
 		ChangeRotation_Instant ();									//Aby nie rotowalo w czasie generowania, jakie odwazniki i jak musza sie ustawic
+		TranslateInterface ();
 		helpContainer.SetActive (false);							//Schowanie pomocy. Moze sie wylaczyc po pierwszej wizycie, albo moazna go specjalnie wywolac
 
 		// The help screen opens automatically only on the first visit for this HELP_LAYER_ID. The
@@ -190,7 +191,7 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 	}
 
 	protected void TranslateInterface (){					//Ustawienie tlumaczenia interface
-		prefixInfos = player.translator.Get_MiniGameTraslate_Drawing ();
+		prefixInfos = player.translator.Get_MiniGameTraslate_Odwazniki ();
 		helpText.text = prefixInfos [0];
 	}
 

@@ -26,4 +26,31 @@ public class MenuTests : GameTest {
 		Engine.Step();
 		Assert.Equal("Wczytywanie", TextOf("LoadingText"));
 	}
+
+	// Boot to the menu and past the logo.
+	MainMenu OpenMenu() {
+		Boot();
+		Run(4f);
+		return Object.FindObjectOfType<MainMenu>();
+	}
+
+	[Fact]
+	public void J02_MenuOpens() {
+		Boot();
+		Run(1.2f);
+		MainMenu menu = Object.FindObjectOfType<MainMenu>();
+		Assert.True(menu.windowLogo.activeSelf);
+		Assert.False(menu.windowMain.activeSelf);
+		Run(2.5f);
+		Assert.False(menu.windowLogo.activeSelf);
+		Assert.True(menu.windowMain.activeSelf);
+		Assert.Equal("Start", menu.startText.text);
+		Assert.Equal("menuMusic", DarkTonic.MasterAudio.MasterAudio.CurrentPlaylistName);
+		Run(3.5f);
+		Assert.True(Social.localUser.authenticated);
+		Assert.False(menu.continueObject.activeSelf);
+		Assert.False(menu.resetButton.activeSelf);
+		Assert.False(menu.mainCharacterElements[0].elements[0].activeSelf);
+		NoScriptErrors();
+	}
 }

@@ -89,7 +89,6 @@ namespace UnityEngine {
 		public AnimationClip clip;
 		public bool playAutomatically = true;
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		int lastFrame = -2;
 
 		public void AddClip(AnimationClip c, string newName) {
 			c.name = newName;
@@ -124,10 +123,13 @@ namespace UnityEngine {
 			s.time = 0f;
 		}
 
+		// As playAutomatically does, the default clip plays from its start each time the object is shown; hiding rewinds.
+		protected internal override void EngineEnabled(bool on) {
+			Stop();
+			if (on && playAutomatically && clip != null) Play();
+		}
+
 		protected internal override void EngineUpdate() {
-			// Played again each time the object becomes active, as playAutomatically does.
-			if (lastFrame != Time.frameCount - 1 && playAutomatically && clip != null && !isPlaying) Play();
-			lastFrame = Time.frameCount;
 			foreach (AnimationState s in new List<AnimationState>(states.Values)) s.Advance(Time.deltaTime * s.speed, gameObject);
 		}
 
@@ -135,7 +137,6 @@ namespace UnityEngine {
 			Dictionary<string, AnimationState> copy = new Dictionary<string, AnimationState>();
 			foreach (KeyValuePair<string, AnimationState> kv in states) copy[kv.Key] = new AnimationState(kv.Key, kv.Value.clip) { speed = kv.Value.speed };
 			states = copy;
-			lastFrame = -2;
 		}
 	}
 

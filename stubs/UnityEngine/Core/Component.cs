@@ -30,6 +30,8 @@ namespace UnityEngine {
 		protected internal virtual void EngineUpdate() { }
 		protected internal virtual void EngineFixedUpdate() { }
 		protected internal virtual void EngineCloned() { }
+		// Called as a Behaviour is enabled (shown) or disabled (hidden).
+		protected internal virtual void EngineEnabled(bool on) { }
 
 		internal bool Running { get { return !destroyed && owner != null && owner.activeInHierarchy && (!(this is Behaviour b) || b.enabled); } }
 	}

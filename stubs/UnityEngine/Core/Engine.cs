@@ -161,12 +161,12 @@ namespace UnityEngine {
 
 		static void Enable(Component c) {
 			c.enabledOnce = true;
+			c.EngineEnabled(true);
 			if (c is MonoBehaviour) Messages.Call(c, "OnEnable", null, false);
 		}
 		static void Disable(Component c) {
-			if (c is MonoBehaviour mb) {
-				Messages.Call(c, "OnDisable", null, false);
-			}
+			c.EngineEnabled(false);
+			if (c is MonoBehaviour) Messages.Call(c, "OnDisable", null, false);
 		}
 
 		internal static void ActivationChanged(GameObject go, bool now) {

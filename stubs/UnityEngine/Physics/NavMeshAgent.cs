@@ -9,7 +9,6 @@ namespace UnityEngine {
 	public class NavMeshAgent : Behaviour {
 		Vector3 target;
 		bool hasPath;
-		int lastTick = -1;	// frame of the last update or SetDestination, to notice a switch-off
 
 		public float speed { get; set; } = 3.5f;
 		public Vector3 velocity { get; private set; }
@@ -22,7 +21,6 @@ namespace UnityEngine {
 			if (!isActiveAndEnabled) return false;
 			target = point;
 			hasPath = true;
-			lastTick = Time.frameCount;
 			return true;
 		}
 
@@ -38,10 +36,12 @@ namespace UnityEngine {
 			velocity = Vector3.zero;
 		}
 
+		// An agent switched off (disabled or hidden) comes back without a path, as Unity's.
+		protected internal override void EngineEnabled(bool on) {
+			if (!on) Stop();
+		}
+
 		protected internal override void EngineUpdate() {
-			// An agent that was off (disabled or inactive) for a frame comes back without a path, as Unity.
-			if (lastTick >= 0 && lastTick < Time.frameCount - 1) Stop();
-			lastTick = Time.frameCount;
 			if (!hasPath) return;
 			Vector3 pos = transform.position, to = target - pos;
 			float dist = to.magnitude, step = speed * Time.deltaTime;

@@ -21,10 +21,15 @@ namespace UnityEngine.UI {
 
 	public class InputField : Behaviour {
 		string content = "";
+		// The Text that shows what is typed, as Unity's InputField keeps it in step.
+		public Text textComponent;
 
 		public string text {
 			get { return content; }
-			set { content = value ?? ""; }
+			set {
+				content = value ?? "";
+				if (textComponent != null) textComponent.text = content;
+			}
 		}
 	}
 
