@@ -65,11 +65,7 @@ public static partial class Scenes {
 		effects.player = player;
 		foreach (string f in new[] { "attack", "attackSpecial", "throwObject", "dead" }) typeof(PlayerEffects).GetField(f).SetValue(effects, Engine.NewPrefab(f));
 
-		// fight prefabs: built with the combat jobs
-		player.playerAttack.attackGame = Engine.NewPrefab("attackGame");
-		player.playerAttack.assasinationGame = Engine.NewPrefab("assasinationGame");
-		player.playerStats.specialSkillPrefabs = new[] { Engine.NewPrefab("enrageButton"), Engine.NewPrefab("terrorButton") };
-		player.playerStats.specialSkillCounters = new[] { Engine.NewPrefab("enrageCounter"), Engine.NewPrefab("terrorCounter") };
+		BuildFightPrefabs(player);
 
 		player.playerAds.player = player;
 		player.playerAds.bonusLevelSprites = new[] { new Sprite(), new Sprite(), new Sprite() };	// LevelManager's bonus types 0..2
@@ -78,6 +74,9 @@ public static partial class Scenes {
 		BuildPlayerMenu(player, root);
 		return player;
 	}
+
+	// The fight prefabs (host/FightScene.cs).
+	static partial void BuildFightPrefabs(Player player);
 
 	// A thrown prefab: a small collider on a moving body (the throw sets its velocity), under gravity when the throw is ballistic.
 	static GameObject Throwable(string name, bool ballistic) {
