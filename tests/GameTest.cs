@@ -13,6 +13,9 @@ public abstract class GameTest : IDisposable {
 
 	protected GameTest() {
 		Debug.sink = s => { };
+		// The game picks its language from the system's at launch; tests start in English whatever the machine's LANG.
+		Environment.SetEnvironmentVariable("LC_ALL", null);
+		Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
 	}
 
 	public void Dispose() {
@@ -26,6 +29,20 @@ public abstract class GameTest : IDisposable {
 	protected void Boot() { Scenes.Start(dataDir); }
 
 	protected static void Run(float seconds) { Engine.Run(seconds); }
+
+	// Launch, the menu, then the level through the menu's own start and the loading scene. Chapter 2 is
+	// bought first, as a purchase does: only the test's own call gives the store a balance.
+	protected Player StartLevel(int levelID, bool buyChapter2 = true) {
+		Boot();
+		Run(4f);
+		if (buyChapter2 && levelID >= LevelManager.CHAPTER1_LEVEL_MIN) Soomla.Store.StoreInventory.GiveItem("chapter_1", 1);
+		MainMenu menu = UnityEngine.Object.FindObjectOfType<MainMenu>();
+		Player player = menu.player;
+		menu.levelToLoad = levelID;
+		menu.StartLevel();
+		Run(3f);
+		return player;
+	}
 
 	protected static string TextOf(string objectName) {
 		Text t = UnityEngine.Object.FindObjectsOfType<Text>().FirstOrDefault(x => x.name == objectName);

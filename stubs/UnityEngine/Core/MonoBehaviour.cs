@@ -73,7 +73,7 @@ namespace UnityEngine {
 				c.done = true;
 				return c;
 			}
-			if (c.Step()) coroutines.Add(c);
+			if (SafeStep(c)) coroutines.Add(c);
 			return c;
 		}
 		public Coroutine StartCoroutine(string methodName) {
@@ -99,7 +99,17 @@ namespace UnityEngine {
 		internal void StepCoroutines() {
 			foreach (Coroutine c in coroutines.ToArray()) {
 				if (destroyed || !gameObject.activeInHierarchy) break;
-				if (!c.Step()) coroutines.Remove(c);
+				if (!SafeStep(c)) coroutines.Remove(c);
+			}
+		}
+		// As in Unity, an exception ends only its own coroutine and is logged.
+		static bool SafeStep(Coroutine c) {
+			try {
+				return c.Step();
+			} catch (Exception e) {
+				c.done = true;
+				Engine.ReportError(e);
+				return false;
 			}
 		}
 		internal void StepInvokes() {

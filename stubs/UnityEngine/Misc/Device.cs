@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Handheld movie player and the Android Java bridge: no device, calls are logged and recorded.
+// Stand-in for UnityEngine's Handheld movie player and the Android Java bridge: no device, calls are logged and recorded; java.io.File.exists reads the real file.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -32,9 +32,11 @@ namespace UnityEngine {
 		public static readonly List<JavaCall> calls = new List<JavaCall>();
 
 		public readonly string className;
+		readonly object[] initArgs = new object[0];
 
 		public AndroidJavaObject(string className, params object[] args) {
 			this.className = className;
+			initArgs = args ?? new object[0];
 			Record("<init>", args);
 		}
 		// A class handle or a returned proxy: nothing is constructed on the Java side.
@@ -52,9 +54,12 @@ namespace UnityEngine {
 			calls.Add(new JavaCall(className, member, args ?? new object[0]));
 		}
 
-		// No device answers: a Java object result is a new proxy named after where it came from, anything else is default.
+		// No device answers: a Java object result is a new proxy named after where it came from, anything else is default;
+		// only java.io.File's exists() looks at the real file its path names.
 		T Result<T>(string member, object[] args) {
 			Record(member, args);
+			if (className == "java.io.File" && member == "exists" && typeof(T) == typeof(bool))
+				return (T)(object)(initArgs.Length > 0 && initArgs[0] is string path && System.IO.File.Exists(path));
 			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(false, className + "." + member);
 			return default(T);
 		}
