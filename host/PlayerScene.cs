@@ -28,6 +28,15 @@ public static partial class Scenes {
 		player.weapons = Build.Objs("weapon", hero.transform, 1);
 		player.playerEquipment.equipmentElements = new[] { new PlayerEquipment_Element { elements = Build.Objs("armor", hero.transform, 1) } };
 		Resources.Register("Equipment/eq_1", UiPrefab("eq_1"));	// Cofigure loads the saved armour's icon
+		// The shadow strike skill (SkillFunctions_assassinations_4) loads these: the shadow walks on its own agent and wakes its body; the effect's particles play where it starts and ends.
+		GameObject shadow = Engine.NewPrefab("ShadowPlayer");
+		shadow.AddComponent<NavMeshAgent>();
+		shadow.AddComponent<Rigidbody>();
+		shadow.AddComponent<ShadowPlayer>();
+		Resources.Register("Effects/ShadowPlayer", shadow);
+		GameObject shadowEffect = Engine.NewPrefab("ShadowEffect");
+		shadowEffect.AddComponent<ParticleSystem>();
+		Resources.Register("Effects/ShadowEffect", shadowEffect);
 
 		PlayerActions actions = player.playerActions;
 		actions.player = player;

@@ -332,7 +332,7 @@ public class LevelManager : MonoBehaviour {
 	protected IEnumerator StartShowAddBonusInfo()
 	{
 		yield return null;
-		ShowAddBonusInfo();
+		if(!player.levelIsLoading) ShowAddBonusInfo();
 	}
 
 	public void ShowAddBonusInfo()

@@ -125,8 +125,8 @@ namespace UnityEngine {
 
 		// As playAutomatically does, the default clip plays from its start each time the object is shown; hiding rewinds.
 		protected internal override void EngineEnabled(bool on) {
-			Stop();
-			if (on && playAutomatically && clip != null) Play();
+			if (!on) Stop();
+			else if (playAutomatically && clip != null && !isPlaying) Play();
 		}
 
 		protected internal override void EngineUpdate() {
@@ -146,9 +146,15 @@ namespace UnityEngine {
 		Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
 		AnimationState current;
+		string defaultState;
 
-		// The host's and tests' state machine: the clip each state plays.
-		public void AddState(string state, AnimationClip c) { clips[state] = c; }
+		// The host's and tests' state machine: the clip each state plays; the first state added is the default one.
+		public void AddState(string state, AnimationClip c) {
+			clips[state] = c;
+			if (defaultState != null) return;
+			defaultState = state;
+			if (awoken && isActiveAndEnabled) Play(state);
+		}
 		public string currentState { get { return current != null && current.playing ? current.name : null; } }
 
 		public void Play(string state) {
@@ -171,6 +177,12 @@ namespace UnityEngine {
 
 		protected internal override void EngineUpdate() {
 			current?.Advance(Time.deltaTime * speed, gameObject);
+		}
+
+		// As Unity's: enabling or showing the Animator enters its default state from the start; disabling or hiding stops it.
+		protected internal override void EngineEnabled(bool on) {
+			current = null;
+			if (on && defaultState != null) Play(defaultState);
 		}
 
 		protected internal override void EngineCloned() {

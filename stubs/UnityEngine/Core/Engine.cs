@@ -248,6 +248,8 @@ namespace UnityEngine {
 
 		// One frame of the player loop.
 		public static void Step() {
+			// What a scene load or a test destroyed between frames is gone before anything starts, as at the end of Unity's load frame.
+			DestroyDue();
 			Time.Advance(frameStep);
 			foreach (Component c in Snapshot()) {
 				if (c.started || !c.Running || !c.awoken || !(c is MonoBehaviour)) continue;
@@ -280,13 +282,17 @@ namespace UnityEngine {
 		}
 
 		static void EndOfFrame() {
+			DestroyDue();
+			if (pendingLevel >= 0) LoadLevelNow(pendingLevel);
+			InputEndFrame();
+		}
+
+		static void DestroyDue() {
 			foreach (KeyValuePair<Object, float> d in doomed.ToArray()) {
 				if (d.Value > Time.time) continue;
 				doomed.Remove(d);
 				DestroyNow(d.Key);
 			}
-			if (pendingLevel >= 0) LoadLevelNow(pendingLevel);
-			InputEndFrame();
 		}
 
 		static List<Component> Snapshot() {

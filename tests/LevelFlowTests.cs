@@ -1,0 +1,329 @@
+// Level flow jobs (J10-J15): loading, level start, pause menu, save and load, death, level done.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class LevelFlowTests : GameTest {
+	const int LEVEL1_SCENE = 3;
+
+	static LevelManager Level() { return UnityEngine.Object.FindObjectOfType<LevelManager>(); }
+
+	// The player's own path from one level to another: the loading layer, scene 1, the level.
+	static void Load(Player player, int levelID) {
+		player.StartCoroutine(player.LoadLevel(levelID));
+		Run(3f);
+	}
+
+	[Fact]
+	public void J10_Loading() {
+		Player player = StartLevel(1);
+		player.StartCoroutine(player.LoadLevel(2));
+		Run(0.1f);
+		LoadingLayer layer = UnityEngine.Object.FindObjectOfType<LoadingLayer>();
+		Assert.Equal("Loading...", layer.loadingText.text);
+		// The first load showed tip 0; this one shows the next.
+		const string tip = "You can find coins and knives by searching bodies of defeated enemies";
+		Assert.Equal(tip, layer.tipText.text);
+		Run(1f);
+		Assert.Equal(Scenes.LOADING, Application.loadedLevel);
+		Assert.Equal(4, PlayerPrefs.GetInt("SA_LastLoadingLevel"));
+		Assert.Equal("Loading...", TextOf("LoadingText"));
+		Assert.Equal(tip, TextOf("TipText"));
+		Run(0.5f);
+		Assert.Equal(4, Application.loadedLevel);
+		Assert.Equal(2, Level().levelID);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J11_LevelStart() {
+		Player player = StartLevel(1);
+		player.transform.position = new Vector3(5f, 0f, 5f);
+		player.playerStats.MakeDamage(20f);
+		Soomla.Store.StoreInventory.GiveItem("chapter_1", 1);
+		Load(player, 6);
+		LevelManager level = Level();
+		Assert.Equal(8, Application.loadedLevel);
+		Assert.Same(level, player.levelManager);
+		Assert.Equal(GameObject.FindGameObjectWithTag("PlayerSpawnPoint").transform.position, player.transform.position);
+		Assert.Equal(player.playerStats.health_Max, player.playerStats.health_Current);
+		// Objectives and inventory are built into the journal and inventory windows and translated.
+		Assert.Same(player.playerMenu._tQuest_Container, level.objectives.transform.parent);
+		Assert.Equal("Find your way out of the cellar", level.objectives.objectives[0].objectiveText.text);
+		Assert.Same(player.playerMenu._tInventory_Container, level.inventory.transform.parent);
+		Assert.True(PlayerPrefsElite.VerifyInt("SA_levelLastExp_6") && PlayerPrefsElite.VerifyInt("SA_levelLastAdExp_6"));
+		// Above level 1 the bonus is offered first, the game paused; the first quest follows once it is declined.
+		Assert.True(player.playerMenu.windowQuestionImage.activeSelf);
+		Assert.Equal("Bonus", player.playerMenu.questionImageTitle.text);
+		Assert.Equal(0f, Time.timeScale);
+		player.playerMenu.useQuestionImage_BACK();
+		Assert.Equal(1f, Time.timeScale);
+		Run(1.1f);
+		Assert.Equal("Find your way out of the cellar", player.playerInterface.messageText.text);
+		Assert.True(player.playerInterface.messageText_GO.activeSelf);
+		NoScriptErrors();
+	}
+
+	// A chapter-2 level goes back to the menu unless the purchase is verified.
+	[Fact]
+	public void J11_ChapterTwoNeedsVerifiedPurchase() {
+		StartLevel(4, buyChapter2: false);
+		Run(3f);
+		Assert.Equal(Scenes.MENU, Application.loadedLevel);
+		MainMenu menu = UnityEngine.Object.FindObjectOfType<MainMenu>();
+		// A bought flag written behind PlayerPrefsElite's back does not open it either.
+		PlayerPrefs.SetInt("SA_boughtPacks_1", 1);
+		menu.levelToLoad = 4;
+		menu.StartLevel();
+		Run(4f);
+		Assert.Equal(Scenes.MENU, Application.loadedLevel);
+	}
+
+	// A level's best experience changed behind PlayerPrefsElite's back: the anti-cheat counts a try and goes to the menu.
+	[Fact]
+	public void J11_TamperedLevelExperienceSendsToMenu() {
+		Player player = StartLevel(1);
+		PlayerPrefs.SetInt("SA_levelLastExp_1", 130);
+		player.RestartLevel();
+		Run(3f);
+		Assert.Equal(Scenes.MENU, Application.loadedLevel);
+		Assert.Equal(1, PlayerPrefs.GetInt("SA_verifyAntyCheat_Try"));
+	}
+
+	[Fact]
+	public void J12_PauseMenu() {
+		Player player = StartLevel(1);
+		PlayerMenu menu = player.playerMenu;
+		player.PauseMenu_Button();
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(menu.windowMain.activeSelf);
+		Assert.Equal("Resume", menu.resumeText.text);
+		Assert.True(menu.skipTutorialButton.activeSelf);
+		player.PauseMenu_Button();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(menu.windowMain.activeSelf);
+
+		// The player's windows pause the game and replace each other.
+		menu.OpenWindow_Character();
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal("Health: 100/100", menu.character_statsHealth_Title.text);
+		menu.OpenWindow_Quest();
+		menu.OpenWindow_Inventory();
+		menu.OpenWindow_Skills();
+		Assert.True(menu.windowSkills.activeSelf);
+		Assert.False(menu.windowCharacter.activeSelf || menu.windowQuest.activeSelf || menu.windowInventory.activeSelf);
+
+		// Back to the pause menu; options: language, gyroscope, volumes kept on Back.
+		player.PauseMenu_Button();
+		player.PauseMenu_Button();
+		menu.StartOptions();
+		menu.SelectLanguage(Translator.LANGUAGE_ID_POLISH);
+		Assert.Equal("Wznów", menu.resumeText.text);
+		menu.ChangeGyroscope(true);
+		Assert.Equal("Wyłączony", menu.gyroscopeValue.text);
+		menu.soundSlider.value = 0.2f;
+		menu.BackFromOptions();
+		Assert.Equal(0.2f, PlayerPrefs.GetFloat("SA_SoundValue"));
+		Assert.True(menu.windowMain.activeSelf);
+
+		// Skip tutorial, then the first quest shows.
+		menu.SkipTutorial();
+		menu.useQuestion_OK();
+		Assert.False(player.isTutorialEnabled);
+		Assert.Equal(1f, Time.timeScale);
+		Run(1.1f);
+		Assert.Equal("Odnajdź skarb ukryty w komnacie bólu", player.playerInterface.messageText.text);
+
+		// Restart the level, then quit.
+		LevelManager level = Level();
+		player.PauseMenu_Button();
+		menu.RestartLevelFromMenu();
+		menu.useQuestion_OK();
+		Run(3f);
+		Assert.NotSame(level, Level());
+		Assert.Equal(LEVEL1_SCENE, Application.loadedLevel);
+		player.PauseMenu_Button();
+		menu.QuitGame();
+		menu.useQuestion_OK();
+		Assert.True(Application.quitting);
+		NoScriptErrors();
+	}
+
+	// Level content a save holds, built as a level scene holds it: a guard (enemy) and a chest (usable), each with its SaveElement.
+	static void LevelContent() {
+		ActiveObject_enemy guard = Build.Add<ActiveObject_enemy>("guard");
+		guard.typeOfObject = Type_activeObject.enemy;
+		Build.Placeholders(guard, guard.transform);
+		guard.gameObject.AddComponent<SaveElement_Enemy>();
+		Build.Add<ActiveObject_usable>("chest").gameObject.AddComponent<SaveElement_Usable>();
+	}
+
+	// Level 1 holds the content on every later build of its scene.
+	static void Level1HoldsContent() {
+		Action<int> host = Engine.sceneBuilder;
+		Engine.sceneBuilder = n => {
+			host(n);
+			if (n == LEVEL1_SCENE) LevelContent();
+		};
+	}
+
+	// A checkpoint trigger where the player stands.
+	static void Checkpoint(Player player) {
+		Engine.Build(() => {
+			BoxCollider box = Build.Add<BoxCollider>("checkpoint");
+			box.isTrigger = true;
+			box.size = Vector3.one * 2f;
+			box.transform.position = player.transform.position;
+			box.gameObject.AddComponent<SaveCheckpoint>();
+		});
+		Run(0.1f);
+	}
+
+	string SaveFile(string name) { return Path.Combine(dataDir, name); }
+
+	[Fact]
+	public void J13_SaveAndLoad() {
+		Player player = StartLevel(1);
+		Engine.Build(LevelContent);
+		Level1HoldsContent();
+		Run(1f);	// a checkpoint saves only after 2 s in the level
+		// The level goes on: the guard walks, the chest is opened, the player walks and is hurt.
+		Vector3 guardAt = new Vector3(4f, 0f, 6f), playerAt = new Vector3(2f, 0f, 3f);
+		GameObject.Find("guard").transform.position = guardAt;
+		GameObject.Find("chest").GetComponent<ActiveObject_usable>().afterSucces(true);
+		player.transform.position = playerAt;
+		player.playerStats.MakeDamage(30f);
+		float health = player.playerStats.health_Current;
+		Checkpoint(player);
+		Assert.True(File.Exists(SaveFile("sa_checkpoint.txt")));
+
+		// Back to the menu (saves), then Continue.
+		player.PauseMenu_Button();
+		player.playerMenu.BackToMainMenu();
+		player.playerMenu.useQuestion_OK();
+		Assert.True(File.Exists(SaveFile("sa_autosave.txt")));
+		Run(4f);
+		MainMenu menu = UnityEngine.Object.FindObjectOfType<MainMenu>();
+		Assert.True(menu.continueObject.activeSelf);
+		menu.ContinueGame();
+		Run(3f);
+		Assert.Equal(LEVEL1_SCENE, Application.loadedLevel);
+		Assert.True(Level().usedSavePoint);
+		Assert.Equal(playerAt, player.transform.position);
+		Assert.Equal(health, player.playerStats.health_Current);
+		Assert.Equal(guardAt, GameObject.Find("guard").transform.position);
+		Assert.False(GameObject.Find("chest").GetComponent<ActiveObject_usable>().isActive);
+		// A loaded save skips level 1's tutorial: the first quest shows.
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Tutorial>());
+		Assert.False(player.isTutorialEnabled);
+		Run(1.1f);
+		Assert.Equal("Find the treasure hidden in the chamber of pain", player.playerInterface.messageText.text);
+		NoScriptErrors();
+	}
+
+	// The autosave timer, and the pause that saves only once 60 s have passed in the level.
+	[Fact]
+	public void J13_AutosaveAt300sPauseSavesOnlyAfter60s() {
+		Player player = StartLevel(1);
+		string autosave = SaveFile("sa_autosave.txt");
+		Run(30f);
+		player.PauseMenu_Button();
+		Assert.False(File.Exists(autosave));
+		player.PauseMenu_Button();
+		Run(268f);
+		Assert.False(File.Exists(autosave));
+		Run(1.5f);
+		Assert.True(File.Exists(autosave));
+		Assert.Equal(LevelManager.SAVETYPE_AUTOSAVE, PlayerPrefs.GetInt("SA_SAVETYPE"));
+		LevelManager.DeleteSave(true);
+		player.PauseMenu_Button();
+		Assert.True(File.Exists(autosave));
+	}
+
+	[Fact]
+	public void J14_Death() {
+		Player player = StartLevel(1);
+		Run(1f);	// a checkpoint saves only after 2 s in the level
+		PlayerStats stats = player.playerStats;
+		stats.AddMaxArmor(10f);	// the level bonus's armour
+		Vector3 checkpointAt = new Vector3(2f, 0f, 2f);
+		player.transform.position = checkpointAt;
+		Checkpoint(player);
+		player.transform.position = new Vector3(6f, 0f, 6f);
+
+		stats.MakeDamage(15f);
+		Assert.Equal(0f, stats.armor_Current);
+		Assert.Equal(stats.health_Max - 5f, stats.health_Current);
+		stats.MakeDamage(1000f);
+		Assert.True(stats.isDead);
+		Run(1.4f);
+		Assert.False(player.playerMenu.windowDeath.activeSelf);
+		Run(0.2f);
+		Assert.True(player.playerMenu.windowDeath.activeSelf);
+		Assert.Equal("You're dead", player.playerMenu.deathTitle.text);
+
+		player.playerMenu.windowDeath_OK();
+		Run(3f);
+		Assert.True(Level().usedSavePoint);
+		Assert.False(stats.isDead);
+		Assert.Equal(checkpointAt, player.transform.position);
+		Assert.Equal(10f, stats.armor_Current);
+		Assert.Equal(stats.health_Max, stats.health_Current);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J15_LevelDone() {
+		Player player = StartLevel(1);
+		LevelManager level = Level();
+		level.GainExperience(level.maxExperience, false);
+		level.doneObjective(0);
+		Run(0.9f);
+		Assert.False(player.playerMenu.windowLevelDone.activeSelf);
+		Run(0.2f);
+		Assert.True(player.playerMenu.windowLevelDone.activeSelf);
+		Assert.Equal("Level completed", player.playerMenu.levelDoneTitle.text);
+		Content_windowLevelDone content = player.playerMenu.content_windowLevelDone;
+		Run(3f);
+		Assert.Equal(1f, content.rateSlider.value);
+		Assert.All(content.stars, s => Assert.True(s.activeSelf));
+		Assert.Equal("130", content.experienceValue.text);
+		Assert.True(content.buttonNextLevel.activeSelf);
+		Assert.Equal(130, PlayerPrefs.GetInt("SA_levelLastExp_1"));
+		Assert.True(PlayerPrefsElite.VerifyInt("SA_levelLastExp_1"));
+
+		// The level-up left a skill point: the question first, its Back goes on.
+		player.playerMenu.levelDone_buttonFunc();
+		Assert.Equal("Skill points", player.playerMenu.questionTitle.text);
+		player.playerMenu.useQuestion_BACK();
+		Run(3f);
+		Assert.Equal(4, Application.loadedLevel);
+		NoScriptErrors();
+	}
+
+	// Finishes the level from the level-done window (no experience, no skill points).
+	static void FinishLevel(Player player) {
+		player.levelManager.EndLevel();
+		Run(1f);
+		player.playerMenu.levelDone_buttonFunc();
+	}
+
+	[Fact]
+	public void J15_Level3OpensEndingBookLevel8TheMenuBook() {
+		Player player = StartLevel(3);
+		FinishLevel(player);
+		OutroScript outro = ((LevelManager_level3)player.levelManager).endingBook.GetComponent<OutroScript>();
+		Assert.True(outro.gameObject.activeInHierarchy);
+		Assert.StartsWith("After finishing your training", outro.outroText.text);
+
+		player = StartLevel(8);
+		FinishLevel(player);
+		Run(3f);
+		Assert.Equal(Scenes.MENU, Application.loadedLevel);
+		MainMenu menu = UnityEngine.Object.FindObjectOfType<MainMenu>();
+		Assert.Equal(8, menu.levelToLoad);
+		Assert.True(menu.windowIntro.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("SA_MainBookOpenLevel"));
+	}
+}

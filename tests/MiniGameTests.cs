@@ -1,0 +1,714 @@
+// Mini-game jobs (J33-J41): each game's prefab is built as the level content that holds it, started by its
+// object (instantiate, player and activeObject set, PrepareGame) and played through its own input.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MiniGameTests : GameTest {
+	const int XP = 20;	// what each object gives once, through its afterSucces(true)
+	Player player;
+
+	[Fact]
+	public void J33_Disarm() {
+		Level2();
+		MiniGame_Disarm_core prefab = DisarmGame();
+		ActiveObject_trap lost = Trap(prefab), won = Trap(prefab);
+		float life = player.playerStats.health_Current + player.playerStats.armor_Current;
+
+		// Tapped once the pointer has crossed the field and bounced off the right end: the trap fires.
+		lost.DisarmAction();
+		MiniGame_Disarm_core game = Find<MiniGame_Disarm_core>();
+		Rigidbody2D pointer = game.wskaznikObject.GetComponent<Rigidbody2D>();
+		RunUntil(() => pointer.velocity.x < 0f);
+		game.TryDisarm();
+		Assert.Equal("Failure", TextOf("messageText"));
+		Assert.Equal(life - 10f, player.playerStats.health_Current + player.playerStats.armor_Current);
+		Assert.Equal(Type_activeObject.floor, lost.typeOfObject);
+		AssertClosed();
+		Assert.Equal(0, player.levelManager.currentExperience);
+
+		// Tapped while the pointer, on its way back, is inside the field: disarmed.
+		won.DisarmAction();
+		game = Find<MiniGame_Disarm_core>();
+		pointer = game.wskaznikObject.GetComponent<Rigidbody2D>();
+		RunUntil(() => pointer.velocity.x < 0f && game.wskaznikInField);
+		game.TryDisarm();
+		AssertWon();
+		Assert.False(won.isActive);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J34_SlidingPuzzle() {
+		Level2();
+		Door(PuzzleGame()).UseAction();
+		MiniGame_Puzzle_tutorialCore game = Find<MiniGame_Puzzle_tutorialCore>();
+		Assert.Equal("Skip", game.skipText.text);
+
+		// Help stops time; the close button then hides it and time runs again.
+		game.ShowHelp();
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal("Move puzzles in the free space to create the picture presented below", game.helpText.text);
+		game.UseButtonClose();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(game.helpContainer.activeSelf);
+
+		// Solved by swipes well within 60 s of the first move: won, with achievement 2.
+		foreach (int move in Solve(Board(game))) Swipe(move);
+		Run(1.5f);
+		AssertWon();
+		Assert.True(player.playerAchievements.LookIfDone(2));
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J35_Safe() {
+		Level2();
+		InventoryContainer_level2 notes = (InventoryContainer_level2)player.levelManager.inventory;
+		notes.SetInt(0);	// the first note found, as a found note hands it in
+		ActiveObject_usable safe = Usable(SafeGame());
+		safe.UseAction();
+		MiniGame_Sejf_core game = Find<MiniGame_Sejf_core>();
+		Assert.Equal(notes.notesTexts[0].text, game.notesTexts[0].text);
+		Assert.False(game.notesObjects[1].activeSelf);
+		Assert.Equal("Find hidden code on the upper floor", game.helpText.text);
+		Assert.Equal(0f, Time.timeScale);
+		game.HideHelp();
+
+		// The notes' digits on the wheels, the last one wrong first: it stays shut until that one is right.
+		int[] code = notes.notesValues;
+		for (int w = 0; w < 3; w++) Dial(game, w, code[w]);
+		Dial(game, 3, code[3] % 9 + 1);
+		Assert.True(safe.isActive);
+		Dial(game, 3, code[3]);
+		AssertWon();
+		Assert.False(safe.isActive);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J36_CraneBlocks() {
+		Level2();
+		Door(CraneGame()).UseAction();
+		MiniGame_Suwnica_core game = Find<MiniGame_Suwnica_core>();
+		MiniGame_Suwnica_block block = game.transform.Find("block").GetComponent<MiniGame_Suwnica_block>();
+		MiniGame_Suwnica_block key = game.GetComponentInChildren<MiniGame_Suwnica_key>();
+
+		// An upright block follows the finger up only, and rests again when the finger lifts.
+		Press(block);
+		Slide(Vector2.up, 5);
+		Assert.True(block.transform.localPosition.y > 0f);
+		Assert.Equal(-2f, block.transform.localPosition.x, 0.001f);
+		Assert.True(block.myBody.isKinematic);
+		Assert.Null(game.activeBlock);
+
+		// The key block dragged right into the exit's trigger.
+		Press(key);
+		Slide(Vector2.right, 12);
+		AssertWon();
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J37_Weights() {
+		Level2();
+		ActiveObject_usable scales = Usable(WeightsGame());
+
+		// First visit: the translated help, time stopped; close hides it, close again leaves the game.
+		scales.UseAction();
+		MiniGame_Odwazniki_core game = Find<MiniGame_Odwazniki_core>();
+		Assert.True(game.helpContainer.activeSelf);
+		Assert.Equal("Set of weights so that the two plates is equal to the weight of", game.helpText.text);
+		Assert.Equal(0f, Time.timeScale);
+		game.UseButtonClose();
+		Assert.Equal(1f, Time.timeScale);
+		game.UseButtonClose();
+		AssertClosed();
+		Assert.True(scales.isActive);
+
+		// Second visit: no help. A weight that leaves the pans unequal, then ClearOdwazniki puts all back.
+		scales.UseAction();
+		game = Find<MiniGame_Odwazniki_core>();
+		Assert.False(game.helpContainer.activeSelf);
+		int left = Pan(game, 0), right = Pan(game, 1);
+		PutWeight(game, 0, left + game.odwazniki[0].myWeight == right ? 1 : 0);
+		Assert.NotEqual(left + right, Pan(game, 0) + Pan(game, 1));
+		game.ClearOdwazniki();
+		Run(1.5f);
+		Assert.Equal(new[] { left, right }, new[] { Pan(game, 0), Pan(game, 1) });
+		Assert.False(game.odwazniki[0].isUsed);
+
+		// The fewest weights that balance the pans, dragged on: won.
+		int[] sides = Balance(game);
+		for (int i = 0; i < sides.Length; i++) if (sides[i] >= 0) PutWeight(game, i, sides[i]);
+		AssertWon();
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J38_GyroscopeBall() {
+		Level2();
+		ActiveObject_usable box = Usable(BallGame<MiniGame_GyroscopeBall_core>());
+		box.UseAction();
+		MiniGame_GyroscopeBall_core game = Find<MiniGame_GyroscopeBall_core>();
+		Assert.Equal("Rotate", game.swipeText.text);
+
+		// The tilt switch: on, stored as the default, then off again.
+		game.changeGyroscope();
+		Assert.True(Input.gyro.enabled);
+		Assert.Equal(1, PlayerPrefs.GetInt("SA_DefaultGyroscopeStatus", -1));
+		Assert.Equal("Rotate" + Environment.NewLine + "Gyroscope enabled", game.swipeText.text);
+		Assert.Equal(player.color_activeSetButton, game.gyroscopeImage.color);
+		game.changeGyroscope();
+		Assert.False(Input.gyro.enabled);
+		Assert.Equal(0, PlayerPrefs.GetInt("SA_DefaultGyroscopeStatus", -1));
+		Assert.Equal("Rotate", game.swipeText.text);
+
+		// The ball on the death floor: lost, the box still closed.
+		Roll(game, "deathFloor");
+		Assert.Equal("Failure" + Environment.NewLine + "Try again", TextOf("messageText"));
+		AssertClosed();
+		Assert.True(box.isActive);
+
+		// Again, tilt on: the platform turned by a finger around the screen's middle, the ball into the win box.
+		box.UseAction();
+		game = Find<MiniGame_GyroscopeBall_core>();
+		game.changeGyroscope();
+		Circle(new Vector2(Screen.width / 2f, Screen.height / 2f), -10f, 5);
+		Assert.Equal(310f, game._tLockRotation.localEulerAngles.z, 0.5f);
+		Roll(game, "winBox");
+		AssertWon();
+		Assert.False(Input.gyro.enabled);	// every full close turns tilt off; the stored default stays
+		Assert.Equal(1, PlayerPrefs.GetInt("SA_DefaultGyroscopeStatus", -1));
+		NoScriptErrors();
+	}
+
+	// In level 1's tutorial a lost ball reopens the game at once and shows the "latch stuck" board 14.
+	[Fact]
+	public void J38_GyroscopeBall_TutorialLossStartsAgain() {
+		player = StartLevel(1);
+		ActiveObject_usable box = Usable(BallGame<MiniGame_GyroscopeBall_tutorialCore>());
+		box.UseAction();
+		MiniGame_GyroscopeBall_tutorialCore game = Find<MiniGame_GyroscopeBall_tutorialCore>();
+		Assert.Equal("Skip", game.skipText.text);
+		Assert.False(game.closeButton.activeSelf);
+		Roll(game, "deathFloor");
+		Engine.Step();
+		MiniGame_GyroscopeBall_tutorialCore again = Find<MiniGame_GyroscopeBall_tutorialCore>();
+		Assert.NotNull(again);
+		Assert.NotSame(game, again);
+		Assert.True(player.levelManager.tutorial.boards[14].gameObject.activeSelf);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J39_Drawing() {
+		Level2();
+		ActiveObject_usable tablet = Usable(DrawingGame());
+
+		// First visit: the help; closed, one point of four traced, then the time runs out: closed, nothing won.
+		tablet.UseAction();
+		MiniGame_Drawing_core game = Find<MiniGame_Drawing_core>();
+		Assert.Equal("Move your finger across the screen to draw the right shape", game.helpText.text);
+		Assert.Equal(0f, Time.timeScale);
+		game.UseButtonClose();
+		Trace(game, 1);
+		Assert.Equal("Complete: 25% / 75%", game.infoComplete.text);
+		Assert.Equal(1, Find<LineRenderer>().positionCount);
+		Run(10f);
+		AssertClosed();
+		Assert.True(tablet.isActive);
+		Assert.Equal(0, player.levelManager.currentExperience);
+
+		// Again, no help: three of four points reach 75 %, won when the finger lifts.
+		tablet.UseAction();
+		game = Find<MiniGame_Drawing_core>();
+		Assert.False(game.helpContainer.activeSelf);
+		Trace(game, 3);
+		AssertWon();
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J40_Talk() {
+		// Level 4, whose NPCs answer in the special canvas; the bonus declined and the intro over.
+		player = StartLevel(4);
+		player.playerMenu.useQuestionImage_BACK();
+		Run(10f);
+		MiniGame_Talk_core prefab = TalkGame();
+		ActiveObject_npc wrong = Npc(prefab), right = Npc(prefab);
+
+		// A wrong tap: the NPC's wrong answer and the game closed.
+		Talk(wrong);
+		MiniGame_Talk_core game = Find<MiniGame_Talk_core>();
+		game.UseButton((Watch(game, 3)[0] + 1) % 4);
+		Assert.Equal("Failure", TextOf("messageText"));
+		Assert.Contains(TextOf("searchText"), wrong.wrongAnswer);
+		AssertClosed();
+
+		// The shown sequences of 3, 5 and 7 repeated: won, the NPC answers, achievement 7's counter at 1.
+		Talk(right);
+		game = Find<MiniGame_Talk_core>();
+		foreach (int n in new[] { 3, 5, 7 }) foreach (int b in Watch(game, n)) game.UseButton(b);
+		Assert.Equal(XP, player.levelManager.currentExperience);
+		AssertClosed();
+		SpecialLevelCanvas canvas = Find<SpecialLevelCanvas>();
+		Assert.True(canvas.correctWindow.activeSelf);	// the answer's window, over the paused game, in place of "Success"
+		Assert.Contains(canvas.correctText.text, right.correctAnswer);
+		Assert.True(player.isPaused);
+		Assert.Equal(1, PlayerPrefs.GetInt("SA_AchievementStore_7", 0));
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J41_SkipByAd() {
+		Level2();
+		Door(CraneGame()).UseAction();
+		Find<MiniGame_core>().UseButtonSkip();
+		Assert.Equal("Skip the riddle", TextOf("questionTitle"));
+		Assert.Equal(0f, Time.timeScale);
+		player.playerMenu.useQuestion_OK();
+		AssertWon();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(1, PlayerPrefs.GetInt("SA_DrataVelReklama", 0));
+		NoScriptErrors();
+	}
+
+	// Level 2 as the menu starts it: the bonus offer declined, the rotation tip skipped, the first quest shown.
+	void Level2() {
+		player = StartLevel(2);
+		player.playerMenu.useQuestionImage_BACK();
+		((LevelManager_level2)player.levelManager).SkipRotateTip();
+		Run(2.5f);
+		UnityEngine.Random.seed = 7;
+	}
+
+	static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+	// A mini-game prefab with its core on the root.
+	static T Game<T>(string name) where T : MiniGame_core { return Engine.NewPrefab(name).AddComponent<T>(); }
+
+	// The level's objects that hand a game in, each giving XP once.
+	ActiveObject_usable Usable(MiniGame_core game) {
+		ActiveObject_usable usable = null;
+		Engine.Build(() => {
+			usable = Build.Add<ActiveObject_usable>("chest");
+			usable.typeOfObject = Type_activeObject.item;
+			usable.experienceToAdd = XP;
+			usable.activeGames = new[] { game.gameObject };
+		});
+		return usable;
+	}
+
+	ActiveObject_door Door(MiniGame_core game) {
+		ActiveObject_door door = null;
+		Engine.Build(() => {
+			door = Build.Add<ActiveObject_door>("door");
+			door.typeOfObject = Type_activeObject.item;
+			door.experienceToAdd = XP;
+			door.activeGames = new[] { game.gameObject };
+			door.doorObject = Build.Obj("doorModel");
+			Build.Anim(door.doorObject, Build.Clip("open", 1f));
+			door.doorAnimationName = "open";
+		});
+		return door;
+	}
+
+	ActiveObject_trap Trap(MiniGame_Disarm_core game) {
+		ActiveObject_trap trap = null;
+		Engine.Build(() => {
+			trap = Build.Add<ActiveObject_trap>("trap");
+			trap.typeOfObject = Type_activeObject.trap;
+			trap.experienceToAdd = XP;
+			trap.trapPower = 10f;
+			trap.trapGame = game.gameObject;
+			trap.forceValue = 1f;
+			trap.massValue = 1f;
+			trap.fieldSize = 0.3f;
+			trap.particleEffect = Engine.NewPrefab("explosion");
+			trap.destroyableObjects = new[] { Build.Obj("spikes", trap.transform) };
+		});
+		return trap;
+	}
+
+	// An NPC with the words level 4's manager hands out once the patrols are beaten (SetSecondNPCDialogs).
+	ActiveObject_npc Npc(MiniGame_core game) {
+		ActiveObject_npc npc = null;
+		Engine.Build(() => {
+			npc = Build.Add<ActiveObject_npc>("villager");
+			npc.typeOfObject = Type_activeObject.npc;
+			npc.experienceToAdd = XP;
+			npc.activeGames = new[] { game.gameObject };
+		});
+		player.translator.GetNpc_Dialogs_level4(ref npc.correctAnswer, ref npc.wrongAnswer, false);
+		return npc;
+	}
+
+	// The NPC touched (which makes it the selected object) and talk chosen.
+	static void Talk(ActiveObject_npc npc) {
+		npc.SendMessage("OnMouseDown");
+		npc.StartTalking();
+	}
+
+	static MiniGame_Disarm_forceField ForceField(MiniGame_Disarm_core game, Transform bar, float x) {
+		MiniGame_Disarm_forceField field = Build.Add<MiniGame_Disarm_forceField>(x < 0f ? "leftField" : "rightField", bar);
+		field.transform.localPosition = new Vector3(x, 0f, 0f);
+		field.wskaznikObject = game.wskaznikObject;
+		Trigger2D(field.gameObject, new Vector2(20f, 20f));
+		return field;
+	}
+
+	static void Trigger2D(GameObject go, Vector2 size) {
+		BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+		box.size = size;
+		box.isTrigger = true;
+	}
+
+	// The disarm bar: the pointer between the two force fields, and the active field laid along it.
+	static MiniGame_Disarm_core DisarmGame() {
+		MiniGame_Disarm_core prefab = Game<MiniGame_Disarm_core>("trapGame");
+		Transform bar = Build.Obj("bar", prefab.transform).transform;
+		bar.localScale = new Vector3(0.01f, 0.01f, 1f);	// a canvas: 100 units to the metre
+		prefab.backgroundField = Build.Ui("background", bar).GetComponent<RectTransform>();
+		prefab.backgroundField.sizeDelta = new Vector2(200f, 20f);
+		prefab.wskaznikObject = Build.Obj("pointer", bar);
+		prefab.wskaznikObject.transform.localPosition = new Vector3(-90f, 0f, 0f);
+		prefab.wskaznikObject.AddComponent<Rigidbody2D>();
+		prefab.wskaznikObject.AddComponent<BoxCollider2D>().size = new Vector2(4f, 20f);
+		prefab.leftField = ForceField(prefab, bar, -110f);
+		prefab.rightField = ForceField(prefab, bar, 110f);
+		// The active field: an upright filled image on a track turned a quarter to lie along the bar, its trigger inside.
+		Transform track = Build.Obj("track", bar).transform;
+		track.localPosition = new Vector3(-100f, 0f, 0f);
+		track.localRotation = Quaternion.Euler(0f, 0f, -90f);
+		prefab.activeField = Build.Add<Image>("activeField", track).gameObject;
+		prefab.activeField.GetComponent<RectTransform>().sizeDelta = new Vector2(20f, 200f);
+		prefab.activeFieldCollider = Build.Ui("activeFieldCollider", prefab.activeField.transform).GetComponent<RectTransform>();
+		Trigger2D(prefab.activeFieldCollider.gameObject, new Vector2(20f, 1f));
+		prefab.activeFieldCollider.gameObject.AddComponent<MiniGame_Disarm_activeField>().coreScript = prefab;
+		Build.Placeholders(prefab, prefab.transform);
+		return prefab;
+	}
+
+	// The tutorial puzzle: nine pieces in a container, each on its holder, and the four arrows.
+	static MiniGame_Puzzle_tutorialCore PuzzleGame() {
+		MiniGame_Puzzle_tutorialCore prefab = Game<MiniGame_Puzzle_tutorialCore>("puzzleGame");
+		prefab.elementsInRow = 3;
+		prefab.puzzleContainer = Build.Obj("puzzleContainer", prefab.transform);
+		prefab.puzzlesGameObjects = new GameObject[9];
+		for (int i = 0; i < 9; i++) {
+			GameObject piece = Build.Obj("piece" + i, prefab.puzzleContainer.transform);
+			piece.transform.localPosition = Holder(i);
+			piece.AddComponent<MeshRenderer>();
+			piece.AddComponent<MiniGame_Puzzle_piece>();
+			prefab.puzzlesGameObjects[i] = piece;
+		}
+		prefab.nawigationArrows = Build.Objs("arrow", prefab.transform, 4);
+		Build.Placeholders(prefab, prefab.transform);
+		return prefab;
+	}
+
+	// The safe: a slot per note of level 2 and a wheel per digit.
+	static MiniGame_Sejf_core SafeGame() {
+		MiniGame_Sejf_core prefab = Game<MiniGame_Sejf_core>("safeGame");
+		prefab.notesObjects = Build.Objs("note", prefab.transform, 4);
+		prefab.notesTexts = prefab.notesObjects.Select((n, i) => Build.Text("noteText" + i, n.transform)).ToArray();
+		for (int i = 0; i < 4; i++) {
+			MiniGame_Sejf_wybierajlo wheel = Build.Add<MiniGame_Sejf_wybierajlo>("wheel" + i, prefab.transform);
+			wheel.transform.localPosition = new Vector3(2f * i - 3f, 0f, 0f);
+			wheel.transform.localRotation = Quaternion.Euler(270f, 14f, 0f);	// at rest on digit 1
+			wheel.coreScript = prefab;
+			wheel.myID = i;
+		}
+		Build.Placeholders(prefab, prefab.transform);
+		return prefab;
+	}
+
+	// The scales: a beam whose ends carry the two pans (each showing its weight), and five weights below.
+	static MiniGame_Odwazniki_core WeightsGame() {
+		MiniGame_Odwazniki_core prefab = Game<MiniGame_Odwazniki_core>("weightsGame");
+		Transform root = prefab.transform;
+		prefab.zapadkaObject = Build.Obj("beam", root);
+		prefab.zapadkaObject.transform.localPosition = new Vector3(0f, 2f, 0f);
+		prefab.connectors = new Transform[2];
+		prefab.connected = new Transform[2];
+		prefab.waypoints = new Transform[2];
+		prefab.weightText = new GameObject[2];
+		for (int s = 0; s < 2; s++) {
+			float x = s == 0 ? -3f : 3f;
+			prefab.connectors[s] = Build.Obj("beamEnd" + s, prefab.zapadkaObject.transform).transform;
+			prefab.connectors[s].localPosition = new Vector3(0f, -x, 0f);	// the beam turned (270, 90, 0) lays its y along -x
+			prefab.connected[s] = Build.Obj("pan" + s, root).transform;
+			prefab.weightText[s] = Build.Add<TextMesh>("panWeight" + s, prefab.connected[s]).gameObject;
+			prefab.weightText[s].transform.localPosition = new Vector3(0f, 1f, 0f);
+			prefab.waypoints[s] = Build.Obj("abovePan" + s, root).transform;
+			prefab.waypoints[s].localPosition = new Vector3(x, 4f, 0f);
+		}
+		prefab._tMainOdwazniki = Build.Obj("weights", root).transform;
+		prefab.odwazniki = new MiniGame_Odwazniki_odwaznik[5];
+		for (int i = 0; i < 5; i++) {
+			MiniGame_Odwazniki_odwaznik w = Build.Add<MiniGame_Odwazniki_odwaznik>("weight" + i, prefab._tMainOdwazniki);
+			w.transform.localPosition = new Vector3(i - 2f, -2f, 0f);
+			w.coreScript = prefab;
+			w.myID = i;
+			w.weightTextObject = Build.Add<TextMesh>("weightValue" + i, w.transform).gameObject;
+			w.waypoints = prefab.connected.Select(pan => Build.Obj("onPan" + i, pan).transform).ToArray();
+			prefab.odwazniki[i] = w;
+		}
+		Build.Placeholders(prefab, root);
+		return prefab;
+	}
+
+	// The drawing: four points in a row on the image, the collider that follows the finger, the line prefab.
+	static MiniGame_Drawing_core DrawingGame() {
+		MiniGame_Drawing_core prefab = Game<MiniGame_Drawing_core>("drawingGame");
+		prefab.gameObject.AddComponent<Lean.LeanTouch>();	// the fingers the drawing reads
+		prefab.timeToAnswer = 10f;
+		prefab.targetPercent = 0.75f;
+		prefab.mainImage = Build.Obj("mainImage", prefab.transform);
+		for (int i = 0; i < 4; i++) {
+			MiniGame_Drawing_point point = Build.Add<MiniGame_Drawing_point>("point" + i, prefab.mainImage.transform);
+			point.transform.localPosition = new Vector3(2f * i - 3f, 0f, -4f);	// 6 in front of the game camera, where strokes are drawn
+			SphereCollider c = point.gameObject.AddComponent<SphereCollider>();
+			c.radius = 0.3f;
+			c.isTrigger = true;
+		}
+		prefab.drawingCollider = Build.Obj("drawingCollider", prefab.transform);
+		prefab.drawingCollider.transform.localPosition = new Vector3(0f, 5f, -4f);
+		prefab.drawingCollider.AddComponent<SphereCollider>().radius = 0.2f;
+		prefab.drawingCollider.AddComponent<Rigidbody>().isKinematic = true;
+		prefab.lineRendererPrefab = Engine.NewPrefab("line");
+		prefab.lineRendererPrefab.AddComponent<LineRenderer>();
+		Build.Placeholders(prefab, prefab.transform);
+		return prefab;
+	}
+
+	// The talk: four buttons and a slot per shown step (up to seven).
+	static MiniGame_Talk_core TalkGame() {
+		MiniGame_Talk_core prefab = Game<MiniGame_Talk_core>("talkGame");
+		prefab.activeButtonImages = Build.Many<Image>("talkButton", prefab.transform, 4);
+		prefab.normalColor = Color.white;
+		prefab.correctColor = Color.green;
+		prefab.chooseColor = Color.yellow;
+		prefab.sequenceImages_bg = Build.Objs("sequenceBg", prefab.transform, 7);
+		prefab.sequenceImages_ok = Build.Objs("sequenceOk", prefab.transform, 7);
+		prefab.messageText = Build.Text("talkText", prefab.transform);
+		Build.Placeholders(prefab, prefab.transform);
+		return prefab;
+	}
+
+	// The crane: a sideways key block, an upright block beside it, and the exit's trigger to the right.
+	static MiniGame_Suwnica_core CraneGame() {
+		MiniGame_Suwnica_core prefab = Game<MiniGame_Suwnica_core>("craneGame");
+		Block<MiniGame_Suwnica_key>(prefab, "keyBlock", 0f, RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation);
+		Block<MiniGame_Suwnica_block>(prefab, "block", -2f, RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation);
+		MiniGame_Suwnica_exit exit = Build.Add<MiniGame_Suwnica_exit>("exit", prefab.transform);
+		exit.transform.localPosition = new Vector3(3f, 0f, 0f);
+		exit.coreScript = prefab;
+		exit.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		return prefab;
+	}
+
+	static void Block<T>(MiniGame_Suwnica_core game, string name, float x, RigidbodyConstraints axis) where T : MiniGame_Suwnica_block {
+		T block = Build.Add<T>(name, game.transform);
+		block.transform.localPosition = new Vector3(x, 0f, 0f);
+		block.coreScript = game;
+		Rigidbody body = block.gameObject.AddComponent<Rigidbody>();
+		body.isKinematic = true;
+		body.constraints = axis;
+		block.gameObject.AddComponent<BoxCollider>();
+	}
+
+	// The ball game: a platform to turn, the ball on it, a win box beside it and the death floor below.
+	static T BallGame<T>() where T : MiniGame_GyroscopeBall_core {
+		T prefab = Game<T>("ballGame");
+		prefab._tLockRotation = Build.Obj("platform", prefab.transform).transform;
+		GameObject ball = Build.Add<MiniGame_GyroscopeBall_zapadka>("ball", prefab.transform).gameObject;
+		ball.AddComponent<Rigidbody>();
+		ball.AddComponent<SphereCollider>().radius = 0.2f;
+		MiniGame_GyroscopeBall_win win = Build.Add<MiniGame_GyroscopeBall_win>("winBox", prefab.transform);
+		win.transform.localPosition = new Vector3(2f, -1f, 0f);
+		win.gameObject.AddComponent<BoxCollider>();
+		win.mainGameScript = prefab;
+		MiniGame_GyroscopeBall_death death = Build.Add<MiniGame_GyroscopeBall_death>("deathFloor", prefab.transform);
+		death.transform.localPosition = new Vector3(0f, -5f, 0f);
+		death.gameObject.AddComponent<BoxCollider>().size = new Vector3(20f, 1f, 1f);
+		death.mainGameScript = prefab;
+		Build.Placeholders(prefab, prefab.transform);
+		return prefab;
+	}
+
+	// The ball rolls onto one of the game's parts (the stand-in's bodies do not roll by the tilt).
+	static void Roll(MiniGame_GyroscopeBall_core game, string part) {
+		game.transform.Find("ball").position = game.transform.Find(part).position;
+		Engine.Step();
+	}
+
+	// Fingers: one touch at p (Unity maps the first touch to the mouse position), or none.
+	static void Finger(Vector2 p) {
+		Input.mousePosition = p;
+		Input.SetTouches(new Touch(0, p, TouchPhase.Moved));
+	}
+
+	static void Lift() {
+		Input.SetTouches();
+		Engine.Step();
+	}
+
+	Vector2 OnScreen(Component c) { return player.gameCamera.WorldToScreenPoint(c.transform.position); }
+
+	// A finger put on a game piece: the engine sends it OnMouseDown.
+	void Press(Component piece) {
+		Finger(OnScreen(piece));
+		piece.SendMessage("OnMouseDown");
+	}
+
+	// The finger moved 20 px a frame in a direction, then lifted.
+	static void Slide(Vector2 direction, int frames) {
+		Vector2 p = Input.mousePosition;
+		for (int i = 0; i < frames; i++) {
+			p += direction * 20f;
+			Finger(p);
+			Engine.Step();
+		}
+		Lift();
+	}
+
+	// A finger around centre c, 150 px out: a frame at angle 0, then step degrees a frame (negative turns clockwise).
+	static void Circle(Vector2 c, float step, int frames) {
+		for (int i = 0; i <= frames; i++) {
+			float a = step * i * Mathf.Deg2Rad;
+			Finger(c + new Vector2(Mathf.Cos(a), Mathf.Sin(a)) * 150f);
+			Engine.Step();
+		}
+		Lift();
+	}
+
+	static void RunUntil(Func<bool> done) {
+		for (int i = 0; i < 300 && !done(); i++) Engine.Step();
+	}
+
+	// A win: "Success", the object's afterSucces(true) (its experience counted), the game closed.
+	void AssertWon() {
+		Assert.Equal("Success", TextOf("messageText"));
+		Assert.Equal(XP, player.levelManager.currentExperience);
+		AssertClosed();
+	}
+
+	// closeGame: the game gone, its camera off, the level's interface back.
+	void AssertClosed() {
+		Engine.Step();
+		Assert.Null(Find<MiniGame_core>());
+		Assert.False(player.gameCamera.gameObject.activeSelf);
+		Assert.True(player.playerInterface.playerInterfaceContainer.gameObject.activeSelf);
+	}
+
+	// Puzzle holders, row by row from the top; piece i starts on holder i.
+	static Vector3 Holder(int h) { return new Vector3((h % 3 - 1) * 1.5f, (1 - h / 3) * 1.5f, 0f); }
+
+	// Which piece stands on each holder (8 is the blank).
+	static int[] Board(MiniGame_Puzzle_core game) {
+		int[] board = new int[9];
+		for (int id = 0; id < 9; id++) {
+			Vector3 p = game.puzzlesGameObjects[id].transform.localPosition;
+			board[Enumerable.Range(0, 9).First(h => (Holder(h) - p).sqrMagnitude < 0.01f)] = id;
+		}
+		return board;
+	}
+
+	// The fewest moves of the blank (+1 right, -1 left, +3 down, -3 up) that put every piece on its holder.
+	static List<int> Solve(int[] board) {
+		string start = string.Concat(board), goal = "012345678";
+		Dictionary<string, string> from = new Dictionary<string, string> { [start] = null };
+		Queue<string> queue = new Queue<string>(new[] { start });
+		while (!from.ContainsKey(goal)) {
+			string s = queue.Dequeue();
+			int b = s.IndexOf('8');
+			foreach (int d in new[] { 1, -1, 3, -3 }) {
+				int n = b + d;
+				if (n < 0 || n > 8 || Math.Abs(d) == 1 && n / 3 != b / 3) continue;
+				char[] next = s.ToCharArray();
+				next[b] = next[n];
+				next[n] = '8';
+				string t = new string(next);
+				if (!from.ContainsKey(t)) {
+					from[t] = s;
+					queue.Enqueue(t);
+				}
+			}
+		}
+		List<int> moves = new List<int>();
+		for (string s = goal; from[s] != null; s = from[s]) moves.Insert(0, s.IndexOf('8') - from[s].IndexOf('8'));
+		return moves;
+	}
+
+	// The swipe that moves the blank by d: right +1, left -1, down +3, up -3; then the piece's slide.
+	static void Swipe(int d) {
+		Finger(new Vector2(Screen.width / 2f, Screen.height / 2f));
+		Engine.Step();
+		Slide(d == 1 ? Vector2.right : d == -1 ? Vector2.left : d == 3 ? Vector2.down : Vector2.up, 10);
+		Run(0.6f);
+	}
+
+	// Turns safe wheel w by its own drag, clockwise around it, until it rests on digit d (each step of 36 degrees counts down).
+	void Dial(MiniGame_Sejf_core game, int w, int digit) {
+		MiniGame_Sejf_wybierajlo wheel = game.GetComponentsInChildren<MiniGame_Sejf_wybierajlo>()[w];
+		float turn = Mathf.Repeat(50f + 36f * (10 - digit) - wheel.transform.localEulerAngles.y, 360f);
+		wheel.SendMessage("OnMouseDown");
+		Circle(OnScreen(wheel), -10f, Mathf.RoundToInt(turn / 10f));
+	}
+
+	static int Pan(MiniGame_Odwazniki_core game, int side) { return int.Parse(game.weightText[side].GetComponent<TextMesh>().text); }
+
+	// A weight dragged from its place onto a pan (0 left, 1 right), then its landing and the beam's turn.
+	void PutWeight(MiniGame_Odwazniki_core game, int weight, int side) {
+		Press(game.odwazniki[weight]);
+		Engine.Step();
+		Finger(OnScreen(game.weightText[side].transform));
+		Engine.Step();
+		Lift();
+		Run(1.5f);
+	}
+
+	// The fewest weights that balance the pans: per weight -1 (unused), 0 (left) or 1 (right).
+	static int[] Balance(MiniGame_Odwazniki_core game) {
+		int n = game.odwazniki.Length;
+		int[] best = null;
+		for (int code = 0; code < (int)Math.Pow(3, n); code++) {
+			int[] sides = new int[n];
+			int[] pans = { Pan(game, 0), Pan(game, 1) };
+			for (int i = 0, c = code; i < n; i++, c /= 3) {
+				sides[i] = c % 3 - 1;
+				if (sides[i] >= 0) pans[sides[i]] += game.odwazniki[i].myWeight;
+			}
+			if (pans[0] == pans[1] && (best == null || sides.Count(s => s >= 0) < best.Count(s => s >= 0))) best = sides;
+		}
+		return best;
+	}
+
+	// A finger stroke over the drawing's first n points, two frames on each, then lifted.
+	void Trace(MiniGame_Drawing_core game, int n) {
+		foreach (Vector2 p in game.mainImage.GetComponentsInChildren<MiniGame_Drawing_point>().Take(n).Select(OnScreen).ToList()) {
+			Finger(p);
+			Engine.Step();
+			Engine.Step();
+		}
+		Lift();
+	}
+
+	// The buttons the talk game lights, watched until it has shown n and put the last one out.
+	static List<int> Watch(MiniGame_Talk_core game, int n) {
+		List<int> shown = new List<int>();
+		int lit = -1;
+		for (int f = 0; f < 600 && (shown.Count < n || lit >= 0); f++) {
+			Engine.Step();
+			int now = Array.FindIndex(game.activeButtonImages, b => b.color == game.correctColor);
+			if (now >= 0 && now != lit) shown.Add(now);
+			lit = now;
+		}
+		return shown;
+	}
+}
