@@ -1,5 +1,7 @@
 // Scenes 3..10, levels 1..8: the level manager with its objectives and inventory window prefabs, enemies, a sector with the spawn point and floor, the special canvas and level 1's tutorial.
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using DarkTonic.MasterAudio;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,12 +16,22 @@ public static partial class Scenes {
 	// Level 4's intro: the camera flight, the hero's jump, the camera back (LevelManager_level4.endStartJumping: 2 s) make STARTING_ANIMATION_TIME.
 	const float INTRO_FLIGHT = 5f;
 	const float INTRO_JUMP = 1f;
+	const int LEVEL4_VILLAGERS = 2;
+	const int LEVEL4_VILLAGERS_QUEST = 1;	// objective 0 is the ten kills (LevelManager_level4.KILL_ENEMY_QUESTID)
 	// Level 1's tutorial boards by the first of their Translator.tutorialWords (67 words, boardTexts[i] = tutorialWords[i]);
 	// board 14 is the gyroscope ball's "latch stuck" board (MiniGame_GyroscopeBall_core).
 	static readonly int[] TUTORIAL_BOARDS = { 0, 4, 6, 8, 10, 13, 15, 17, 18, 20, 22, 24, 26, 27, 28, 30, 32, 34, 36, 38, 40, 42, 43, 44, 46, 48, 50, 52, 56, 59, 65 };
 	const int TUTORIAL_WORDS = 67;
+	// The boards other than plain ones (which go on by their buttons): "Assassination" opens the radial menu on an enemy, then
+	// "Combat" waits hidden until the assassination game ends; "Traps" opens it on a trap, then "Disarming traps" waits out the
+	// disarm game; "Character window" opens it on the hero.
+	static readonly Dictionary<int, Type> TUTORIAL_BOARD_KINDS = new Dictionary<int, Type> {
+		{ 2, typeof(TutorialBoard_AssassinateStart) }, { 3, typeof(TutorialBoard_Blank) },
+		{ 16, typeof(TutorialBoard_Disarm) }, { 17, typeof(TutorialBoard_Blank) }, { 26, typeof(TutorialBoard_Character) },
+	};
 	const int TUTORIAL_ICONS = 13;	// Tutorial.activeButtons_pointers codes 1..12, slot 0 unused
 	const float OUTRO_CLIP = 5f;	// level 3's ending book shows its OK button when its clip ends
+	const float FLOOR_PIVOT_AHEAD = 3f;	// the floor's pivot, this far in front of the spawn point
 
 	static partial void BuildLevel(int levelID) {
 		GameObject go = Build.Obj("LevelManager");
@@ -46,8 +58,9 @@ public static partial class Scenes {
 		ActiveObject floor = Build.Add<ActiveObject>("Floor", sector.transform);
 		floor.typeOfObject = Type_activeObject.floor;
 		floor.gameObject.layer = 8;	// PlayerInterface.SetActiveObject raycasts layer 8 only
+		floor.transform.localPosition = new Vector3(0f, 0f, FLOOR_PIVOT_AHEAD);	// `tap Floor` lands ahead of the hero, so the tap walks him there
 		BoxCollider box = floor.gameObject.AddComponent<BoxCollider>();
-		box.center = new Vector3(0f, -0.5f, 0f);
+		box.center = new Vector3(0f, -0.5f, -FLOOR_PIVOT_AHEAD);
 		box.size = new Vector3(100f, 1f, 100f);
 
 		Transform canvas = Build.Ui("LevelCanvas").transform;
@@ -56,6 +69,7 @@ public static partial class Scenes {
 		case LevelManager_level2 l2:
 			// The pulsing tip button: its outer image on the button, the inner one inside.
 			GameObject tip = UiField(l2, "_tButton", UiField(l2, "EI", canvas).transform);
+			l2._tButton.position = new Vector3(Screen.width - 60f, Screen.height - 60f, 0f);	// top right: Start makes the tip's touch area from it
 			l2.outsideImage = tip.AddComponent<Image>();
 			UiField(l2, "insideImage", tip.transform);
 			UiFields(l2, UiField(l2, "RotationInfo", canvas).transform, "RotationDesc_title", "RotationDesc_text");
@@ -73,6 +87,7 @@ public static partial class Scenes {
 			l4.specialCanvas = (SpecialLevelCanvas_level4)special;
 			l4.arrowToDestroy = l4.specialCanvas.arrowObject_GO;
 			l4.bossSummon = Build.Add<SummoningContainer>("bossSummon");
+			Level4Villagers(l4, sector.transform);
 			break;
 		case LevelManager_level8 l8:
 			SpecialLevelCanvas_level8 c8 = (SpecialLevelCanvas_level8)special;
@@ -125,6 +140,7 @@ public static partial class Scenes {
 	static SpecialLevelCanvas SpecialCanvas(int levelID, LevelManager lm) {
 		GameObject go = Build.Ui("SpecialLevelCanvas");
 		go.tag = "SpecialLevelCanvas";
+		go.GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width, Screen.height);	// screen-sized: icons over doors and NPCs scale screen points by it
 		SpecialLevelCanvas canvas;
 		switch (levelID) {
 		case 4:
@@ -183,11 +199,41 @@ public static partial class Scenes {
 		return e;
 	}
 
+	// Level 4's villagers, whose dialog sets the level manager deals at Awake and after the commander: the first to tell the truth
+	// finishes the villagers' objective, shows Cedrik's house (where the canvas arrow points) and its sign, and summons the rogues.
+	static void Level4Villagers(LevelManager_level4 l4, Transform sector) {
+		GameObject house = Build.Obj("cedrikHouse", sector, false);
+		house.transform.position = new Vector3(0f, 0f, -10f);
+		GameObject sign = Build.Obj("cedrikSign", sector, false);
+		SummoningContainer rogues = Build.Add<SummoningContainer>("rogueSummon", sector);
+		ActiveObject_npcFinish_Level4[] villagers = new ActiveObject_npcFinish_Level4[LEVEL4_VILLAGERS];
+		for (int i = 0; i < villagers.Length; i++) {
+			villagers[i] = Npc<ActiveObject_npcFinish_Level4>("villager" + i, sector, new Vector3(4f * i - 2f, 0f, 6f));
+			villagers[i].targetObjectiveID = LEVEL4_VILLAGERS_QUEST;
+			villagers[i].cedrikHouse = house;
+			villagers[i].cedrikSign = sign;
+			villagers[i].rogueSummon = rogues;
+		}
+		foreach (ActiveObject_npcFinish_Level4 v in villagers) v.connectedNPC = Array.FindAll(villagers, o => o != v);
+		l4.npcs = villagers;
+		l4.specialCanvas.arrowObject_GO.GetComponent<ArrowObject>().targetTransform = house.transform;
+	}
+
 	static T Npc<T>(string name, Transform parent, Vector3 position) where T : ActiveObject_npc {
 		T npc = Build.Add<T>(name, parent);
 		npc.typeOfObject = Type_activeObject.npc;
 		npc.transform.position = position;
 		return npc;
+	}
+
+	// A tutorial board of its kind by what it asks (TUTORIAL_BOARD_KINDS); the ones that point at a level object carry the marker
+	// placed over it. Their targets (the enemy, the trap, the hero) are the level's.
+	static TutorialBoard TutorialBoardOf(int b, Transform layer) {
+		Type kind = TUTORIAL_BOARD_KINDS.TryGetValue(b, out Type k) ? k : typeof(TutorialBoard);
+		TutorialBoard board = (TutorialBoard)Build.Ui("board" + b, layer).AddComponent(kind);
+		FieldInfo marker = kind.GetField("objectToMoveThere");
+		if (marker != null) marker.SetValue(board, Build.Ui("marker", board.transform).GetComponent<RectTransform>());
+		return board;
 	}
 
 	// Level 1's tutorial on the level manager: the "TutorialLayer" with its boards (each holding its words) and its own radial menu.
@@ -196,7 +242,8 @@ public static partial class Scenes {
 		Transform layer = UiField(tutorial, "tutorialObject", canvas).transform;
 		layer.name = "TutorialLayer";	// LevelManager.LoadLevel destroys it by name when a save skips the tutorial
 		UiField(tutorial, "tutorialSystemButton", layer);
-		tutorial.boards = Build.Many<TutorialBoard>("board", layer, TUTORIAL_BOARDS.Length);
+		tutorial.boards = new TutorialBoard[TUTORIAL_BOARDS.Length];
+		for (int b = 0; b < TUTORIAL_BOARDS.Length; b++) tutorial.boards[b] = TutorialBoardOf(b, layer);
 		tutorial.boardTexts = new Text[TUTORIAL_WORDS];
 		for (int b = 0, w = 0; b < TUTORIAL_BOARDS.Length; b++) {
 			tutorial.boards[b].gameObject.SetActive(false);

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Base for one instruction board. The shared static tutorial reference is filled in lazily by
-/// subclasses through the LevelManager tag.
+/// Base for one instruction board. The shared static tutorial reference is filled in lazily, on
+/// first use, through the LevelManager tag.
 /// </summary>
 public class TutorialBoard : MonoBehaviour
 {
@@ -16,6 +16,10 @@ public class TutorialBoard : MonoBehaviour
 	/// </summary>
 	public virtual void SetPositions()
 	{
+		if(tutorial == null)
+		{
+			tutorial = GameObject.FindGameObjectWithTag("LevelManager").GetComponent<Tutorial>();
+		}
 		if(shouldPause)
 		{
 			Time.timeScale = 0;
@@ -39,10 +43,6 @@ public class TutorialBoard_AssassinateStart : TutorialBoard
 	//used automatically
 	protected Vector3 startCameraPos;
 	
-	/// <summary>
-	/// Uses tutorial before assigning it here; this works only if a board has already filled the
-	/// static field.
-	/// </summary>
 	public override void SetPositions()
 	{
 		base.SetPositions();

@@ -1,0 +1,578 @@
+// Level-specific jobs (J42-J47): the tutorial, and what levels 2, 3, 4, 5, 7 and 8 add to the common level.
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class LevelSpecificTests : GameTest {
+	const int LEVEL2_NOTES = 4;	// the notes of level 2's safe code (the host's notes inventory)
+
+	// A level object at pos with the point the hero walks to in front of it, built as a scene loader does.
+	static T Place<T>(string name, Vector3 pos, Type_activeObject type) where T : ActiveObject {
+		T obj = null;
+		Engine.Build(() => {
+			obj = Build.Add<T>(name);
+			obj.transform.position = pos;
+			obj.typeOfObject = type;
+			obj.target_defaultMovement = new[] { Build.Obj(name + "Point", obj.transform).transform };
+			obj.target_defaultMovement[0].localPosition = new Vector3(0f, 0f, -1f);
+		});
+		return obj;
+	}
+
+	// A trigger volume of the given size at pos, holding the script.
+	static T Trigger<T>(Vector3 pos, Vector3 size) where T : MonoBehaviour {
+		GameObject go = Build.Obj(typeof(T).Name);
+		go.transform.position = pos;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = true;
+		return go.AddComponent<T>();
+	}
+
+	// After a level's end: the loading scene, the menu, and its book opened by the camera's clip.
+	static MainMenu BackToMenuBook() {
+		Run(4f);
+		Assert.Equal(Scenes.MENU, Application.loadedLevel);
+		Assert.Equal(0, PlayerPrefs.GetInt("SA_MainBookOpenLevel", 0));
+		MainMenu menu = Object.FindObjectOfType<MainMenu>();
+		Assert.True(menu.windowIntro.activeSelf);
+		return menu;
+	}
+
+	// Tap an object and give the hero time to walk there and act.
+	static void TapAndWalk(ActiveObject obj) {
+		Program.Tap(obj.gameObject);
+		Run(4f);
+	}
+
+	// An enemy as a level holds one: its body (agent, animator, collider), its map icon and its stats.
+	static T Enemy<T>(string name, Vector3 pos, bool active = true) where T : ActiveObject_enemy {
+		T e = null;
+		Engine.Build(() => {
+			GameObject go = Build.Obj(name, null, active);
+			go.transform.position = pos;
+			go.AddComponent<Animator>();
+			go.AddComponent<NavMeshAgent>();
+			go.AddComponent<BoxCollider>();
+			e = go.AddComponent<T>();
+			e.typeOfObject = Type_activeObject.enemy;
+			e.enemyGO = go;
+			e.enemyIcon = Build.Add<SpriteRenderer>("icon", go.transform).gameObject;
+			e.enemyStats.health_Max = 10f;
+			e.enemyStats.attackSpeed = new RandomFloatValue { min = 3f, max = 4f };
+			e.enemyStats.attackDuration = new RandomFloatValue { min = 1f, max = 1f };
+			e.enemyStats.attackPower = new RandomFloatValue { min = 1f, max = 1f };
+		});
+		return e;
+	}
+
+	// A level past the bonus offer, declined.
+	Player StartLevelPlaying(int levelID) {
+		Player p = StartLevel(levelID);
+		p.playerMenu.useQuestionImage_BACK();
+		Assert.False(p.isPaused);
+		return p;
+	}
+
+	// The trap's disarm game (J33's): its pointer between the two force fields, the active field and the close button.
+	static GameObject DisarmGame() {
+		GameObject prefab = Engine.NewPrefab("disarmGame");
+		prefab.AddComponent<RectTransform>();
+		MiniGame_Disarm_core core = prefab.AddComponent<MiniGame_Disarm_core>();
+		core.wskaznikObject = Build.Ui("pointer", prefab.transform);
+		core.wskaznikObject.AddComponent<Rigidbody2D>();
+		core.leftField = Build.Ui("leftField", prefab.transform).AddComponent<MiniGame_Disarm_forceField>();
+		core.rightField = Build.Ui("rightField", prefab.transform).AddComponent<MiniGame_Disarm_forceField>();
+		core.leftField.wskaznikObject = core.rightField.wskaznikObject = core.wskaznikObject;
+		core.activeField = Build.Add<Image>("activeField", prefab.transform).gameObject;
+		core.activeFieldCollider = Build.Ui("activeFieldCollider", core.activeField.transform).GetComponent<RectTransform>();
+		core.backgroundField = Build.Ui("backgroundField", prefab.transform).GetComponent<RectTransform>();
+		core.closeButton = Build.Ui("closeButton", prefab.transform);
+		return prefab;
+	}
+
+	// A finger held where the board's button opens the tutorial's radial menu, then lifted on the centre slot.
+	static void HoldAndRelease(Tutorial t, System.Action openRadial) {
+		Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+		Input.SetTouches(new Touch(0, Input.mousePosition, TouchPhase.Began));
+		openRadial();
+		Engine.Step();
+		Assert.True(t.activeButtons_Container.activeSelf);
+		Assert.True(t.activeButtons[0].activeSelf);
+		Input.SetTouches();
+		Engine.Step();
+		Assert.False(t.activeButtons_Container.activeSelf);
+	}
+
+	// Level 8 as its NPCs hold it: each talk plays a talk game.
+	Player StartLevel8(out SpecialLevelCanvas_level8 canvas) {
+		Player p = StartLevelPlaying(8);
+		canvas = Object.FindObjectOfType<SpecialLevelCanvas_level8>();
+		GiveTalkGame(new ActiveObject_npc[] { canvas.finishNPC, canvas.cedrikNPC });
+		return p;
+	}
+
+	// The talk game the NPCs open (J40's): the smallest core, won the way every win ends (afterSucces, close).
+	static void GiveTalkGame(ActiveObject_npc[] npcs) {
+		GameObject talkGame = Engine.NewPrefab("talkGame");
+		talkGame.AddComponent<MiniGame_core>();
+		foreach (ActiveObject_npc npc in npcs) npc.activeGames = new[] { talkGame };
+	}
+
+	// A level-4 door and its icon on the level canvas.
+	static T Door<T>(SpecialLevelCanvas_level4 canvas, Vector3 pos) where T : ActiveObject_usable {
+		T door = null;
+		Engine.Build(() => {
+			door = Build.Add<T>("door" + typeof(T).Name);
+			door.transform.position = pos;
+			door.typeOfObject = Type_activeObject.item;
+			ActiveDoors_Icon icon = Build.Ui("doorIcon", canvas.transform).AddComponent<ActiveDoors_Icon>();
+			icon.activeObject = door;
+			MeshRenderer renderer = door.gameObject.AddComponent<MeshRenderer>();
+			typeof(T).GetField("signObject").SetValue(door, icon);
+			typeof(T).GetField("myRenderer").SetValue(door, renderer);
+		});
+		return door;
+	}
+
+	// Tap the NPC, walk to him, and win his talk game.
+	static void TalkTo(ActiveObject_npc npc) {
+		TapAndWalk(npc);
+		Object.FindObjectOfType<MiniGame_core>().SkipGame();
+	}
+
+	// Cedrik's plea, then the leader's two lines up to the final choice.
+	static void DialoguesToChoice(Player p, SpecialLevelCanvas_level8 c8) {
+		TalkTo(c8.cedrikNPC);
+		Assert.True(c8.correctWindow.activeSelf);
+		Assert.StartsWith("I only wanted more gold.", c8.correctText.text);
+		Assert.True(p.isPaused);
+		c8.CloseImage();
+		Assert.False(c8.correctWindow.activeSelf);
+		Assert.False(p.isPaused);
+
+		TalkTo(c8.finishNPC);
+		Assert.StartsWith("I bring you the traitor.", c8.correctText.text);
+		c8.CloseImage();
+		Assert.StartsWith("As I suspected, it was his fault all along!", c8.correctText.text);
+		c8.CloseImage();
+		Assert.False(c8.correctWindow.activeSelf);
+		Assert.True(c8.answerWindow.activeSelf);
+		Assert.Equal("Mete out justice to Cedrik", c8.answer1Text.text);
+		Assert.Equal("Leave Cedrik to the villagers", c8.answer2Text.text);
+	}
+
+	[Fact]
+	public void J42_Tutorial() {
+		Player p = StartLevel(1);
+		Tutorial t = p.levelManager.tutorial;
+		Assert.True(p.isTutorialEnabled);
+		Assert.Equal(0, t.actualBoard);
+		Assert.True(t.boards[0].gameObject.activeSelf);
+		Assert.Equal("Welcome Assassin", TextOf("tutorialText0"));
+		Assert.False(t.activeButtons_Container.activeSelf);
+
+		// The level's enemy and trap the boards point at.
+		ActiveObject_enemy enemy = Enemy<ActiveObject_enemy>("enemy", new Vector3(0f, 0f, 4f));
+		ActiveObject_trap trap = Place<ActiveObject_trap>("trap", new Vector3(3f, 0f, 4f), Type_activeObject.trap);
+		trap.trapGame = DisarmGame();
+		((TutorialBoard_AssassinateStart)t.boards[2]).target = enemy;
+		((TutorialBoard_Disarm)t.boards[16]).target = trap;
+
+		// Each board in order, doing what it asks.
+		for (int b = 0; b < t.boards.Length; b++) {
+			Assert.Equal(b, t.actualBoard);
+			Assert.True(t.boards[b].gameObject.activeSelf);
+			switch (b) {
+			case 2:	// the radial menu on the enemy: the hero walks to him (the tutorial hidden) and the assassination starts
+				HoldAndRelease(t, ((TutorialBoard_AssassinateStart)t.boards[b]).StartAssassinate);
+				Assert.False(t.tutorialObject.activeSelf);
+				Run(3f);
+				break;
+			case 3:	// hidden while the assassination plays; its end brings the next board
+				Assert.False(t.tutorialObject.activeSelf);
+				Assert.True(p.currentAttackGame.isAssasinationGame);
+				p.currentAttackGame.hitEnemy(0, 1000f, false);
+				Run(1.5f);
+				Assert.True(enemy == null);
+				break;
+			case 16:	// the radial menu on the trap: the hero walks to it and its disarm game opens
+				HoldAndRelease(t, ((TutorialBoard_Disarm)t.boards[b]).Disarm);
+				Run(3f);
+				break;
+			case 17:	// hidden while the disarm game plays; its win brings the next board
+				Assert.False(t.tutorialObject.activeSelf);
+				Object.FindObjectOfType<MiniGame_Disarm_core>().SkipGame();
+				Assert.False(trap.isActive);
+				break;
+			case 26:	// the radial menu on the hero opens the character window
+				HoldAndRelease(t, ((TutorialBoard_Character)t.boards[b]).StartCharacter);
+				Assert.True(p.playerMenu.windowCharacter.activeSelf);
+				break;
+			case 27: t.OpenQuestWindow(); break;
+			case 28: t.OpenSkillsWindow(); break;
+			case 29: t.TurnOffExtraWindows_goToNextBoard(); break;
+			default: t.GoToNextBoard(); break;
+			}
+			if (b + 1 < t.boards.Length) Assert.False(t.boards[b].gameObject.activeSelf);
+		}
+
+		// The last board's button ends the tutorial.
+		Run(0.1f);
+		Assert.True(t == null);
+		Assert.False(p.isTutorialEnabled);
+		Assert.Null(GameObject.Find("TutorialLayer"));
+		Assert.Equal(1f, Time.timeScale);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J42_Tutorial_RadialAcceptsOnlyItsSlot() {
+		Player p = StartLevel(1);
+		Tutorial t = p.levelManager.tutorial;
+		TutorialBoard_AssassinateStart board = (TutorialBoard_AssassinateStart)t.boards[2];
+		board.target = Enemy<ActiveObject_enemy>("enemy", new Vector3(0f, 0f, 4f));
+		t.GoToNextBoard();
+		t.GoToNextBoard();
+		// The finger dragged onto another ring slot and lifted there: nothing is accepted, the board stays.
+		Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+		Input.SetTouches(new Touch(0, Input.mousePosition, TouchPhase.Began));
+		board.StartAssassinate();
+		Engine.Step();
+		Input.mousePosition += new Vector3(0f, -200f, 0f);
+		Engine.Step();
+		Input.SetTouches();
+		Engine.Step();
+		Assert.False(t.activeButtons_Container.activeSelf);
+		Assert.Equal(2, t.actualBoard);
+		Assert.False(p.playerActions.isMoving);
+		Assert.True(t.tutorialObject.activeSelf);
+		// Lifted on the centre, its target slot: the hero goes.
+		HoldAndRelease(t, board.StartAssassinate);
+		Assert.True(p.playerActions.isMoving);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J42_Tutorial_SkipFromPauseMenu() {
+		Player p = StartLevel(1);
+		p.PauseMenu_Button();
+		Assert.True(p.playerMenu.skipTutorialButton.activeSelf);
+		Assert.False(p.levelManager.tutorial.tutorialObject.activeSelf);
+		p.playerMenu.SkipTutorial();
+		Assert.True(p.playerMenu.windowQuestion.activeSelf);
+		p.playerMenu.useQuestion_OK();
+		Run(0.1f);
+		Assert.False(p.isTutorialEnabled);
+		Assert.False(p.isPaused);
+		Assert.Null(GameObject.Find("TutorialLayer"));
+		Assert.Null(Object.FindObjectOfType<Tutorial>());
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J43_Level2() {
+		Player p = StartLevel(2);
+		LevelManager_level2 lm = (LevelManager_level2)p.levelManager;
+		InventoryContainer_level2 notes = (InventoryContainer_level2)lm.inventory;
+
+		// The tip button pulses on unscaled time, even under the level's bonus offer.
+		float alpha = lm.outsideImage.color.a;
+		Run(0.3f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.NotEqual(alpha, lm.outsideImage.color.a);
+		// Declining the offer resumes through the rotation hint.
+		p.playerMenu.useQuestionImage_BACK();
+		Assert.True(lm.RotationInfo.activeSelf);
+		Assert.Equal("Use 2 fingers to rotate camera around your character", lm.RotationDesc_text.text);
+		lm.SkipRotateTip();
+		Run(0.1f);
+		Assert.False(lm.RotationInfo.activeSelf);
+		Assert.False(p.isPaused);
+		Assert.True(lm.EI.activeSelf);
+
+		// The tip opens the map page of the inventory.
+		lm.ShowTip();
+		Assert.True(p.playerMenu.windowInventory.activeSelf);
+		Assert.True(notes.subWindows[1].activeSelf);
+		p.playerMenu.ResumeGame();
+
+		// Each note found shows its digit in place of its map piece; the last one finishes the objective and ends the tip.
+		for (int i = 0; i < LEVEL2_NOTES; i++) {
+			ActiveObject_usableNote_level2 note = Place<ActiveObject_usableNote_level2>("note" + i, new Vector3(i, 0f, 2f), Type_activeObject.item);
+			note.noteID = i;
+			note.targetObjectiveID = 1;
+			Assert.False(lm.objectives.objectives[1].isDone);
+			TapAndWalk(note);
+			Assert.True(notes.subWindows[2].activeSelf);
+			Assert.True(notes.notesObjects[i].activeSelf);
+			Assert.False(notes.mapObjects[i].activeSelf);
+			Assert.Equal(notes.notesValues[i].ToString(), notes.notesTexts[i].text);
+			Assert.InRange(notes.notesValues[i], 1, 9);
+			p.playerMenu.ResumeGame();
+			Run(0.1f);
+			Assert.Equal(i < LEVEL2_NOTES - 1, lm.EI.activeSelf);
+		}
+		Assert.True(lm.objectives.objectives[1].isDone);
+
+		// The boss-2 trigger warns of the fight once.
+		Boss2_trigger trigger = Trigger<Boss2_trigger>(p.transform.position, Vector3.one);
+		Run(0.1f);
+		Assert.True(p.playerMenu.windowInfo.activeSelf);
+		Assert.Equal("Combat", TextOf("infoTitle"));
+		Assert.Equal("Get ready to fight the prison guard", TextOf("infoText"));
+		Assert.True(trigger == null);
+		p.playerMenu.useInfo_OK();
+		Assert.False(p.isPaused);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J44_Level3() {
+		Player p = StartLevel(3);
+		LevelManager_level3 lm = (LevelManager_level3)p.levelManager;
+		p.playerMenu.useQuestionImage_BACK();
+
+		// The hero carries his light.
+		Light light = p.GetComponentInChildren<Light>();
+		Assert.Equal(p.transform, light.transform.parent);
+		Assert.Equal(1.5f, light.transform.localPosition.y);
+
+		// The crypt: the king behind the boss trigger, the exit (the last objective) shown by its trigger.
+		Boss_03_skeletonKing king = Enemy<Boss_03_skeletonKing>("skeletonKing", new Vector3(0f, 0f, 6f));
+		ActiveObject_usableFinish exit = Place<ActiveObject_usableFinish>("exit", new Vector3(0f, 0f, -4f), Type_activeObject.item);
+		exit.targetObjectiveID = 1;
+		exit.experienceToAdd = 20;
+		Level3_bossTrigger bossTrigger = null;
+		Engine.Build(() => {
+			bossTrigger = Trigger<Level3_bossTrigger>(new Vector3(0f, 0f, 3f), Vector3.one);
+			bossTrigger.bossObject = king.gameObject;
+			bossTrigger.doorColliderToShow = Build.Obj("doorCollider");
+			bossTrigger.closeDoor = Build.Obj("door");
+			Build.Anim(bossTrigger.closeDoor, Build.Clip("close-out", 2f));
+			Trigger<Level3_exitTrigger>(exit.transform.position, new Vector3(4f, 2f, 4f)).exitObject = exit.gameObject;
+		});
+		Run(0.1f);
+		Assert.False(bossTrigger.doorColliderToShow.activeSelf);
+		Assert.False(exit.gameObject.activeSelf);
+
+		// Walking into the boss trigger starts the king's fight, and a second later the door closes behind.
+		p.playerActions.MoveCharacter(bossTrigger.transform.position);
+		Run(2f);
+		Assert.False(p.currentAttackGame.isAssasinationGame);
+		Run(1f);
+		Assert.True(bossTrigger.closeDoor.GetComponent<Animation>().IsPlaying("close-out"));
+		Assert.True(bossTrigger.doorColliderToShow.activeSelf);
+		Assert.True(bossTrigger == null);
+		p.currentAttackGame.hitEnemy(0, 1000f, false);	// the blow that ends the fight (J32 plays it)
+		Run(3f);
+		Assert.True(lm.objectives.objectives[0].isDone);
+
+		// The exit shows only while the hero stands in its trigger.
+		p.playerActions.MoveCharacter(new Vector3(0f, 0f, -3f));
+		Run(4f);
+		Assert.True(exit.gameObject.activeSelf);
+		p.playerActions.MoveCharacter(new Vector3(0f, 0f, 1f));
+		Run(3f);
+		Assert.False(exit.gameObject.activeSelf);
+		p.playerActions.MoveCharacter(new Vector3(0f, 0f, -3f));
+		Run(3f);
+		TapAndWalk(exit);
+		Run(2f);
+		Assert.True(p.playerMenu.windowLevelDone.activeSelf);
+
+		// After the level, the ending book: its text, then its buttons at its clip's event.
+		p.playerMenu.levelDone_buttonFunc();
+		OutroScript outro = lm.endingBook.GetComponent<OutroScript>();
+		Assert.True(lm.endingBook.activeSelf);
+		Assert.StartsWith("After finishing your training, you are now an official members of the Shadow Assassins brotherhood.", outro.outroText.text);
+		Assert.False(outro.okButton.activeSelf);
+		Run(5.1f);
+		Assert.True(outro.okButton.activeSelf);
+
+		// OK returns to the menu, which opens the book on chapter 2 with level 4 chosen.
+		outro.OkButton();
+		Assert.Equal(LevelManager.CHAPTER1_LEVEL_MIN, PlayerPrefs.GetInt("SA_MainBookOpenLevel", 0));
+		MainMenu menu = BackToMenuBook();
+		Assert.Equal(LevelManager.CHAPTER1_LEVEL_MIN, menu.levelToLoad);
+		Assert.Equal(2, Object.FindObjectOfType<MegaBookBuilder>().GetCurrentPage());
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J45_Level4() {
+		Player p = StartLevel(4);
+		LevelManager_level4 lm = (LevelManager_level4)p.levelManager;
+		SpecialLevelCanvas_level4 c4 = lm.specialCanvas;
+		ActiveObject_npc[] villagers = lm.npcs;
+		GiveTalkGame(villagers);
+
+		// The intro: the starting camera flies in, the hero jumps down, the camera comes back; no action meanwhile.
+		Assert.False(p.mainCamera.enabled);
+		Assert.True(lm.ExtraCanMakeAction());
+		p.playerMenu.useQuestionImage_BACK();
+		Run(5.2f);
+		Assert.True(p.playerActions.isJumping);
+		Run(1f);
+		Assert.True(Vector3.Distance(lm.jumpPoint.targetPoint.position, p.transform.position) < 0.01f);
+		Assert.False(p.mainCamera.enabled);
+		Run(2.2f);
+		Assert.True(p.mainCamera.enabled);
+		Assert.True(p.playerInterface.mainInterfaceContainer.gameObject.activeSelf);
+		Assert.False(lm.ExtraCanMakeAction());
+		Assert.True(lm.startingContainer == null);
+
+		// First dialog set: the villagers only send the hero away.
+		TapAndWalk(villagers[0]);
+		Assert.Contains(p.playerInterface.searchText.text, new[] { "I won't tell you anything as long as those punks are here!", "Leave! I don't want to have any trouble" });
+		Assert.False(c4.correctWindow.activeSelf);
+
+		// Ten kills: the count, then the commander is summoned and his tutorial opens.
+		Boss_04_commander commander = Enemy<Boss_04_commander>("commander", new Vector3(0f, 0f, 10f), false);
+		lm.bossSummon.summoningElements = new[] { commander.gameObject };
+		for (int i = 1; i <= 10; i++) {
+			Enemy<ActiveObject_enemy>("knight" + i, new Vector3(i, 0f, 8f)).enemyStats.hitMe(100f);	// a blow that kills (J30/J31 give it)
+			Run(0.1f);
+			if (i < 10) Assert.Equal(i + "/10", p.playerInterface.messageText.text);
+		}
+		Assert.True(lm.objectives.objectives[0].isDone);
+		Assert.True(commander.gameObject.activeSelf);
+		Run(1.5f);
+		Assert.True(c4.bossTutorial.activeSelf);
+		Assert.Equal("Be careful not to press the red shields. They will deal you damage", c4.bossTutorial_text.text);
+		Assert.True(p.isPaused);
+		c4.CloseBoss_Tutorial();
+		Assert.False(c4.bossTutorial.activeSelf);
+		Assert.False(p.isPaused);
+
+		// The commander beaten, the villagers talk: the first to tell finishes their objective and points the arrow to Cedrik's house.
+		commander.enemyStats.hitMe(100f);
+		Run(0.1f);
+		Assert.All(villagers, v => Assert.False(v.alreadyTalk));
+		TalkTo(villagers[1]);
+		Assert.True(c4.correctWindow.activeSelf);
+		Assert.StartsWith("Maybe you'll be interested... I heard that this dumbo Cedrik", c4.correctText.text);
+		Assert.True(lm.objectives.objectives[1].isDone);
+		Assert.True(villagers[0].alreadyTalk);
+		ActiveObject_npcFinish_Level4 teller = (ActiveObject_npcFinish_Level4)villagers[1];
+		Assert.True(teller.cedrikHouse.activeSelf);
+		Assert.True(teller.cedrikSign.activeSelf);
+		c4.CloseImage();
+		Assert.False(p.isPaused);
+		Run(0.1f);
+		ArrowObject arrow = p.GetComponentInChildren<ArrowObject>();
+		Assert.True(arrow.gameObject.activeSelf);
+		Vector3 toHouse = (teller.cedrikHouse.transform.position - arrow.transform.position).normalized;
+		Assert.True(Vector3.Dot(arrow.transform.forward, toHouse) > 0.99f);
+
+		// The doors' icons show over them; the finish door ends its objective, the teleport door moves the hero.
+		ActiveObject_usableDoorFinish finish = Door<ActiveObject_usableDoorFinish>(c4, new Vector3(5f, 0f, 0f));
+		finish.targetObjectiveID = 2;
+		ActiveObject_usableDoorTeleport teleport = Door<ActiveObject_usableDoorTeleport>(c4, new Vector3(-5f, 0f, 0f));
+		teleport.targetTransform = Build.Obj("teleportTarget").transform;
+		teleport.targetTransform.position = new Vector3(-20f, 0f, 20f);
+		Run(0.1f);
+		Assert.True(finish.signObject.myGO.activeSelf);
+		Assert.True(teleport.signObject.myGO.activeSelf);
+		finish.signObject.UseDoors();
+		Assert.True(lm.objectives.objectives[2].isDone);
+		teleport.signObject.UseDoors();
+		Assert.True(Vector3.Distance(teleport.targetTransform.position, p.transform.position) < 0.01f);
+		Assert.False(teleport.signObject.myGO.activeSelf);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J46_Levels5And7() {
+		// Level 5: the boss trigger opens the boss tutorial, which pauses until closed.
+		Player p = StartLevelPlaying(5);
+		SpecialLevelCanvas_level5 c5 = Object.FindObjectOfType<SpecialLevelCanvas_level5>();
+		Assert.False(c5.bossTutorialLayer.activeSelf);
+		Trigger<Boss5_trigger>(p.transform.position, Vector3.one).specialCanvas = c5;
+		Run(0.1f);
+		Assert.True(c5.bossTutorialLayer.activeSelf);
+		Assert.Equal("In this battle beware of the colors shown on special buttons !", c5.bossTutorialText[0].text);
+		Assert.True(p.isPaused);
+		c5.CloseBossTutorial();
+		Assert.False(c5.bossTutorialLayer.activeSelf);
+		Assert.False(p.isPaused);
+		Assert.Null(Object.FindObjectOfType<Boss5_trigger>());
+		NoScriptErrors();
+
+		// Level 7: Cedric's question, then his boss tutorial.
+		p = StartLevelPlaying(7);
+		SpecialLevelCanvas_level7 c7 = Object.FindObjectOfType<SpecialLevelCanvas_level7>();
+		Trigger<Boss7_trigger>(p.transform.position, Vector3.one).specialCanvas = c7;
+		Run(0.1f);
+		Assert.True(c7.correctWindow.activeSelf);
+		Assert.Equal("What are you doing here?! Impossible! What do you want?! GUARDS!!!", c7.correctText.text);
+		Assert.True(p.isPaused);
+		c7.CloseImage();
+		Assert.False(c7.correctWindow.activeSelf);
+		Assert.True(c7.bossTutorialLayer.activeSelf);
+		Assert.Equal("Stun and immobilize the enemy by pressing the right combination", c7.bossTutorialText.text);
+		Assert.True(p.isPaused);
+		c7.CloseBossTutorial();
+		Assert.False(p.isPaused);
+
+		// Killing Cedric unstunned opens the fail window (Boss_07_cedric); its OK restarts the level as a death does.
+		PlayerPrefs.SetInt("SA_SAVETYPE", LevelManager.SAVETYPE_AUTOSAVE);
+		c7.OpenFailWindow();
+		Assert.True(c7.failLayer.activeSelf);
+		Assert.Equal("Failure", c7.failTitle.text);
+		Assert.Equal("Try not to kill Cedric", c7.failText.text);
+		Assert.True(p.isPaused);
+		LevelManager before = p.levelManager;
+		c7.CloseFailWindow();
+		Assert.Equal(0, PlayerPrefs.GetInt("SA_SAVETYPE", -1));
+		Run(1.2f);
+		Assert.Equal(Scenes.LOADING, Application.loadedLevel);
+		Run(2f);
+		Assert.Equal(7 + LevelManager.LOADING_LEVEL_OFFSET, Application.loadedLevel);
+		Assert.True(p.levelManager != before && p.levelManager.levelID == 7);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J47_Level8() {
+		Player p = StartLevel8(out SpecialLevelCanvas_level8 c8);
+		DialoguesToChoice(p, c8);
+
+		// Justice: the camera moves in, the hero kills Cedrik, walks out, and the level is done.
+		c8.ChooseAnswer(0);
+		Assert.False(c8.answerWindow.activeSelf);
+		Assert.False(p.isPaused);
+		Assert.True(c8.specialCamera.activeSelf);
+		Run(6f);
+		Assert.True(c8.cedrikAnimator.GetBool("isDead"));
+		Assert.True(p.playerAchievements.LookIfDone(PlayerAchievements.AID_11_ANGEL_OF_DEATH));
+		Assert.True(p.levelManager.objectives.objectives[0].isDone);
+		Assert.True(p.mainCamera.enabled);
+		Run(1.5f);
+		Assert.True(p.playerMenu.windowLevelDone.activeSelf);
+
+		// Level done returns to the menu's book, with level 8 chosen.
+		p.playerMenu.levelDone_buttonFunc();
+		MainMenu menu = BackToMenuBook();
+		Assert.Equal(8, menu.levelToLoad);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J47_Level8_MercyEnding() {
+		Player p = StartLevel8(out SpecialLevelCanvas_level8 c8);
+		DialoguesToChoice(p, c8);
+		// Leaving Cedrik to the villagers: one more line, then the hero walks out past him.
+		c8.ChooseAnswer(1);
+		Assert.True(c8.correctWindow.activeSelf);
+		Assert.Equal("You deal with Cedrik. I won't judge him", c8.correctText.text);
+		c8.CloseImage();
+		Run(6f);
+		Assert.True(c8.cedrikCollider.isTrigger);
+		Assert.False(c8.cedrikAnimator.GetBool("isDead"));
+		Assert.True(p.playerAchievements.LookIfDone(PlayerAchievements.AID_10_ANGEL_OF_MERCY));
+		Assert.False(p.playerAchievements.LookIfDone(PlayerAchievements.AID_11_ANGEL_OF_DEATH));
+		Assert.True(p.levelManager.objectives.objectives[0].isDone);
+		NoScriptErrors();
+	}
+}
