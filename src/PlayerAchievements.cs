@@ -176,7 +176,7 @@ public class PlayerAchievements : MonoBehaviour {
 		if(!userIsLogedIn) return;
 		else {
 			if(achievementsIDs.ContainsKey(achievID)){
-				if(player==null) player=GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+				if(player==null && GameObject.FindGameObjectWithTag("Player")) player=GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
 				if(player && player.googleAnalytics)
 					player.googleAnalytics.LogEvent ("Achievements", "Unlock", "Achievement ID "+achievID, 0);
 				
@@ -195,7 +195,7 @@ public class PlayerAchievements : MonoBehaviour {
 		// Sign in runs on the Player's coroutine because this object may be inactive; the window
 		// opens at once, before sign in finishes.
 		if(!userIsLogedIn){
-			if(player==null) player=GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+			if(player==null && GameObject.FindGameObjectWithTag("Player")) player=GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
 			if(player) player.StartCoroutine(signIn(-1));
 		}
 		

@@ -452,11 +452,20 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J09_Achievements_TamperedStateIsReset() {
-		OpenMenu(() => { });
+	public void J09_Achievements_UnlockedSignedOutSentAtNextSignIn() {
+		// Into the level before the menu's sign-in has finished: the unlock is only stored.
+		PlayerAchievements achievements = IntoLevel(OpenMenu(() => { }), 2).player.playerAchievements;
+		Assert.False(Social.localUser.authenticated);
+		achievements.UnlockAchievement(PlayerAchievements.AID_3_SHADOW_ASSASSIN);
+		Assert.True(achievements.LookIfDone(3));
+		Assert.False(achievements.LookIfDoneAndSend(3));
 		PlayerPrefs.SetInt("SA_Achievement5", 2);
-		Restart(6f);
-		Assert.False(PlayerAchievements.getInstance().LookIfDone(5));
+
+		// The next launch's sign-in on the menu sends it; a state changed behind PlayerPrefsElite's back is reset.
+		Restart(12f);
+		achievements = PlayerAchievements.getInstance();
+		Assert.True(achievements.LookIfDoneAndSend(3));
+		Assert.False(achievements.LookIfDone(5));
 		NoScriptErrors();
 	}
 }
