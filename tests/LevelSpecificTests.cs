@@ -465,10 +465,10 @@ public class LevelSpecificTests : GameTest {
 		Vector3 toHouse = (teller.cedrikHouse.transform.position - arrow.transform.position).normalized;
 		Assert.True(Vector3.Dot(arrow.transform.forward, toHouse) > 0.99f);
 
-		// The doors' icons show over them; the finish door ends its objective, the teleport door moves the hero.
-		ActiveObject_usableDoorFinish finish = Door<ActiveObject_usableDoorFinish>(c4, new Vector3(5f, 0f, 0f));
+		// The doors' icons show over them in view; the finish door ends its objective, the teleport door moves the hero.
+		ActiveObject_usableDoorFinish finish = Door<ActiveObject_usableDoorFinish>(c4, p.transform.position + new Vector3(2f, 0f, 1f));
 		finish.targetObjectiveID = 2;
-		ActiveObject_usableDoorTeleport teleport = Door<ActiveObject_usableDoorTeleport>(c4, new Vector3(-5f, 0f, 0f));
+		ActiveObject_usableDoorTeleport teleport = Door<ActiveObject_usableDoorTeleport>(c4, p.transform.position + new Vector3(-2f, 0f, 1f));
 		teleport.targetTransform = Build.Obj("teleportTarget").transform;
 		teleport.targetTransform.position = new Vector3(-20f, 0f, 20f);
 		Run(0.1f);

@@ -1,9 +1,19 @@
-// Stand-in for UnityEngine's Renderer, MeshRenderer, SpriteRenderer, LineRenderer and TextMesh: they keep what the code sets, nothing is drawn.
+// Stand-in for UnityEngine's Renderer, MeshRenderer, SpriteRenderer, LineRenderer and TextMesh: they keep what the code sets, nothing is drawn; a renderer is visible when the main camera sees its position.
 namespace UnityEngine {
 	public class Renderer : Component {
 		public bool enabled { get; set; } = true;
-		// Nothing is drawn, so everything counts as seen; the host or a test may set it.
-		public bool isVisible { get; set; } = true;
+		bool? visible;
+		// Seen when its position falls on the screen of the main camera, in front of it; the host or a test may set it.
+		public bool isVisible {
+			get {
+				if (visible.HasValue) return visible.Value;
+				Camera cam = Camera.main;
+				if (cam == null) return true;
+				Vector3 p = cam.WorldToScreenPoint(transform.position);
+				return enabled && p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height;
+			}
+			set { visible = value; }
+		}
 	}
 
 	public class MeshRenderer : Renderer {

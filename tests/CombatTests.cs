@@ -1,0 +1,532 @@
+// Enemies and combat jobs (J29-J32).
+using System;
+using System.Linq;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using UnityEngine;
+using Random = UnityEngine.Random;
+using Xunit;
+
+public class CombatTests : GameTest {
+	Player player;
+
+	// A level's enemy: on layer 10 with its collider, Animator, agent, icon, stats, sight and waypoints, and a behaviour tree that
+	// knows it (the tree's own variables: the enemy and its walking and running speeds).
+	static T Enemy<T>(GameObject go, Vector3 at, float health, params EnemyWaypoint[] waypoints) where T : ActiveObject_enemy {
+		go.layer = 10;
+		go.transform.position = at;
+		go.AddComponent<Animator>();
+		go.AddComponent<NavMeshAgent>();
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = new Vector3(0.6f, 1.8f, 0.6f);
+		box.center = new Vector3(0f, 0.9f, 0f);
+		T enemy = go.AddComponent<T>();
+		enemy.typeOfObject = Type_activeObject.enemy;
+		enemy.enemyGO = go;
+		enemy.enemyIcon = Build.Add<SpriteRenderer>("enemyIcon", go.transform).gameObject;
+		enemy.experienceToAdd = 20;
+		enemy.enemyStats.health_Max = health;
+		enemy.enemyStats.attackSpeed = new RandomFloatValue { min = 1f, max = 1.5f };
+		enemy.enemyStats.attackDuration = new RandomFloatValue { min = 1f, max = 1f };
+		enemy.enemyStats.attackPower = new RandomFloatValue { min = 10f, max = 10f };
+		enemy.sightDistance = new SharedFloat { Value = 6f };
+		enemy.fieldOfView = new SharedFloat { Value = 60f };
+		enemy.waypoints = waypoints;
+		BehaviorTree tree = go.AddComponent<BehaviorTree>();
+		tree.SetVariable("activeObject_Object", new SharedObject { Value = enemy });
+		tree.SetVariable("speedWalk", new SharedFloat { Value = 1.5f });
+		tree.SetVariable("speedRun", new SharedFloat { Value = 3f });
+		return enemy;
+	}
+
+	static T Enemy<T>(Vector3 at, float health, params EnemyWaypoint[] waypoints) where T : ActiveObject_enemy {
+		T enemy = null;
+		Engine.Build(() => enemy = Enemy<T>(Build.Obj("enemy"), at, health, waypoints));
+		return enemy;
+	}
+
+	// Runs frames until the condition holds (false if it never does within the time).
+	static bool RunUntil(Func<bool> done, float seconds) {
+		for (float t = 0f; t < seconds; t += Engine.frameStep) {
+			if (done()) return true;
+			Engine.Step();
+		}
+		return done();
+	}
+
+	// The first live object of exactly that type.
+	static T Find<T>() where T : Component {
+		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(x => x.GetType() == typeof(T));
+	}
+
+	// The next button of that kind the fight shows.
+	static T Next<T>(float seconds = 10f) where T : Component {
+		T found = null;
+		Assert.True(RunUntil(() => (found = Find<T>()) != null, seconds), typeof(T).Name + " never shown");
+		return found;
+	}
+
+	// The level through the menu, its bonus offer declined (the level resumes) and its first quest shown; the dice fixed.
+	void Level(int levelID) {
+		player = StartLevel(levelID);
+		if (player.playerMenu.windowQuestionImage.activeSelf) player.playerMenu.useQuestionImage_BACK();
+		if (player.levelManager is LevelManager_level2 level2) level2.SkipRotateTip();	// level 2 shows its rotation tip first
+		Run(1.5f);
+		Random.seed = 3;
+	}
+
+	// A patrol point with the waits and turns rolled for each stop.
+	static EnemyWaypoint Waypoint(Vector3 at) {
+		EnemyWaypoint w = Build.Add<EnemyWaypoint>("waypoint");
+		w.transform.position = at;
+		w.rand_waitTime = new Vector2(1f, 1f);
+		w.rand_rotateTime = new Vector2(0.6f, 0.6f);
+		w.rand_rotateAngle = new Vector2(90f, 90f);
+		return w;
+	}
+
+	// One task of the tree run frame by frame, as the tree runs it, until it ends or the time is up.
+	static TaskStatus RunTask(BehaviorTree tree, Task task, float seconds = 20f) {
+		TaskStatus status = TaskStatus.Running;
+		RunUntil(() => (status = tree.Tick(task)) != TaskStatus.Running, seconds);
+		return status;
+	}
+
+	static float Yaw(ActiveObject_enemy e) { return e.enemyTransform.eulerAngles.y; }
+
+	[Fact]
+	public void J29_EnemyAI() {
+		Level(6);
+		EnemyWaypoint near = null, far = null;
+		Engine.Build(() => {
+			near = Waypoint(new Vector3(0f, 0f, 14f));
+			far = Waypoint(new Vector3(0f, 0f, 20f));
+			near.connected = new[] { far };
+			far.connected = new[] { near };
+		});
+		ActiveObject_enemy enemy = Enemy<ActiveObject_enemy>(new Vector3(0f, 0f, 11f), 30f, far, near);
+		BehaviorTree tree = enemy.behaviorTree;
+
+		// Patrol: the nearest waypoint, the walk there, the wait and the turn, then the next point.
+		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<SetReferenceToPlayer>()));
+		ChooseWaypoint choose = tree.AddTask<ChooseWaypoint>();
+		Assert.Equal(TaskStatus.Success, RunTask(tree, choose));
+		Assert.Same(near, choose.currentWaypointObject.Value);
+		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<GoToPoint>()));
+		Assert.True(Vector3.Distance(near.transform.position, enemy.enemyTransform.position) < 0.5f);
+		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<CalculateWaypointWaitTime>()));
+		WaitInPoint wait = tree.AddTask<WaitInPoint>();
+		Assert.Equal(TaskStatus.Success, RunTask(tree, wait));
+		Assert.True(Yaw(enemy) > 10f);
+		Assert.Equal(TaskStatus.Success, RunTask(tree, choose));
+		Assert.Same(far, choose.currentWaypointObject.Value);
+
+		// A stone's noise: the enemy hears it, goes there, waits and ends the noise.
+		IsNoiseAround noise = tree.AddTask<IsNoiseAround>();
+		Assert.Equal(TaskStatus.Failure, RunTask(tree, noise));
+		Vector3 stone = new Vector3(2f, 0f, 14f);
+		player.playerActions.ThrowStone(stone);
+		Assert.True(RunUntil(() => enemy.isGoingToNoise, 3f));
+		Assert.Equal(TaskStatus.Success, RunTask(tree, noise));
+		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<SetNoisePoint>()));
+		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<GoToPoint>()));
+		Assert.True(Vector3.Distance(stone, enemy.enemyTransform.position) < 0.6f);
+		CalculateNoiseWaitTime noiseWait = tree.AddTask<CalculateNoiseWaitTime>();
+		noiseWait.rand_waitTime = new Vector2(0.5f, 0.5f);
+		Assert.Equal(TaskStatus.Success, RunTask(tree, noiseWait));
+		Assert.Equal(TaskStatus.Success, RunTask(tree, wait));
+		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<EndNoise>()));
+		Assert.False(enemy.isGoingToNoise);
+
+		// The player comes up behind it, out of its field of view; it turns in place, sees him, chases (standing while enemies are
+		// paused) and starts a fight.
+		player.playerActions.MoveCharacter(enemy.enemyTransform.position - enemy.enemyTransform.forward * 3f);
+		Assert.True(RunUntil(() => !player.playerActions.isMoving, 15f));
+		CanSeePlayer sees = tree.AddTask<CanSeePlayer>();
+		Assert.Equal(TaskStatus.Failure, RunTask(tree, sees));
+		CalculateStayInPlace stay = tree.AddTask<CalculateStayInPlace>();
+		stay.rand_rotateTime = new Vector2(0.2f, 0.2f);
+		stay.rand_rotateAngle = new Vector2(180f, 180f);
+		Assert.Equal(TaskStatus.Success, RunTask(tree, stay));
+		Assert.Equal(TaskStatus.Success, RunTask(tree, wait));
+		Run(1.6f);
+		Assert.Equal(TaskStatus.Success, RunTask(tree, sees));
+		GoToPlayer chase = tree.AddTask<GoToPlayer>();
+		Assert.Equal(TaskStatus.Running, RunTask(tree, chase, 0.3f));
+		player.StopEnemies();	// as a mini-game does: the enemy stands
+		Vector3 stood = enemy.enemyTransform.position;
+		Assert.Equal(TaskStatus.Running, RunTask(tree, chase, 1f));
+		Assert.Equal(stood, enemy.enemyTransform.position);
+		player.StartEnemies();
+		Assert.Equal(TaskStatus.Success, RunTask(tree, chase));
+		Assert.False(player.currentAttackGame.isAssasinationGame);
+		Assert.Same(enemy, player.currentAttackGame.activeObject);
+		Assert.Equal(enemy.FIGHT_COLOR, enemy.myIcon_renderer.color);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J30_Assassination() {
+		Level(6);
+		ActiveObject_enemy victim = Enemy<ActiveObject_enemy>(new Vector3(0f, 0f, 1.5f), 30f);
+		ActiveObject_enemy guard = Enemy<ActiveObject_enemy>(new Vector3(3f, 0f, 1.5f), 30f);
+
+		victim.UseAttack();
+		MiniGame_Attack_core game = player.currentAttackGame;
+		Assert.True(game.isAssasinationGame);
+		Next<MiniGame_Attack_attackButton>().AttackEnemy();
+		Run(0.1f);
+		Assert.True(victim == null);
+		Assert.Null(player.currentAttackGame);
+		Assert.Equal(20, player.levelManager.currentExperience);
+		Assert.NotNull(Find<ActiveObject_dropable>());
+		Assert.Equal("Success", TextOf("messageText"));
+
+		guard.UseAttack();
+		Next<MiniGame_Attack_attackButton>();
+		Assert.True(RunUntil(() => player.currentAttackGame != null && !player.currentAttackGame.isAssasinationGame, 3f));
+		NoScriptErrors();
+	}
+
+	// One frame of good play: attack buttons and real shields tapped, red shields left to run out.
+	static void PlayWell() {
+		foreach (MiniGame_Attack_attackButton b in UnityEngine.Object.FindObjectsOfType<MiniGame_Attack_attackButton>()) b.AttackEnemy();
+		foreach (MiniGame_Attack_defenseButton d in UnityEngine.Object.FindObjectsOfType<MiniGame_Attack_defenseButton>())
+			if (d.GetType() == typeof(MiniGame_Attack_defenseButton)) d.MissPlayer();
+	}
+
+	// Two alerted enemies (as the chase leaves them) in one fight; the second one's shields are all red.
+	MiniGame_Attack_core Fight(out ActiveObject_enemy first, out ActiveObject_enemy second, float health) {
+		first = Enemy<ActiveObject_enemy>(new Vector3(0f, 0f, 1.5f), health);
+		second = Enemy<ActiveObject_enemy>(new Vector3(1.5f, 0f, 1.5f), health);
+		second.enemyStats.fakeDefenseChance = 100f;
+		first.isAttacking = second.isAttacking = true;
+		first.UseAttack();
+		second.UseAttack();
+		return player.currentAttackGame;
+	}
+
+	[Fact]
+	public void J31_Fight() {
+		Level(6);
+		ActiveObject_enemy first, second;
+		MiniGame_Attack_core game = Fight(out first, out second, 45f);
+		Assert.False(game.isAssasinationGame);
+		Assert.Equal(new[] { first, second }, game.activeObject_enemy);
+		PlayerStats stats = player.playerStats;
+
+		// A real shield left alone lets the blow land, with blood where it stood; a red shield tapped hurts too.
+		MiniGame_Attack_defenseButton shield = Next<MiniGame_Attack_defenseButton>();
+		Assert.True(RunUntil(() => shield == null, 2f));
+		Assert.Equal(90f, stats.health_Current);
+		Assert.True(RunUntil(() => Find<MiniGame_attack_blood>() == null, 1.1f));
+		Next<MiniGame_Attack_fakeDefenseButton>().MissPlayer();
+		Assert.Equal(80f, stats.health_Current);
+
+		// Good play takes no blows and fills the critical bar; the critical hits every enemy and empties it.
+		Assert.True(RunUntil(() => { PlayWell(); return game.specialAttackBar_SkillButton.activeSelf; }, 20f));
+		Assert.Equal(80f, stats.health_Current);
+		float firstHealth = first.enemyStats.health_Current, secondHealth = second.enemyStats.health_Current;
+		game.UseCritical();
+		Assert.True(first.enemyStats.health_Current < firstHealth && second.enemyStats.health_Current < secondHealth);
+		Assert.False(game.specialAttackBar_SkillButton.activeSelf);
+
+		// Terror (as its skill adds it): the shields go and no new ones come while it lasts.
+		stats.specialSkills.Add(new SpecialSkill_Enrage(player, stats.specialSkillPrefabs[SpecialSkill.SPECIAL_ID_ENRAGE]));
+		stats.specialSkills.Add(new SpecialSkill_Terror(player, stats.specialSkillPrefabs[SpecialSkill.SPECIAL_ID_TERROR]));
+		stats.specialSkills[1].CreateSpecialButton(game, 0, game._rCanvasSize);
+		Find<MiniGame_Attack_terrorButton>().UseButton();
+		Engine.Step();
+		Assert.False(RunUntil(() => Find<MiniGame_Attack_defenseButton>() != null || Find<MiniGame_Attack_fakeDefenseButton>() != null, SpecialSkill.TERROR_DURATION - 0.1f));
+		Assert.True(RunUntil(() => !game.specialActivated[SpecialSkill.SPECIAL_ID_TERROR], 0.3f));
+
+		// Enrage: a counter shows and an attack costs a tenth of the stamina; good play then wins: experience, the camera back.
+		stats.specialSkills[0].CreateSpecialButton(game, 0, game._rCanvasSize);
+		Find<MiniGame_Attack_enrageButton>().UseButton();
+		Assert.True(game.specialActivated[SpecialSkill.SPECIAL_ID_ENRAGE]);
+		Run(0.1f);
+		Assert.NotNull(Find<DestroyAfterAnimation>());
+		MiniGame_Attack_attackButton attack = Next<MiniGame_Attack_attackButton>();
+		float stamina = stats.stamina_Current;
+		attack.AttackEnemy();
+		Assert.Equal(stamina + stats.stamina_perAttack * 0.1f, stats.stamina_Current, 3);
+		Assert.True(RunUntil(() => { PlayWell(); return player.currentAttackGame == null; }, 30f));
+		Assert.Equal(40, player.levelManager.currentExperience);
+		Run(2.5f);
+		Assert.False(player.gameCamera.gameObject.activeSelf);
+		Assert.True(Vector3.Distance(player.playerActions.playerTransform.position + player.playerActions.cameraOffsetVector, player.mainCamera.transform.position) < 0.01f);
+		Assert.False(player.weapons[0].activeSelf);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void J31_Fight_PlayerDeathLosesIt() {
+		Level(6);
+		ActiveObject_enemy first, second;
+		MiniGame_Attack_core game = Fight(out first, out second, 45f);
+		first.enemyStats.attackPower = new RandomFloatValue { min = 1000f, max = 1000f };
+		MiniGame_Attack_defenseButton shield = Next<MiniGame_Attack_defenseButton>();
+		Assert.True(RunUntil(() => shield == null, 2f));
+		Assert.True(player.playerStats.isDead);
+		Assert.Null(player.currentAttackGame);
+		Run(0.1f);
+		Assert.True(game == null);
+		Run(1.5f);
+		Assert.True(player.playerMenu.windowDeath.activeSelf);
+	}
+
+	[Fact]
+	public void J30_Assassination_NoStaminaIsAMiss() {
+		Level(6);
+		ActiveObject_enemy victim = Enemy<ActiveObject_enemy>(new Vector3(0f, 0f, 1.5f), 30f);
+		player.playerStats.changeStamina(-player.playerStats.stamina_Current);
+		victim.UseAttack();
+		Next<MiniGame_Attack_attackButton>().AttackEnemy();
+		Assert.Equal(30f, victim.enemyStats.health_Current);
+		Assert.False(player.currentAttackGame.isAssasinationGame);
+	}
+
+	// ---- Bosses: their special buttons as the levels hold them (timed UI prefabs like the player's fight buttons) ----
+
+	static GameObject Blood() { return Scenes.TimedPrefab<MiniGame_attack_blood>("blood", "DestroyThis").gameObject; }
+
+	// Prison guard and commander: a shield tapped fifteen times, else a heavy blow when it runs out.
+	static GameObject TapShield() {
+		MiniGame_Attack_boss02Button b = Scenes.TimedPrefab<MiniGame_Attack_boss02Button>("tapShield", "AttackPlayer");
+		b.clickCounterText = Build.Text("clickCounter", b.transform);
+		b.bloodPrefab = Blood();
+		return b.gameObject;
+	}
+
+	// Skeleton king: four arrows to swipe before its counter runs out (UseMiss).
+	static GameObject SwipeSpecial() {
+		GameObject prefab = Engine.NewPrefab("swipeSpecial");
+		prefab.AddComponent<RectTransform>();
+		MiniGame_Attack_boss03Button b = prefab.AddComponent<MiniGame_Attack_boss03Button>();
+		b.swipeText = Build.Text("swipeText", prefab.transform);
+		b.infoGO = Build.Text("swipeInfo", prefab.transform).gameObject;
+		b.swipeContainers = Build.Objs("swipe", prefab.transform, 4);
+		b.swipeArrows = Array.ConvertAll(b.swipeContainers, c => Build.Obj("arrow", c.transform).transform);
+		MiniGame_Attack_boss03Counter counter = Build.Add<MiniGame_Attack_boss03Counter>("counter", prefab.transform);
+		counter.buttonCore = b;
+		b.counterAnimator = counter.gameObject.AddComponent<Animator>();
+		b.counterAnimator.AddState("timer", Build.Clip("counter", 1f, "UseMiss", 1f));
+		return prefab;
+	}
+
+	// Cedric's stun: six numbered buttons to tap in order before the counter runs out.
+	static GameObject NumbersSpecial() {
+		MiniGame_Attack_boss07Special s = Scenes.TimedPrefab<MiniGame_Attack_boss07Special>("numbersSpecial", "MissEnemy");
+		s.counterAnimator = s.GetComponent<Animator>();
+		s.infoText = Build.Text("numbersInfo", s.transform);
+		s.buttonTexts = Build.Many<UnityEngine.UI.Text>("number", s.transform, 6);
+		s.buttonObjects = Array.ConvertAll(s.buttonTexts, t => t.gameObject);
+		return s.gameObject;
+	}
+
+	// The way an arrow points (arrows point right unturned).
+	static Direction Pointing(Transform arrow) {
+		int quarter = ((int)Mathf.Round(arrow.localEulerAngles.z / 90f) % 4 + 4) % 4;	// 0 right, 1 top, 2 left, 3 bottom
+		return (Direction)((6 - quarter) % 4);
+	}
+
+	// One finger swiping across a third of the screen and more, then lifted.
+	static void Swipe(Direction d) {
+		Vector3 start = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+		float far = Screen.width / 2f;
+		Vector3 delta = d == Direction.left ? new Vector3(-far, 0f, 0f) : d == Direction.right ? new Vector3(far, 0f, 0f)
+			: d == Direction.top ? new Vector3(0f, far, 0f) : new Vector3(0f, -far, 0f);
+		foreach (Vector3 at in new[] { start, start + delta }) {
+			Input.mousePosition = at;
+			Input.SetTouches(new Touch(0, at, TouchPhase.Moved));
+			Engine.Step();
+		}
+		Input.SetTouches();
+		Engine.Step();
+	}
+
+	// A trigger box on the floor and the player walking into it.
+	T Trigger<T>(Vector3 at, Action<T> set = null) where T : Component {
+		T trigger = null;
+		Engine.Build(() => {
+			trigger = Build.Add<T>("trigger");
+			trigger.transform.position = at;
+			BoxCollider box = trigger.gameObject.AddComponent<BoxCollider>();
+			box.isTrigger = true;
+			box.size = new Vector3(2f, 2f, 2f);
+			if (set != null) set(trigger);
+		});
+		return trigger;
+	}
+
+	// The player walks there, until he arrives or a window stops the game.
+	void WalkTo(Vector3 at) {
+		player.playerActions.MoveCharacter(at);
+		Assert.True(RunUntil(() => !player.playerActions.isMoving || player.isPaused, 10f));
+	}
+
+	static ActiveObject_doorKey Door() { return Build.Add<ActiveObject_doorKey>("lockedDoor"); }
+
+	[Fact]
+	public void J32_Bosses() {
+		// Prison guard (level 2): its shield held by fifteen taps; the kill opens the cells, shows its message and marks the objective.
+		Level(2);
+		Boss_02_prisonGuard guard = null;
+		ActiveObject_doorKey cells = null;
+		Engine.Build(() => {
+			guard = Enemy<Boss_02_prisonGuard>(Build.Obj("prisonGuard"), new Vector3(0f, 0f, 1.5f), 10f);
+			guard.specialAttackPrefab = TapShield();
+			guard.specialAttackDuration = 3f;
+			guard.target_activeObject = new ActiveObject[] { cells = Door() };
+			guard.afterKillMessage = 1;
+			guard.targetObjectiveID = 1;
+		});
+		guard.isAttacking = true;
+		guard.UseAttack();
+		MiniGame_Attack_boss02Button tap = Next<MiniGame_Attack_boss02Button>();
+		for (int i = 0; i < 15; i++) tap.MissPlayer();
+		Run(0.1f);
+		Assert.True(tap == null);
+		Assert.Equal(100f, player.playerStats.health_Current);
+		Next<MiniGame_Attack_attackButton>().AttackEnemy();
+		Assert.True(guard.enemyStats.isDead && cells.foundKey && player.levelManager.objectives.objectives[1].isDone);
+		Assert.Equal(player.translator.searchWords[1], TextOf("searchText"));
+
+		// Commander (level 4, after its intro): the shield left alone strikes two and a half times; the kill turns the NPCs' talk.
+		Level(4);
+		Assert.True(RunUntil(() => player.mainCamera.enabled, 10f));
+		Boss_04_commander commander = null;
+		ActiveObject_npc npc = null;
+		Engine.Build(() => {
+			commander = Enemy<Boss_04_commander>(Build.Obj("commander"), new Vector3(0f, 0f, 4.5f), 10f);
+			commander.specialAttackPrefab = TapShield();
+			commander.specialAttackDuration = 1f;
+			npc = Build.Add<ActiveObject_npc>("villager");
+		});
+		((LevelManager_level4)player.levelManager).npcs = new[] { npc };
+		commander.isAttacking = true;
+		commander.UseAttack();
+		Next<MiniGame_Attack_boss02Button>();
+		Assert.True(RunUntil(() => player.playerStats.health_Current < 100f, 1.5f));
+		Assert.Equal(75f, player.playerStats.health_Current);
+		Next<MiniGame_Attack_attackButton>().AttackEnemy();
+		string[] second = null, wrong = null;
+		player.translator.GetNpc_Dialogs_level4(ref second, ref wrong, false);
+		Assert.Equal(second, npc.correctAnswer);
+
+		// Skeleton king (level 3): its trigger starts the fight and closes the door; swipes hit it ten times over and summon a
+		// guard wave, whose end brings the next swipes; the kill marks objective 0 and the achievement.
+		Level(3);
+		Boss_03_skeletonKing king = null;
+		Level3_bossTrigger bossTrigger = null;
+		Engine.Build(() => {
+			king = Enemy<Boss_03_skeletonKing>(Build.Obj("skeletonKing"), new Vector3(0f, 0f, 6f), 200f);
+			king.specialAttackPrefab = SwipeSpecial();
+			king.specialAttackDuration = 5f;
+			king.spawnPlaces = new[] { Build.Obj("spawnPlace").transform };
+			king.spawnPlaces[0].position = new Vector3(1f, 0f, 5f);
+			king.guardPrefab = Engine.NewPrefab("skeletonGuard");
+			Enemy<Boss_03_skeletonGuard>(king.guardPrefab, Vector3.zero, 1f);
+		});
+		bossTrigger = Trigger<Level3_bossTrigger>(new Vector3(0f, 0f, 3f), t => {
+			t.bossObject = king.gameObject;
+			t.doorColliderToShow = Build.Obj("doorCollider");
+			t.closeDoor = Build.Obj("bossDoor");
+			Build.Anim(t.closeDoor, Build.Clip("close-out", 1f));
+		});
+		GameObject doorCollider = bossTrigger.doorColliderToShow;
+		WalkTo(new Vector3(0f, 0f, 3f));
+		Assert.Same(king, player.currentAttackGame.activeObject);
+		Run(1f);
+		Assert.True(doorCollider.activeSelf);
+		Boss_03_skeletonGuard summoned = null;
+		for (int wave = 0; wave < 2; wave++) {
+			MiniGame_Attack_boss03Button swipes = null;
+			Assert.True(RunUntil(() => { PlayWell(); return (swipes = Find<MiniGame_Attack_boss03Button>()) != null; }, 25f));
+			Assert.True(wave == 0 || summoned.enemyStats.isDead);
+			float health = king.enemyStats.health_Current;
+			foreach (Transform arrow in swipes.swipeArrows) Swipe(Pointing(arrow));
+			Assert.True(king.enemyStats.health_Current <= Mathf.Max(0f, health - 100f));
+			summoned = Find<Boss_03_skeletonGuard>();
+			if (wave == 1) break;
+			Assert.Same(king, summoned.kingScript);
+			summoned.isAttacking = true;	// its chase ends at the player
+			summoned.UseAction();
+		}
+		Assert.Null(summoned);
+		Assert.True(king.enemyStats.isDead && player.levelManager.objectives.objectives[0].isDone && player.playerAchievements.LookIfDone(1));
+
+		// Hammer (level 5): its trigger opens the boss tutorial; the true arrow is swiped along, the false one against, each a
+		// heavy hit; the kill drops its armour.
+		Level(5);
+		SpecialLevelCanvas_level5 canvas5 = UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level5>();
+		Trigger<Boss5_trigger>(new Vector3(0f, 0f, 3f), t => t.specialCanvas = canvas5);
+		WalkTo(new Vector3(0f, 0f, 3f));
+		Assert.True(canvas5.bossTutorialLayer.activeSelf && player.isPaused);
+		canvas5.CloseBossTutorial();
+		Boss_05_hammer hammer = null;
+		Engine.Build(() => {
+			hammer = Enemy<Boss_05_hammer>(Build.Obj("hammer"), new Vector3(0f, 0f, 4.5f), 300f);
+			MiniGame_Attack_boss05Button_Correct correct = Scenes.TimedPrefab<MiniGame_Attack_boss05Button_Correct>("hammerSwipe", "AttackPlayer");
+			correct._tArrow = Build.Obj("arrow", correct.transform).transform;
+			correct.bloodPrefab = Blood();
+			MiniGame_Attack_boss05Button_Fake fake = Scenes.TimedPrefab<MiniGame_Attack_boss05Button_Fake>("hammerFalseSwipe", "AttackPlayer");
+			fake._tArrow = Build.Obj("arrow", fake.transform).transform;
+			fake.bloodPrefab = Blood();
+			hammer.specialAttackPrefab_Correct = correct.gameObject;
+			hammer.specialAttackPrefab_Fake = fake.gameObject;
+			hammer.specialAttackDuration = 3f;
+			hammer.armorPrefab = Engine.NewPrefab("hammerArmor");
+		});
+		hammer.isAttacking = true;
+		hammer.UseAttack();
+		bool sawTrue = false, sawFalse = false;
+		while (true) {
+			MiniGame_Attack_boss05Button_Correct along = null;
+			MiniGame_Attack_boss05Button_Fake against = null;
+			Assert.True(RunUntil(() => { PlayWell(); return hammer.enemyStats.isDead || (along = Find<MiniGame_Attack_boss05Button_Correct>()) != null
+				|| (against = Find<MiniGame_Attack_boss05Button_Fake>()) != null; }, 12f));
+			if (hammer.enemyStats.isDead) break;
+			float health = hammer.enemyStats.health_Current;
+			sawTrue |= along != null;
+			sawFalse |= against != null;
+			Swipe(along != null ? Pointing(along._tArrow) : (Direction)(((int)Pointing(against._tArrow) + 2) % 4));
+			Assert.True(hammer.enemyStats.health_Current <= Mathf.Max(0f, health - 100f));
+		}
+		Assert.True(sawTrue && sawFalse);
+		Assert.Equal(100f, player.playerStats.health_Current);
+		Assert.NotNull(GameObject.Find("hammerArmor(Clone)"));
+
+		// Cedric (level 7): his trigger asks the question and the boss tutorial; at 60 % he is stunned and the numbers tapped out of
+		// order let him go, at 20 % tapped in order they win: the objective and his experience.
+		Level(7);
+		SpecialLevelCanvas_level7 canvas7 = UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level7>();
+		Trigger<Boss7_trigger>(new Vector3(0f, 0f, 3f), t => t.specialCanvas = canvas7);
+		WalkTo(new Vector3(0f, 0f, 3f));
+		Assert.True(canvas7.correctWindow.activeSelf && player.isPaused);
+		canvas7.CloseImage();
+		Assert.True(canvas7.bossTutorialLayer.activeSelf);
+		canvas7.CloseBossTutorial();
+		Boss_07_cedric cedric = null;
+		Engine.Build(() => {
+			cedric = Enemy<Boss_07_cedric>(Build.Obj("cedric"), new Vector3(0f, 0f, 4.5f), 100f);
+			cedric.specialAttackPrefab = NumbersSpecial();
+			cedric.specialAttackDuration = 10f;
+		});
+		cedric.UseAttack(false);
+		MiniGame_Attack_boss07Special numbers = null;
+		Assert.True(RunUntil(() => { PlayWell(); return (numbers = Find<MiniGame_Attack_boss07Special>()) != null; }, 30f));
+		Assert.True(cedric.isStunned && cedric.enemyStats.health_Current <= 60f);
+		numbers.UseButton(Array.FindIndex(numbers.buttonTexts, t => t.text == "2"));
+		Assert.False(cedric.isStunned);
+		Assert.Equal("Failure", TextOf("messageText"));
+		Run(0.1f);
+		Assert.True(RunUntil(() => { PlayWell(); return (numbers = Find<MiniGame_Attack_boss07Special>()) != null; }, 30f));
+		Assert.True(cedric.enemyStats.health_Current <= 20f);
+		for (int n = 1; n <= 6; n++) numbers.UseButton(Array.FindIndex(numbers.buttonTexts, t => t.text == n.ToString()));
+		Assert.True(player.levelManager.objectives.objectives[1].isDone);
+		Assert.Equal(20, player.levelManager.currentExperience);
+		Assert.Null(player.currentAttackGame);
+		NoScriptErrors();
+	}
+}
