@@ -1,17 +1,17 @@
-// Stand-in for UnityEngine's colliders (Collider, BoxCollider, SphereCollider, Collider2D, BoxCollider2D, CircleCollider2D) and Collision: axis-aligned world bounds, no rotation.
+// Stand-in for UnityEngine's colliders (Collider, BoxCollider, SphereCollider, Collider2D, BoxCollider2D, CircleCollider2D) and Collision: world bounds are the axis-aligned box around the turned shape, as Unity's.
 namespace UnityEngine {
 	public abstract class Collider : Component {
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
 
-		// World box: transform position plus lossyScale times the local center and size.
-		public Bounds bounds {
-			get {
-				Vector3 s = transform.lossyScale;
-				Vector3 size = LocalSize();
-				size = new Vector3(Mathf.Abs(size.x * s.x), Mathf.Abs(size.y * s.y), Mathf.Abs(size.z * s.z));
-				return new Bounds(transform.position + Vector3.Scale(s, LocalCenter()), size);
-			}
+		// World box: the box around the local shape's corners placed by the transform.
+		public Bounds bounds { get { return WorldBox(transform, LocalCenter(), LocalSize()); } }
+
+		internal static Bounds WorldBox(Transform t, Vector3 center, Vector3 size) {
+			Bounds b = new Bounds(t.TransformPoint(center), Vector3.zero);
+			for (int i = 0; i < 8; i++)
+				b.Encapsulate(t.TransformPoint(center + Vector3.Scale(size / 2f, new Vector3((i & 1) == 0 ? -1f : 1f, (i & 2) == 0 ? -1f : 1f, (i & 4) == 0 ? -1f : 1f))));
+			return b;
 		}
 
 		internal abstract Vector3 LocalCenter();
@@ -37,13 +37,12 @@ namespace UnityEngine {
 	public abstract class Collider2D : Behaviour {
 		public bool isTrigger { get; set; }
 
-		// World box in x/y (z size 0 at the object's z).
+		// World box in x/y around the turned shape (z size 0 at the object's z).
 		public Bounds bounds {
 			get {
-				Vector3 s = transform.lossyScale;
-				Vector2 off = offset, size = LocalSize();
-				Vector3 c = transform.position + new Vector3(off.x * s.x, off.y * s.y, 0f);
-				return new Bounds(c, new Vector3(Mathf.Abs(size.x * s.x), Mathf.Abs(size.y * s.y), 0f));
+				Vector2 size = LocalSize();
+				Bounds b = Collider.WorldBox(transform, offset, new Vector3(size.x, size.y, 0f));
+				return new Bounds(b.center, new Vector3(b.size.x, b.size.y, 0f));
 			}
 		}
 
