@@ -45,15 +45,6 @@ public class CombatTests : GameTest {
 		return enemy;
 	}
 
-	// Runs frames until the condition holds (false if it never does within the time).
-	static bool RunUntil(Func<bool> done, float seconds) {
-		for (float t = 0f; t < seconds; t += Engine.frameStep) {
-			if (done()) return true;
-			Engine.Step();
-		}
-		return done();
-	}
-
 	// The first live object of exactly that type.
 	static T Find<T>() where T : Component {
 		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(x => x.GetType() == typeof(T));
@@ -68,9 +59,7 @@ public class CombatTests : GameTest {
 
 	// The level through the menu, its bonus offer declined (the level resumes) and its first quest shown; the dice fixed.
 	void Level(int levelID) {
-		player = StartLevel(levelID);
-		if (player.playerMenu.windowQuestionImage.activeSelf) player.playerMenu.useQuestionImage_BACK();
-		if (player.levelManager is LevelManager_level2 level2) level2.SkipRotateTip();	// level 2 shows its rotation tip first
+		player = StartPlaying(levelID);
 		Run(1.5f);
 		Random.seed = 3;
 	}

@@ -44,6 +44,23 @@ public abstract class GameTest : IDisposable {
 		return player;
 	}
 
+	// The level ready to play: its bonus offer declined and, on level 2, the rotation tip skipped.
+	protected Player StartPlaying(int levelID) {
+		Player player = StartLevel(levelID);
+		if (player.playerMenu.windowQuestionImage.activeSelf) player.playerMenu.useQuestionImage_BACK();
+		if (player.levelManager is LevelManager_level2 level2) level2.SkipRotateTip();
+		return player;
+	}
+
+	// Runs frames until the condition holds (false if it never does within the time).
+	protected static bool RunUntil(Func<bool> done, float seconds = 10f) {
+		for (float t = 0f; t < seconds; t += Engine.frameStep) {
+			if (done()) return true;
+			Engine.Step();
+		}
+		return done();
+	}
+
 	protected static string TextOf(string objectName) {
 		Text t = UnityEngine.Object.FindObjectsOfType<Text>().FirstOrDefault(x => x.name == objectName);
 		return t != null ? t.text : null;

@@ -66,14 +66,6 @@ public class LevelSpecificTests : GameTest {
 		return e;
 	}
 
-	// A level past the bonus offer, declined.
-	Player StartLevelPlaying(int levelID) {
-		Player p = StartLevel(levelID);
-		p.playerMenu.useQuestionImage_BACK();
-		Assert.False(p.isPaused);
-		return p;
-	}
-
 	// The trap's disarm game (J33's): its pointer between the two force fields, the active field and the close button.
 	static GameObject DisarmGame() {
 		GameObject prefab = Engine.NewPrefab("disarmGame");
@@ -106,7 +98,7 @@ public class LevelSpecificTests : GameTest {
 
 	// Level 8 as its NPCs hold it: each talk plays a talk game.
 	Player StartLevel8(out SpecialLevelCanvas_level8 canvas) {
-		Player p = StartLevelPlaying(8);
+		Player p = StartPlaying(8);
 		canvas = Object.FindObjectOfType<SpecialLevelCanvas_level8>();
 		GiveTalkGame(new ActiveObject_npc[] { canvas.finishNPC, canvas.cedrikNPC });
 		return p;
@@ -485,7 +477,7 @@ public class LevelSpecificTests : GameTest {
 	[Fact]
 	public void J46_Levels5And7() {
 		// Level 5: the boss trigger opens the boss tutorial, which pauses until closed.
-		Player p = StartLevelPlaying(5);
+		Player p = StartPlaying(5);
 		SpecialLevelCanvas_level5 c5 = Object.FindObjectOfType<SpecialLevelCanvas_level5>();
 		Assert.False(c5.bossTutorialLayer.activeSelf);
 		Trigger<Boss5_trigger>(p.transform.position, Vector3.one).specialCanvas = c5;
@@ -500,7 +492,7 @@ public class LevelSpecificTests : GameTest {
 		NoScriptErrors();
 
 		// Level 7: Cedric's question, then his boss tutorial.
-		p = StartLevelPlaying(7);
+		p = StartPlaying(7);
 		SpecialLevelCanvas_level7 c7 = Object.FindObjectOfType<SpecialLevelCanvas_level7>();
 		Trigger<Boss7_trigger>(p.transform.position, Vector3.one).specialCanvas = c7;
 		Run(0.1f);

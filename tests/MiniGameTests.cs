@@ -279,9 +279,7 @@ public class MiniGameTests : GameTest {
 
 	// Level 2 as the menu starts it: the bonus offer declined, the rotation tip skipped, the first quest shown.
 	void Level2() {
-		player = StartLevel(2);
-		player.playerMenu.useQuestionImage_BACK();
-		((LevelManager_level2)player.levelManager).SkipRotateTip();
+		player = StartPlaying(2);
 		Run(2.5f);
 		UnityEngine.Random.seed = 7;
 	}
@@ -585,10 +583,6 @@ public class MiniGameTests : GameTest {
 			Engine.Step();
 		}
 		Lift();
-	}
-
-	static void RunUntil(Func<bool> done) {
-		for (int i = 0; i < 300 && !done(); i++) Engine.Step();
 	}
 
 	// A win: "Success", the object's afterSucces(true) (its experience counted), the game closed.

@@ -7,7 +7,7 @@ public class ProgressionTests : GameTest {
 
 	[Fact]
 	public void J16_Experience() {
-		Player player = EnterLevel();
+		Player player = StartPlaying(LEVEL);
 		LevelManager level = player.levelManager;
 		PlayerInterface ui = player.playerInterface;
 		level.GainExperience(300, true);
@@ -27,7 +27,7 @@ public class ProgressionTests : GameTest {
 		NoScriptErrors();
 
 		// The next run reads them back at the level's start.
-		player = EnterLevel();
+		player = StartPlaying(LEVEL);
 		Assert.Equal(405, player.playerExperience.experience_Current);
 		Assert.Equal(3, player.playerExperience.skillPoints_left);
 		NoScriptErrors();
@@ -60,7 +60,7 @@ public class ProgressionTests : GameTest {
 
 	[Fact]
 	public void J17_SkillTree() {
-		Player player = EnterLevel();
+		Player player = StartPlaying(LEVEL);
 		player.playerExperience.AddExperience(player.playerExperience.playerLevel_experience[33]);	// level 33: 11 points for each tree
 		PlayerMenu menu = player.playerMenu;
 		PlayerStats stats = player.playerStats;
@@ -108,7 +108,7 @@ public class ProgressionTests : GameTest {
 
 	[Fact]
 	public void J18_EquipmentAndInventory() {
-		Player player = EnterLevel();
+		Player player = StartPlaying(LEVEL);
 		float health = player.playerStats.health_Max;
 		Vector3 drop = player.transform.position + new Vector3(2f, 0f, 0f);
 		GameObject armor = Object.Instantiate(ArmorPrefab(), drop, Quaternion.identity) as GameObject;	// as a boss drops it
@@ -141,14 +141,6 @@ public class ProgressionTests : GameTest {
 		Assert.IsType<Equipment_HealthArmor>(menu.player.playerEquipment.currentEquipment[0]);
 		Assert.True(menu.player.playerEquipment.equipmentElements[0].elements[0].activeSelf);
 		NoScriptErrors();
-	}
-
-	// The level from the menu, its bonus offer declined (the offer pauses the game).
-	Player EnterLevel() {
-		Player player = StartLevel(LEVEL);
-		Assert.True(player.playerMenu.windowQuestionImage.activeSelf);
-		player.playerMenu.useQuestionImage_BACK();
-		return player;
 	}
 
 	// The armour a level drops (Boss_05_hammer.armorPrefab): an EquipmentItem_Prefab for equipment id 1.
