@@ -55,10 +55,11 @@ namespace UnityEngine {
 			callback(list.ToArray());
 		}
 
+		// The service's own window: the list is printed on the console the host shows.
 		public static void ShowAchievementsUI() {
-			Debug.Log("Achievements (" + progress.Count + "):");
+			Console.WriteLine("Achievements (" + progress.Count + "):");
 			foreach (KeyValuePair<string, double> pair in progress) {
-				Debug.Log("  " + pair.Key + " " + pair.Value + "%" + (pair.Value >= 100.0 ? " completed" : ""));
+				Console.WriteLine("  " + pair.Key + " " + pair.Value + "%" + (pair.Value >= 100.0 ? " completed" : ""));
 			}
 		}
 
