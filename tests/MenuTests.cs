@@ -433,7 +433,6 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void J09_Achievements() {
-		List<string> log = new List<string>();
 		MainMenu menu = OpenMenu(() => { });
 		Run(5f);
 		PlayerAchievements achievements = IntoLevel(menu, 2).player.playerAchievements;
@@ -442,9 +441,12 @@ public class MenuTests : GameTest {
 		Assert.True(achievements.LookIfDoneAndSend(7));
 		Assert.Equal(2, PlayerPrefs.GetInt("SA_Achievement7"));
 		Assert.True(PlayerPrefsElite.VerifyInt("SA_Achievement7", 0));
-		Debug.sink = log.Add;
+		System.IO.StringWriter window = new System.IO.StringWriter();
+		System.IO.TextWriter console = Console.Out;
+		Console.SetOut(window);
 		achievements.OpenAchievementsWindow();
-		Assert.Contains("  YOUR_ACHIEVEMENT_ID_7 100% completed", log);
+		Console.SetOut(console);
+		Assert.Contains("  YOUR_ACHIEVEMENT_ID_7 100% completed", window.ToString());
 
 		Restart();
 		Assert.True(PlayerAchievements.getInstance().LookIfDoneAndSend(7));
