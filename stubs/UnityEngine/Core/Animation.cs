@@ -27,7 +27,6 @@ namespace UnityEngine {
 		public float length = 1f;
 		public bool loop;
 		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
-		public AnimationEvent[] eventsArray { get { return events.ToArray(); } }
 		public void AddEvent(AnimationEvent e) { events.Add(e); }
 	}
 
@@ -170,10 +169,8 @@ namespace UnityEngine {
 
 		public void SetBool(string n, bool value) { parameters[n] = value; }
 		public void SetFloat(string n, float value) { parameters[n] = value; }
-		public void SetInteger(string n, int value) { parameters[n] = value; }
 		public bool GetBool(string n) { return parameters.TryGetValue(n, out object v) && v is bool b && b; }
 		public float GetFloat(string n) { return parameters.TryGetValue(n, out object v) && v is float f ? f : 0f; }
-		public int GetInteger(string n) { return parameters.TryGetValue(n, out object v) && v is int i ? i : 0; }
 
 		protected internal override void EngineUpdate() {
 			current?.Advance(Time.deltaTime * speed, gameObject);

@@ -13,7 +13,6 @@ namespace UnityEngine {
 		public Transform transform { get { return owner?.transform; } }
 		public override string name { get { return owner != null ? owner.name : base.name; } set { if (owner != null) owner.name = value; else base.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public bool CompareTag(string t) { return owner.tag == t; }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
@@ -21,7 +20,6 @@ namespace UnityEngine {
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 			owner.SendMessage(methodName, value, options);
 		}
@@ -74,10 +72,6 @@ namespace UnityEngine {
 			foreach (Transform c in children) if (c.name == n) return c;
 			return null;
 		}
-		public bool IsChildOf(Transform other) {
-			for (Transform t = this; t != null; t = t.parentTransform) if (t == other) return true;
-			return false;
-		}
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays) {
@@ -101,8 +95,6 @@ namespace UnityEngine {
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
 		public void SetAsFirstSibling() { Move(0); }
 		public void SetAsLastSibling() { Move(-1); }
-		public void SetSiblingIndex(int i) { Move(i); }
-		public int GetSiblingIndex() { return parentTransform != null ? parentTransform.children.IndexOf(this) : 0; }
 		void Move(int index) {
 			if (parentTransform == null) return;
 			List<Transform> list = parentTransform.children;
@@ -137,8 +129,6 @@ namespace UnityEngine {
 			Vector3 s = lossyScale;
 			return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 d) { position += rotation * d; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }

@@ -13,9 +13,6 @@ namespace UnityEngine {
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] types) : this(name, false) {
-			foreach (Type t in types) AddComponent(t);
-		}
 		// The RectTransform variant is the host's: UI objects carry a RectTransform instead of a Transform.
 		internal GameObject(string name, bool rect) {
 			this.name = name;
@@ -31,7 +28,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
 		public string tag { get { return objectTag; } set { objectTag = value ?? "Untagged"; } }
-		public bool CompareTag(string t) { return objectTag == t; }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy {
 			get {
@@ -105,13 +101,6 @@ namespace UnityEngine {
 			found.AddRange(go.GetComponents<T>());
 			foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, includeInactive, found);
 		}
-		public T GetComponentInParent<T>() {
-			for (Transform t = tr; t != null; t = t.parent) {
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null && !c.Equals(null)) return c;
-			}
-			return default(T);
-		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -124,9 +113,6 @@ namespace UnityEngine {
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.Log("SendMessage " + methodName + " has no receiver on " + name);
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			foreach (GameObject go in Engine.Hierarchy(this)) go.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public static GameObject Find(string name) {
@@ -148,7 +134,6 @@ namespace UnityEngine {
 			foreach (GameObject go in Engine.AllGameObjects()) if (go.activeInHierarchy && go.tag == tag) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) {
 			List<GameObject> found = new List<GameObject>();
 			foreach (GameObject go in Engine.AllGameObjects()) if (go.activeInHierarchy && go.tag == tag) found.Add(go);

@@ -21,8 +21,6 @@ namespace UnityEngine {
 			return found;
 		}
 
-		public static bool Has(object target, string name) { return Find(target.GetType(), name).Length > 0; }
-
 		// Calls the method; a method returning IEnumerator runs as a coroutine of its script.
 		public static bool Call(object target, string name, object arg, bool withArg) {
 			MethodInfo[] methods = Find(target.GetType(), name);
@@ -31,13 +29,6 @@ namespace UnityEngine {
 			object result = Run(target, m, m.GetParameters().Length == 1 ? new[] { Convert(arg, m.GetParameters()[0].ParameterType) } : null);
 			if (result is IEnumerator routine && target is MonoBehaviour mb && !mb.destroyed) mb.StartCoroutine(routine);
 			return true;
-		}
-
-		public static object Invoke(object target, string name, object arg) {
-			MethodInfo[] methods = Find(target.GetType(), name);
-			if (methods.Length == 0) return null;
-			MethodInfo m = Pick(methods, arg, arg != null);
-			return Run(target, m, m.GetParameters().Length == 1 ? new[] { Convert(arg, m.GetParameters()[0].ParameterType) } : null);
 		}
 
 		static MethodInfo Pick(MethodInfo[] methods, object arg, bool withArg) {

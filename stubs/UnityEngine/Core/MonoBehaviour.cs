@@ -76,14 +76,6 @@ namespace UnityEngine {
 			if (SafeStep(c)) coroutines.Add(c);
 			return c;
 		}
-		public Coroutine StartCoroutine(string methodName) {
-			return StartCoroutine((IEnumerator)Messages.Invoke(this, methodName, null));
-		}
-		public void StopCoroutine(Coroutine c) {
-			if (c == null) return;
-			c.done = true;
-			coroutines.Remove(c);
-		}
 		public void StopAllCoroutines() {
 			foreach (Coroutine c in coroutines) c.done = true;
 			coroutines.Clear();
@@ -91,10 +83,6 @@ namespace UnityEngine {
 
 		public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
 		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.Key == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.Key == methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 
 		internal void StepCoroutines() {
 			foreach (Coroutine c in coroutines.ToArray()) {

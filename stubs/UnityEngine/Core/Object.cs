@@ -14,7 +14,6 @@ namespace UnityEngine {
 			set { objectName = value ?? ""; }
 		}
 
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override int GetHashCode() { return id; }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
@@ -81,8 +80,6 @@ namespace UnityEngine {
 		// Where the log goes; the host and tests may silence or capture it.
 		public static Action<string> sink = s => Console.Error.WriteLine(s);
 		public static void Log(object message) { sink?.Invoke(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 }
 

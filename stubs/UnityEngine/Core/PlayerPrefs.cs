@@ -67,9 +67,5 @@ namespace UnityEngine {
 		public static void DeleteKey(string key) {
 			if (values.Remove(key)) Save();
 		}
-		public static void DeleteAll() {
-			values.Clear();
-			Save();
-		}
 	}
 }

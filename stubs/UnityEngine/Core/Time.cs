@@ -5,14 +5,13 @@ namespace UnityEngine {
 		public static float unscaledDeltaTime { get; private set; }
 		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 
 		internal static void Reset() {
-			deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0f;
+			deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = timeSinceLevelLoad = 0f;
 			frameCount = 0;
 			timeScale = 1f;
 		}
@@ -20,7 +19,6 @@ namespace UnityEngine {
 			unscaledDeltaTime = step;
 			deltaTime = step * timeScale;
 			time += deltaTime;
-			unscaledTime += step;
 			realtimeSinceStartup += step;
 			timeSinceLevelLoad += deltaTime;
 			frameCount++;

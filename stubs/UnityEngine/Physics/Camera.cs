@@ -11,7 +11,7 @@ namespace UnityEngine {
 				Camera first = null;
 				foreach (Camera c in FindObjectsOfType<Camera>()) {
 					if (!c.isActiveAndEnabled) continue;
-					if (c.CompareTag("MainCamera")) return c;
+					if (c.tag == "MainCamera") return c;
 					if (first == null) first = c;
 				}
 				return first;
