@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public class Component : Object {
 		[NonSerialized] internal GameObject owner;
-		[NonSerialized] internal bool awoken, started, enabledOnce;
+		[NonSerialized] internal bool awoken, started;
 
 		internal void Attach(GameObject go) { owner = go; }
 

@@ -160,7 +160,6 @@ namespace UnityEngine {
 		}
 
 		static void Enable(Component c) {
-			c.enabledOnce = true;
 			c.EngineEnabled(true);
 			if (c is MonoBehaviour) Messages.Call(c, "OnEnable", null, false);
 		}
@@ -347,7 +346,7 @@ namespace UnityEngine {
 				Component n = c.GetType().Assembly == typeof(Engine).Assembly ? (Component)c.ShallowCopy() : (Component)Activator.CreateInstance(c.GetType(), true);
 				n.NewIdentity();
 				n.owner = go;
-				n.awoken = n.started = n.enabledOnce = false;
+				n.awoken = n.started = false;
 				if (n is MonoBehaviour mb) {
 					mb.coroutines = new List<Coroutine>();
 					mb.invokes = new List<KeyValuePair<string, float>>();
