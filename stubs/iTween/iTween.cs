@@ -76,8 +76,7 @@ public class iTween : MonoBehaviour {
 			return;
 		}
 		Finish();
-		// Without oncompleteparams the callback gets onupdateparams (MiniGame_Attack_boss03Button relies on it).
-		Callback("oncomplete", args["onupdateparams"]);
+		Callback("oncomplete", null);
 	}
 
 	// Reads the arguments and the start values when the tween starts.
