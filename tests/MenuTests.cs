@@ -32,13 +32,6 @@ public class MenuTests : GameTest {
 		Assert.Equal("Wczytywanie", TextOf("LoadingText"));
 	}
 
-	// Boot to the menu and past the logo.
-	MainMenu OpenMenu() {
-		Boot();
-		Run(4f);
-		return Object.FindObjectOfType<MainMenu>();
-	}
-
 	[Fact]
 	public void J02_MenuOpens() {
 		Boot();
@@ -59,17 +52,17 @@ public class MenuTests : GameTest {
 		NoScriptErrors();
 	}
 
-	// Boot, set the stored progress the menu reads, then reach the menu past the logo.
-	MainMenu OpenMenu(Action progress, float seconds = 4f) {
+	// Boot, set the stored progress the menu reads (if any), then reach the menu past the logo.
+	MainMenu OpenMenu(Action progress = null, float seconds = 4f) {
 		Boot();
-		progress();
+		progress?.Invoke();
 		Run(seconds);
 		return Object.FindObjectOfType<MainMenu>();
 	}
 
 	// A new session on the same data folder, as when the game is launched again.
 	MainMenu Restart(float seconds = 4f) {
-		return OpenMenu(() => { }, seconds);
+		return OpenMenu(null, seconds);
 	}
 
 	static MegaBookBuilder Book() { return Object.FindObjectOfType<MegaBookBuilder>(); }
@@ -122,7 +115,7 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void J03_Continue() {
-		MainMenu menu = OpenMenu(() => { });
+		MainMenu menu = OpenMenu();
 		Assert.False(menu.continueObject.activeSelf);
 		IntoLevel(menu, 2).SaveLevel(true);
 		Assert.True(ES2.Exists("sa_checkpoint.txt"));
@@ -263,7 +256,7 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void J05_Options() {
-		MainMenu menu = OpenMenu(() => { });
+		MainMenu menu = OpenMenu();
 		menu.StartOptions();
 		Assert.True(menu.windowOption.activeSelf);
 		menu.OpenLanguageList();
@@ -355,7 +348,7 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void J07_Quit() {
-		MainMenu menu = OpenMenu(() => { });
+		MainMenu menu = OpenMenu();
 		// Escape while the camera clip plays opens nothing; in the book it goes back; on the main window it asks to quit.
 		menu.StartIntro(1);
 		Input.PressKey(KeyCode.Escape);
@@ -396,7 +389,7 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void J08_BuyChapterTwo() {
-		MainMenu menu = OpenMenu(() => { });
+		MainMenu menu = OpenMenu();
 		OpenChapterTwo(menu);
 		// The unpaid store completes nothing.
 		menu.TryBuyChapter(1);
@@ -433,7 +426,7 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void J09_Achievements() {
-		MainMenu menu = OpenMenu(() => { });
+		MainMenu menu = OpenMenu();
 		Run(5f);
 		PlayerAchievements achievements = IntoLevel(menu, 2).player.playerAchievements;
 		Assert.True(Social.localUser.authenticated);
@@ -456,7 +449,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void J09_Achievements_UnlockedSignedOutSentAtNextSignIn() {
 		// Into the level before the menu's sign-in has finished: the unlock is only stored.
-		PlayerAchievements achievements = IntoLevel(OpenMenu(() => { }), 2).player.playerAchievements;
+		PlayerAchievements achievements = IntoLevel(OpenMenu(), 2).player.playerAchievements;
 		Assert.False(Social.localUser.authenticated);
 		achievements.UnlockAchievement(PlayerAchievements.AID_3_SHADOW_ASSASSIN);
 		Assert.True(achievements.LookIfDone(3));
