@@ -101,7 +101,17 @@ public static partial class Scenes {
 		}
 		Build.Placeholders(special, special.transform);
 		if (levelID == 1) BuildTutorial(go, canvas);
+		// What each level holds for its jobs, after the tutorial, whose boards point at some of it.
+		BuildEnemies(levelID, lm, sector.transform);
+		BuildWorld(levelID, lm, sector.transform);
+		BuildMiniGames(levelID, lm, sector.transform);
+		BuildBosses(levelID, lm, sector.transform);
 	}
+
+	static partial void BuildEnemies(int levelID, LevelManager lm, Transform sector);
+	static partial void BuildWorld(int levelID, LevelManager lm, Transform sector);
+	static partial void BuildMiniGames(int levelID, LevelManager lm, Transform sector);
+	static partial void BuildBosses(int levelID, LevelManager lm, Transform sector);
 
 	// The objectives window prefab: one Objective per quest, each with its text and its (hidden) done mark.
 	static GameObject ObjectivesWindow(int quests) {

@@ -10,38 +10,9 @@ using Xunit;
 public class CombatTests : GameTest {
 	Player player;
 
-	// A level's enemy: on layer 10 with its collider, Animator, agent, icon, stats, sight and waypoints, and a behaviour tree that
-	// knows it (the tree's own variables: the enemy and its walking and running speeds).
-	static T Enemy<T>(GameObject go, Vector3 at, float health, params EnemyWaypoint[] waypoints) where T : ActiveObject_enemy {
-		go.layer = 10;
-		go.transform.position = at;
-		go.AddComponent<Animator>();
-		go.AddComponent<NavMeshAgent>();
-		BoxCollider box = go.AddComponent<BoxCollider>();
-		box.size = new Vector3(0.6f, 1.8f, 0.6f);
-		box.center = new Vector3(0f, 0.9f, 0f);
-		T enemy = go.AddComponent<T>();
-		enemy.typeOfObject = Type_activeObject.enemy;
-		enemy.enemyGO = go;
-		enemy.enemyIcon = Build.Add<SpriteRenderer>("enemyIcon", go.transform).gameObject;
-		enemy.experienceToAdd = 20;
-		enemy.enemyStats.health_Max = health;
-		enemy.enemyStats.attackSpeed = new RandomFloatValue { min = 1f, max = 1.5f };
-		enemy.enemyStats.attackDuration = new RandomFloatValue { min = 1f, max = 1f };
-		enemy.enemyStats.attackPower = new RandomFloatValue { min = 10f, max = 10f };
-		enemy.sightDistance = new SharedFloat { Value = 6f };
-		enemy.fieldOfView = new SharedFloat { Value = 60f };
-		enemy.waypoints = waypoints;
-		BehaviorTree tree = go.AddComponent<BehaviorTree>();
-		tree.SetVariable("activeObject_Object", new SharedObject { Value = enemy });
-		tree.SetVariable("speedWalk", new SharedFloat { Value = 1.5f });
-		tree.SetVariable("speedRun", new SharedFloat { Value = 3f });
-		return enemy;
-	}
-
 	static T Enemy<T>(Vector3 at, float health, params EnemyWaypoint[] waypoints) where T : ActiveObject_enemy {
 		T enemy = null;
-		Engine.Build(() => enemy = Enemy<T>(Build.Obj("enemy"), at, health, waypoints));
+		Engine.Build(() => enemy = Scenes.Enemy<T>(Build.Obj("enemy"), at, health, waypoints));
 		return enemy;
 	}
 
@@ -64,16 +35,6 @@ public class CombatTests : GameTest {
 		Random.seed = 3;
 	}
 
-	// A patrol point with the waits and turns rolled for each stop.
-	static EnemyWaypoint Waypoint(Vector3 at) {
-		EnemyWaypoint w = Build.Add<EnemyWaypoint>("waypoint");
-		w.transform.position = at;
-		w.rand_waitTime = new Vector2(1f, 1f);
-		w.rand_rotateTime = new Vector2(0.6f, 0.6f);
-		w.rand_rotateAngle = new Vector2(90f, 90f);
-		return w;
-	}
-
 	// One task of the tree run frame by frame, as the tree runs it, until it ends or the time is up.
 	static TaskStatus RunTask(BehaviorTree tree, Task task, float seconds = 20f) {
 		TaskStatus status = TaskStatus.Running;
@@ -88,8 +49,8 @@ public class CombatTests : GameTest {
 		Level(6);
 		EnemyWaypoint near = null, far = null;
 		Engine.Build(() => {
-			near = Waypoint(new Vector3(0f, 0f, 14f));
-			far = Waypoint(new Vector3(0f, 0f, 20f));
+			near = Scenes.Waypoint(new Vector3(0f, 0f, 14f));
+			far = Scenes.Waypoint(new Vector3(0f, 0f, 20f));
 			near.connected = new[] { far };
 			far.connected = new[] { near };
 		});
@@ -363,7 +324,7 @@ public class CombatTests : GameTest {
 		Boss_02_prisonGuard guard = null;
 		ActiveObject_doorKey cells = null;
 		Engine.Build(() => {
-			guard = Enemy<Boss_02_prisonGuard>(Build.Obj("prisonGuard"), new Vector3(0f, 0f, 1.5f), 10f);
+			guard = Scenes.Enemy<Boss_02_prisonGuard>(Build.Obj("prisonGuard"), new Vector3(0f, 0f, 1.5f), 10f);
 			guard.specialAttackPrefab = TapShield();
 			guard.specialAttackDuration = 3f;
 			guard.target_activeObject = new ActiveObject[] { cells = Door() };
@@ -387,7 +348,7 @@ public class CombatTests : GameTest {
 		Boss_04_commander commander = null;
 		ActiveObject_npc npc = null;
 		Engine.Build(() => {
-			commander = Enemy<Boss_04_commander>(Build.Obj("commander"), new Vector3(0f, 0f, 4.5f), 10f);
+			commander = Scenes.Enemy<Boss_04_commander>(Build.Obj("commander"), new Vector3(0f, 0f, 4.5f), 10f);
 			commander.specialAttackPrefab = TapShield();
 			commander.specialAttackDuration = 1f;
 			npc = Build.Add<ActiveObject_npc>("villager");
@@ -409,13 +370,13 @@ public class CombatTests : GameTest {
 		Boss_03_skeletonKing king = null;
 		Level3_bossTrigger bossTrigger = null;
 		Engine.Build(() => {
-			king = Enemy<Boss_03_skeletonKing>(Build.Obj("skeletonKing"), new Vector3(0f, 0f, 6f), 200f);
+			king = Scenes.Enemy<Boss_03_skeletonKing>(Build.Obj("skeletonKing"), new Vector3(0f, 0f, 6f), 200f);
 			king.specialAttackPrefab = SwipeSpecial();
 			king.specialAttackDuration = 5f;
 			king.spawnPlaces = new[] { Build.Obj("spawnPlace").transform };
 			king.spawnPlaces[0].position = new Vector3(1f, 0f, 5f);
 			king.guardPrefab = Engine.NewPrefab("skeletonGuard");
-			Enemy<Boss_03_skeletonGuard>(king.guardPrefab, Vector3.zero, 1f);
+			Scenes.Enemy<Boss_03_skeletonGuard>(king.guardPrefab, Vector3.zero, 1f);
 		});
 		bossTrigger = Trigger<Level3_bossTrigger>(new Vector3(0f, 0f, 3f), t => {
 			t.bossObject = king.gameObject;
@@ -455,7 +416,7 @@ public class CombatTests : GameTest {
 		canvas5.CloseBossTutorial();
 		Boss_05_hammer hammer = null;
 		Engine.Build(() => {
-			hammer = Enemy<Boss_05_hammer>(Build.Obj("hammer"), new Vector3(0f, 0f, 4.5f), 300f);
+			hammer = Scenes.Enemy<Boss_05_hammer>(Build.Obj("hammer"), new Vector3(0f, 0f, 4.5f), 300f);
 			MiniGame_Attack_boss05Button_Correct correct = Scenes.TimedPrefab<MiniGame_Attack_boss05Button_Correct>("hammerSwipe", "AttackPlayer");
 			correct._tArrow = Build.Obj("arrow", correct.transform).transform;
 			correct.bloodPrefab = Blood();
@@ -498,7 +459,7 @@ public class CombatTests : GameTest {
 		canvas7.CloseBossTutorial();
 		Boss_07_cedric cedric = null;
 		Engine.Build(() => {
-			cedric = Enemy<Boss_07_cedric>(Build.Obj("cedric"), new Vector3(0f, 0f, 4.5f), 100f);
+			cedric = Scenes.Enemy<Boss_07_cedric>(Build.Obj("cedric"), new Vector3(0f, 0f, 4.5f), 100f);
 			cedric.specialAttackPrefab = NumbersSpecial();
 			cedric.specialAttackDuration = 10f;
 		});

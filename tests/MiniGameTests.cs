@@ -14,7 +14,7 @@ public class MiniGameTests : GameTest {
 	[Fact]
 	public void J33_Disarm() {
 		Level2();
-		MiniGame_Disarm_core prefab = DisarmGame();
+		MiniGame_Disarm_core prefab = Scenes.DisarmGame();
 		ActiveObject_trap lost = Trap(prefab), won = Trap(prefab);
 		float life = player.playerStats.health_Current + player.playerStats.armor_Current;
 
@@ -44,7 +44,7 @@ public class MiniGameTests : GameTest {
 	[Fact]
 	public void J34_SlidingPuzzle() {
 		Level2();
-		Door(PuzzleGame()).UseAction();
+		Door(Scenes.PuzzleGame()).UseAction();
 		MiniGame_Puzzle_tutorialCore game = Find<MiniGame_Puzzle_tutorialCore>();
 		Assert.Equal("Skip", game.skipText.text);
 
@@ -286,9 +286,6 @@ public class MiniGameTests : GameTest {
 
 	static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-	// A mini-game prefab with its core on the root.
-	static T Game<T>(string name) where T : MiniGame_core { return Engine.NewPrefab(name).AddComponent<T>(); }
-
 	// The level's objects that hand a game in, each giving XP once.
 	ActiveObject_usable Usable(MiniGame_core game) {
 		ActiveObject_usable usable = null;
@@ -351,67 +348,9 @@ public class MiniGameTests : GameTest {
 		npc.StartTalking();
 	}
 
-	static MiniGame_Disarm_forceField ForceField(MiniGame_Disarm_core game, Transform bar, float x) {
-		MiniGame_Disarm_forceField field = Build.Add<MiniGame_Disarm_forceField>(x < 0f ? "leftField" : "rightField", bar);
-		field.transform.localPosition = new Vector3(x, 0f, 0f);
-		field.wskaznikObject = game.wskaznikObject;
-		Trigger2D(field.gameObject, new Vector2(20f, 20f));
-		return field;
-	}
-
-	static void Trigger2D(GameObject go, Vector2 size) {
-		BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-		box.size = size;
-		box.isTrigger = true;
-	}
-
-	// The disarm bar: the pointer between the two force fields, and the active field laid along it.
-	static MiniGame_Disarm_core DisarmGame() {
-		MiniGame_Disarm_core prefab = Game<MiniGame_Disarm_core>("trapGame");
-		Transform bar = Build.Obj("bar", prefab.transform).transform;
-		bar.localScale = new Vector3(0.01f, 0.01f, 1f);	// a canvas: 100 units to the metre
-		prefab.backgroundField = Build.Ui("background", bar).GetComponent<RectTransform>();
-		prefab.backgroundField.sizeDelta = new Vector2(200f, 20f);
-		prefab.wskaznikObject = Build.Obj("pointer", bar);
-		prefab.wskaznikObject.transform.localPosition = new Vector3(-90f, 0f, 0f);
-		prefab.wskaznikObject.AddComponent<Rigidbody2D>();
-		prefab.wskaznikObject.AddComponent<BoxCollider2D>().size = new Vector2(4f, 20f);
-		prefab.leftField = ForceField(prefab, bar, -110f);
-		prefab.rightField = ForceField(prefab, bar, 110f);
-		// The active field: an upright filled image on a track turned a quarter to lie along the bar, its trigger inside.
-		Transform track = Build.Obj("track", bar).transform;
-		track.localPosition = new Vector3(-100f, 0f, 0f);
-		track.localRotation = Quaternion.Euler(0f, 0f, -90f);
-		prefab.activeField = Build.Add<Image>("activeField", track).gameObject;
-		prefab.activeField.GetComponent<RectTransform>().sizeDelta = new Vector2(20f, 200f);
-		prefab.activeFieldCollider = Build.Ui("activeFieldCollider", prefab.activeField.transform).GetComponent<RectTransform>();
-		Trigger2D(prefab.activeFieldCollider.gameObject, new Vector2(20f, 1f));
-		prefab.activeFieldCollider.gameObject.AddComponent<MiniGame_Disarm_activeField>().coreScript = prefab;
-		Build.Placeholders(prefab, prefab.transform);
-		return prefab;
-	}
-
-	// The tutorial puzzle: nine pieces in a container, each on its holder, and the four arrows.
-	static MiniGame_Puzzle_tutorialCore PuzzleGame() {
-		MiniGame_Puzzle_tutorialCore prefab = Game<MiniGame_Puzzle_tutorialCore>("puzzleGame");
-		prefab.elementsInRow = 3;
-		prefab.puzzleContainer = Build.Obj("puzzleContainer", prefab.transform);
-		prefab.puzzlesGameObjects = new GameObject[9];
-		for (int i = 0; i < 9; i++) {
-			GameObject piece = Build.Obj("piece" + i, prefab.puzzleContainer.transform);
-			piece.transform.localPosition = Holder(i);
-			piece.AddComponent<MeshRenderer>();
-			piece.AddComponent<MiniGame_Puzzle_piece>();
-			prefab.puzzlesGameObjects[i] = piece;
-		}
-		prefab.nawigationArrows = Build.Objs("arrow", prefab.transform, 4);
-		Build.Placeholders(prefab, prefab.transform);
-		return prefab;
-	}
-
 	// The safe: a slot per note of level 2 and a wheel per digit.
 	static MiniGame_Sejf_core SafeGame() {
-		MiniGame_Sejf_core prefab = Game<MiniGame_Sejf_core>("safeGame");
+		MiniGame_Sejf_core prefab = Scenes.Game<MiniGame_Sejf_core>("safeGame");
 		prefab.notesObjects = Build.Objs("note", prefab.transform, 4);
 		prefab.notesTexts = prefab.notesObjects.Select((n, i) => Build.Text("noteText" + i, n.transform)).ToArray();
 		for (int i = 0; i < 4; i++) {
@@ -427,7 +366,7 @@ public class MiniGameTests : GameTest {
 
 	// The scales: a beam whose ends carry the two pans (each showing its weight), and five weights below.
 	static MiniGame_Odwazniki_core WeightsGame() {
-		MiniGame_Odwazniki_core prefab = Game<MiniGame_Odwazniki_core>("weightsGame");
+		MiniGame_Odwazniki_core prefab = Scenes.Game<MiniGame_Odwazniki_core>("weightsGame");
 		Transform root = prefab.transform;
 		prefab.zapadkaObject = Build.Obj("beam", root);
 		prefab.zapadkaObject.transform.localPosition = new Vector3(0f, 2f, 0f);
@@ -462,7 +401,7 @@ public class MiniGameTests : GameTest {
 
 	// The drawing: four points in a row on the image, the collider that follows the finger, the line prefab.
 	static MiniGame_Drawing_core DrawingGame() {
-		MiniGame_Drawing_core prefab = Game<MiniGame_Drawing_core>("drawingGame");
+		MiniGame_Drawing_core prefab = Scenes.Game<MiniGame_Drawing_core>("drawingGame");
 		prefab.gameObject.AddComponent<Lean.LeanTouch>();	// the fingers the drawing reads
 		prefab.timeToAnswer = 10f;
 		prefab.targetPercent = 0.75f;
@@ -486,7 +425,7 @@ public class MiniGameTests : GameTest {
 
 	// The talk: four buttons and a slot per shown step (up to seven).
 	static MiniGame_Talk_core TalkGame() {
-		MiniGame_Talk_core prefab = Game<MiniGame_Talk_core>("talkGame");
+		MiniGame_Talk_core prefab = Scenes.Game<MiniGame_Talk_core>("talkGame");
 		prefab.activeButtonImages = Build.Many<Image>("talkButton", prefab.transform, 4);
 		prefab.normalColor = Color.white;
 		prefab.correctColor = Color.green;
@@ -500,7 +439,7 @@ public class MiniGameTests : GameTest {
 
 	// The crane: a sideways key block, an upright block beside it, and the exit's trigger to the right.
 	static MiniGame_Suwnica_core CraneGame() {
-		MiniGame_Suwnica_core prefab = Game<MiniGame_Suwnica_core>("craneGame");
+		MiniGame_Suwnica_core prefab = Scenes.Game<MiniGame_Suwnica_core>("craneGame");
 		Block<MiniGame_Suwnica_key>(prefab, "keyBlock", 0f, RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation);
 		Block<MiniGame_Suwnica_block>(prefab, "block", -2f, RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation);
 		MiniGame_Suwnica_exit exit = Build.Add<MiniGame_Suwnica_exit>("exit", prefab.transform);
@@ -522,7 +461,7 @@ public class MiniGameTests : GameTest {
 
 	// The ball game: a platform to turn, the ball on it, a win box beside it and the death floor below.
 	static T BallGame<T>() where T : MiniGame_GyroscopeBall_core {
-		T prefab = Game<T>("ballGame");
+		T prefab = Scenes.Game<T>("ballGame");
 		prefab._tLockRotation = Build.Obj("platform", prefab.transform).transform;
 		GameObject ball = Build.Add<MiniGame_GyroscopeBall_zapadka>("ball", prefab.transform).gameObject;
 		ball.AddComponent<Rigidbody>();
@@ -600,15 +539,12 @@ public class MiniGameTests : GameTest {
 		Assert.True(player.playerInterface.playerInterfaceContainer.gameObject.activeSelf);
 	}
 
-	// Puzzle holders, row by row from the top; piece i starts on holder i.
-	static Vector3 Holder(int h) { return new Vector3((h % 3 - 1) * 1.5f, (1 - h / 3) * 1.5f, 0f); }
-
 	// Which piece stands on each holder (8 is the blank).
 	static int[] Board(MiniGame_Puzzle_core game) {
 		int[] board = new int[9];
 		for (int id = 0; id < 9; id++) {
 			Vector3 p = game.puzzlesGameObjects[id].transform.localPosition;
-			board[Enumerable.Range(0, 9).First(h => (Holder(h) - p).sqrMagnitude < 0.01f)] = id;
+			board[Enumerable.Range(0, 9).First(h => (Scenes.Holder(h) - p).sqrMagnitude < 0.01f)] = id;
 		}
 		return board;
 	}
