@@ -434,16 +434,26 @@ public class MenuTests : GameTest {
 		Assert.True(achievements.LookIfDoneAndSend(7));
 		Assert.Equal(2, PlayerPrefs.GetInt("SA_Achievement7"));
 		Assert.True(PlayerPrefsElite.VerifyInt("SA_Achievement7", 0));
+		AssertListed(achievements);
+
+		// The next two launches: still sent, and the service's window still lists it.
+		for (int launch = 0; launch < 2; launch++) {
+			Restart();
+			achievements = PlayerAchievements.getInstance();
+			Assert.True(achievements.LookIfDoneAndSend(7));
+			AssertListed(achievements);
+		}
+		NoScriptErrors();
+	}
+
+	// The achievements window (printed by the service) lists id 7 as completed.
+	static void AssertListed(PlayerAchievements achievements) {
 		System.IO.StringWriter window = new System.IO.StringWriter();
 		System.IO.TextWriter console = Console.Out;
 		Console.SetOut(window);
 		achievements.OpenAchievementsWindow();
 		Console.SetOut(console);
 		Assert.Contains("  YOUR_ACHIEVEMENT_ID_7 100% completed", window.ToString());
-
-		Restart();
-		Assert.True(PlayerAchievements.getInstance().LookIfDoneAndSend(7));
-		NoScriptErrors();
 	}
 
 	[Fact]

@@ -1,6 +1,8 @@
-// Stand-in for UnityEngine.Social: the local user signs in; reported achievement progress is kept in memory.
+// Stand-in for UnityEngine.Social: the local user signs in; reported achievement progress is kept in a file under the data folder, as the service keeps it.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 
 namespace UnityEngine.SocialPlatforms {
 	public interface IAchievement {
@@ -34,14 +36,22 @@ namespace UnityEngine {
 			public bool completed { get { return percentCompleted >= 100.0; } }
 		}
 
+		const string FILE = "achievements.txt";
 		static LocalUser user = new LocalUser();
 		static readonly Dictionary<string, double> progress = new Dictionary<string, double>();
+
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, FILE); } }
 
 		public static ILocalUser localUser { get { return user; } }
 
 		// Keeps the progress; a signed-out user's report fails.
 		public static void ReportProgress(string achievementID, double progressValue, Action<bool> callback) {
-			if (user.authenticated) progress[achievementID] = progressValue;
+			if (user.authenticated) {
+				progress[achievementID] = progressValue;
+				List<string> lines = new List<string>();
+				foreach (KeyValuePair<string, double> pair in progress) lines.Add(pair.Key + "\t" + pair.Value.ToString("R", CultureInfo.InvariantCulture));
+				File.WriteAllLines(FilePath, lines);
+			}
 			if (callback != null) callback(user.authenticated);
 		}
 
@@ -63,10 +73,15 @@ namespace UnityEngine {
 			}
 		}
 
-		// For tests: sign out and forget all progress.
+		// A new session: signed out, with the progress the service kept for this data folder.
 		public static void ResetForTests() {
 			user = new LocalUser();
 			progress.Clear();
+			if (!File.Exists(FilePath)) return;
+			foreach (string line in File.ReadAllLines(FilePath)) {
+				string[] part = line.Split('\t');
+				if (part.Length == 2) progress[part[0]] = double.Parse(part[1], CultureInfo.InvariantCulture);
+			}
 		}
 	}
 }
