@@ -51,7 +51,9 @@ namespace UnityEngine {
 		public override string ToString() { return className; }
 
 		void Record(string member, object[] args) {
-			calls.Add(new JavaCall(className, member, args ?? new object[0]));
+			JavaCall call = new JavaCall(className, member, args ?? new object[0]);
+			calls.Add(call);
+			Debug.Log("AndroidJavaObject " + call);
 		}
 
 		// No device answers: a Java object result is a new proxy named after where it came from, anything else is default;
