@@ -24,6 +24,7 @@ public static partial class Scenes {
 		hero.tag = "Player";
 		hero.layer = 12;
 		Player player = hero.AddComponent<Player>();
+		hero.AddComponent<SuperSCR>();	// the developers' screenshot on key U
 		player.mainGameObjectsContainer = container;
 		player.weapons = Build.Objs("weapon", hero.transform, 1);
 		player.playerEquipment.equipmentElements = new[] { new PlayerEquipment_Element { elements = Build.Objs("armor", hero.transform, 1) } };

@@ -17,8 +17,14 @@ public static class Program {
 		string data = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
 		if (string.IsNullOrEmpty(data)) data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".stealth-game-host");
 		Debug.sink = s => { if (Environment.GetEnvironmentVariable("GAME_LOG") == "1") Console.Error.WriteLine(s); };
-		Scenes.Start(data);
-		Run(START_SECONDS);
+		// `dev N`: the developers' scene, whose loader starts level N after its wait (the commands come before it).
+		if (args.Length == 2 && args[0] == "dev") {
+			Scenes.StartDev(data, int.Parse(args[1], CultureInfo.InvariantCulture));
+			Run(SETTLE_SECONDS);
+		} else {
+			Scenes.Start(data);
+			Run(START_SECONDS);
+		}
 		string line;
 		while (!Application.quitting && (line = Console.ReadLine()) != null) {
 			line = line.Trim();
@@ -68,6 +74,9 @@ public static class Program {
 		case "tap":
 			Tap(GameObject.Find(string.Join(" ", words.Skip(1))) ?? throw new Exception("no active object " + words[1]));
 			break;
+		case "gui":
+			PressGui(string.Join(" ", words.Skip(1)));
+			break;
 		default:
 			result = Call(words);
 			break;
@@ -83,6 +92,15 @@ public static class Program {
 		go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
 		Engine.Step();
 		go.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
+	}
+
+	// `gui <label>`: the active objects' OnGUI runs once with the button of that label pressed.
+	static void PressGui(string label) {
+		GUILayout.Press(label);
+		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>()) go.SendMessage("OnGUI", null, SendMessageOptions.DontRequireReceiver);
+		if (GUILayout.waiting == null) return;
+		GUILayout.Press(null);
+		throw new Exception("no GUI button " + label);
 	}
 
 	// `<ObjectOrType>.<Method> [args]`: a public method on the active object of that name, else on the first active component of that type.

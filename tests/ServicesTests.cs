@@ -1,8 +1,10 @@
 // Outside services and developer tools (J48, J49): rewarded ads, the Polish film, share, screenshot, animator tester, test loading.
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class ServicesTests : GameTest {
 	// What AddBonusToLevel adds per bonus type (armour, stamina, dagger), summed by Bonus below.
@@ -97,50 +99,29 @@ public class ServicesTests : GameTest {
 
 	[Fact]
 	public void J49_ShareScreenshotAndTools() {
-		// A developer scene alone: the player, the screenshot key, the animator tester over two models, and the test loader.
-		Engine.Reset(dataDir);
-		Engine.sceneBuilder = Scenes.BuildScene;
-		Player player = null;
-		TestLoadingScene loader = null;
-		PlayAnimation tester = null;
-		Animator[] models = new Animator[2];
-		Engine.Build(() => {
-			player = Scenes.BuildPlayer();
-			Build.Add<SuperSCR>("SuperSCR");
-			for (int i = 0; i < models.Length; i++) {
-				models[i] = Build.Add<Animator>("model" + i);
-				foreach (string clip in new[] { "Idle", "Slash", "Stab" }) models[i].AddState(clip, Build.Clip(clip, 5f));
-			}
-			tester = Build.Add<PlayAnimation>("PlayAnimation");
-			tester.AnimationList.Add(new AnimationHolder { SingleAnim = "Idle" });
-			AnimationHolder combo = new AnimationHolder();
-			combo.ComboAnimList.Add(new MecanimStringCombo { AnimName = "Slash", Length = 0.5f });
-			combo.ComboAnimList.Add(new MecanimStringCombo { AnimName = "Stab", Length = 0.5f });
-			tester.AnimationList.Add(combo);
-			loader = Build.Add<TestLoadingScene>("TestLoadingScene");
-			loader.player = player;
-			loader.levelToLoad = 1;
-		});
+		// The developers' start: the animator tester's buttons play on both models, then the loader starts level 1.
+		Scenes.StartDev(dataDir, 1);
+		Engine.Step();
+		Animator[] models = { GameObject.Find("model0").GetComponent<Animator>(), GameObject.Find("model1").GetComponent<Animator>() };
+		Program.Command("gui Play: Slash");
+		Assert.All(models, m => Assert.Equal("Slash", m.currentState));
+		Run(0.6f);
+		Assert.All(models, m => Assert.Equal("Stab", m.currentState));
+		Program.Command("gui Play: Idle");
+		Assert.All(models, m => Assert.Equal("Idle", m.currentState));
+		Run(4f);
+		Assert.Equal(1 + LevelManager.LOADING_LEVEL_OFFSET, Application.loadedLevel);
+		Player player = Object.FindObjectOfType<Player>();
+		Assert.Equal(1, player.levelManager.levelID);
 
+		// The level's player asks for a screenshot on U.
 		Input.PressKey(KeyCode.U);
 		Engine.Step();
 		Assert.Equal("scr_temp.png", Application.lastScreenshot);
 
-		GUILayout.Press("Play: Slash");
-		tester.SendMessage("OnGUI");
-		Assert.All(models, m => Assert.Equal("Slash", m.currentState));
-		Run(0.6f);
-		Assert.All(models, m => Assert.Equal("Stab", m.currentState));
-		GUILayout.Press("Play: Idle");
-		tester.SendMessage("OnGUI");
-		Run(0.6f);
-		Assert.All(models, m => Assert.Equal("Idle", m.currentState));
-
-		Run(4f);
-		Assert.Equal(1 + LevelManager.LOADING_LEVEL_OFFSET, Application.loadedLevel);
-		Assert.Equal(1, player.levelManager.levelID);
-
-		// Share from the level: the language's share texture written as a PNG and the intent handed to the activity.
+		// Share from the level: the language's share texture written as a PNG and the intent handed to the activity, in the log.
+		List<string> log = new List<string>();
+		Debug.sink = log.Add;
 		Resources.Register("ShareTextures/facebookIMG_" + player.translator.actualLanguage, new Texture2D(3, 2));
 		player.playerMenu.levelDone_share();
 		string path = Application.persistentDataPath + "/shareImage.png";
@@ -152,8 +133,7 @@ public class ServicesTests : GameTest {
 		Assert.Contains(calls, c => c.className == "java.io.File" && c.member == "<init>" && (string)c.args[0] == path);
 		Assert.Contains(calls, c => c.className == "android.content.Intent" && c.member == "putExtra" && (string)c.args[1] == player.translator.menuWords[74]);
 		Assert.Contains(calls, c => c.className == "android.content.Intent" && c.member == "putExtra" && c.args[1].ToString() == "android.net.Uri.fromFile");
-		Assert.Equal("startActivity", calls.Last().member);
-		Assert.Equal("android.content.Intent", calls.Last().args[0].ToString());
+		Assert.Equal("AndroidJavaObject com.unity3d.player.UnityPlayer.currentActivity.startActivity(android.content.Intent)", log.Last());
 		NoScriptErrors();
 	}
 }

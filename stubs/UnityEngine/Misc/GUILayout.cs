@@ -14,6 +14,8 @@ namespace UnityEngine {
 
 		// Test hook: the next Button drawn with this label returns true, once.
 		public static void Press(string label) { pressed = label; }
+		// The pressed label no Button has taken yet (null once one has).
+		public static string waiting { get { return pressed; } }
 
 		public static bool Button(string text, params GUILayoutOption[] options) {
 			if (pressed == null || text != pressed) return false;
