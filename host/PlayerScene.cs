@@ -31,7 +31,7 @@ public static partial class Scenes {
 		// The shadow strike skill (SkillFunctions_assassinations_4) loads these: the shadow walks on its own agent and wakes its body; the effect's particles play where it starts and ends.
 		GameObject shadow = Engine.NewPrefab("ShadowPlayer");
 		shadow.AddComponent<NavMeshAgent>();
-		shadow.AddComponent<Rigidbody>();
+		shadow.AddComponent<Rigidbody>().useGravity = false;	// its agent holds it on the ground
 		shadow.AddComponent<ShadowPlayer>();
 		Resources.Register("Effects/ShadowPlayer", shadow);
 		GameObject shadowEffect = Engine.NewPrefab("ShadowEffect");

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.NavMeshAgent, NavMeshPath and NavMeshPathStatus: the agent walks a straight line to its destination at its speed.
+// Stand-in for UnityEngine.NavMeshAgent, NavMeshPath and NavMeshPathStatus: the agent walks a straight line to its destination at its speed, on the ground it stands on.
 namespace UnityEngine {
 	public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
 
@@ -44,9 +44,10 @@ namespace UnityEngine {
 		protected internal override void EngineUpdate() {
 			if (!hasPath) return;
 			Vector3 pos = transform.position, to = target - pos;
+			to.y = 0f;	// a point above or below the mesh is reached on it, at the agent's own height
 			float dist = to.magnitude, step = speed * Time.deltaTime;
 			if (dist <= step) {
-				transform.position = target;
+				transform.position = pos + to;
 				Stop();
 				return;
 			}

@@ -52,6 +52,45 @@ namespace UnityEngine {
 			return false;
 		}
 
+		const float SKIN = 0.01f;	// how deep a stopped body rests in what stopped it, so that the contact counts
+
+		// A body whose collider would end at `to` inside non-trigger colliders: pushed back along the face it entered (the
+		// shallowest of each collider's own turned axes) to a skin's depth, its velocity into that face dropped, so that it
+		// stops there or slides along a turned face.
+		internal static Vector3 StopAt(Collider own, Vector3 to, ref Vector3 v) {
+			Bounds b = own.bounds;
+			Vector3 offset = b.center - own.transform.position;
+			foreach (Collider c in Live(~0)) {
+				Vector3 n;
+				float depth;
+				if (c.isTrigger || c.gameObject == own.gameObject || !Inside(c, to + offset, b.extents, out n, out depth) || Vector3.Dot(v, n) >= 0f) continue;
+				if (depth > SKIN) to += n * (depth - SKIN);
+				v -= n * Vector3.Dot(v, n);
+			}
+			return to;
+		}
+
+		// Whether a box of half size `half` at p overlaps collider c, tested along c's own axes; the shallowest axis gives the
+		// outward normal and the depth.
+		static bool Inside(Collider c, Vector3 p, Vector3 half, out Vector3 normal, out float depth) {
+			Vector3 center = c.transform.TransformPoint(c.LocalCenter()), size = c.LocalSize(), d = p - center;
+			normal = Vector3.zero;
+			depth = float.MaxValue;
+			for (int i = 0; i < 3; i++) {
+				Vector3 unit = Vector3.zero;
+				unit[i] = size[i] / 2f;
+				Vector3 axis = c.transform.TransformPoint(c.LocalCenter() + unit) - center, u = axis.normalized;
+				float along = Vector3.Dot(d, u);
+				float pen = axis.magnitude + Mathf.Abs(u.x) * half.x + Mathf.Abs(u.y) * half.y + Mathf.Abs(u.z) * half.z - Mathf.Abs(along);
+				if (pen <= 0f) return false;
+				if (pen < depth) {
+					depth = pen;
+					normal = along < 0f ? -u : u;
+				}
+			}
+			return true;
+		}
+
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) {
 			List<Collider> hits = new List<Collider>();
 			foreach (Collider c in Live(layerMask))

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Rigidbody, Rigidbody2D, ForceMode and RigidbodyConstraints: bodies move by their velocity once a frame, no collision response.
+// Stand-in for UnityEngine.Rigidbody, Rigidbody2D, ForceMode and RigidbodyConstraints: bodies move by their velocity and gravity once a frame and stop at non-trigger colliders.
 namespace UnityEngine {
 	public enum ForceMode { Acceleration = 5 }
 
@@ -12,8 +12,7 @@ namespace UnityEngine {
 
 		public Vector3 velocity { get { return v; } set { v = value; asleep = false; } }
 		public bool isKinematic { get; set; }
-		// Host/tests: off by default here (the game's scripts never rely on built-in gravity).
-		public bool useGravity { get; set; }
+		public bool useGravity { get; set; } = true;
 		public RigidbodyConstraints constraints { get; set; }
 
 		// Only ForceMode.Acceleration is used: mass plays no part.
@@ -40,9 +39,19 @@ namespace UnityEngine {
 			accel = Vector3.zero;
 			if (useGravity) a += Physics.gravity;
 			v += a * dt;
-			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0f;
-			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0f;
-			if (v != Vector3.zero) transform.position += v * dt;
+			v = Free(v);
+			if (v == Vector3.zero) return;
+			Vector3 to = transform.position + v * dt;
+			Collider own = GetComponent<Collider>();
+			if (own && own.enabled && !own.isTrigger) to = Physics.StopAt(own, to, ref v);
+			transform.position += Free(to - transform.position);
+		}
+
+		// A vector with the frozen axes zeroed.
+		Vector3 Free(Vector3 d) {
+			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) d.x = 0f;
+			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) d.z = 0f;
+			return d;
 		}
 	}
 
