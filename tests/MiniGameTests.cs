@@ -1,5 +1,5 @@
-// Mini-game jobs (J33-J41): each game's prefab is built as the level content that holds it, started by its
-// object (instantiate, player and activeObject set, PrepareGame) and played through its own input.
+// Mini-game jobs (J33-J41): each game opened from its object in the host's level (level 1's chests, level 2's safe, level 8's
+// NPCs) and played through its own input.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,48 +64,74 @@ public class MiniGameTests : GameTest {
 		NoScriptErrors();
 	}
 
+	// The notes found, one by one: the first opens the inventory on the notes page, the last completes the notes' objective.
+	[Fact]
+	public void J22_Level2Notes() {
+		Level2();
+		LevelManager_level2 lm = (LevelManager_level2)player.levelManager;
+		InventoryContainer_level2 notes = (InventoryContainer_level2)lm.inventory;
+		Search(0);
+		Assert.True(player.playerMenu.windowInventory.activeSelf);
+		Assert.True(notes.subWindows[2].activeSelf);
+		Assert.True(notes.notesObjects[0].activeSelf);
+		Assert.False(notes.mapObjects[0].activeSelf);
+		Assert.False(lm.objectives.objectives[2].isDone);
+		player.playerMenu.ResumeGame();
+		FindNotes(1);
+		Assert.True(lm.objectives.objectives[2].isDone);
+		Run(0.5f);
+		Assert.False(lm.EI.activeSelf);
+		NoScriptErrors();
+	}
+
 	[Fact]
 	public void J35_Safe() {
 		Level2();
-		InventoryContainer_level2 notes = (InventoryContainer_level2)player.levelManager.inventory;
-		notes.SetInt(0);	// the first note found, as a found note hands it in
-		ActiveObject_usable safe = Usable(SafeGame());
+		FindNotes(0);
+		Run(3f);	// past the objective's message
+		ActiveObject_usable safe = Chest("safe");
+		int xp = player.levelManager.currentExperience;
 		safe.UseAction();
 		MiniGame_Sejf_core game = Find<MiniGame_Sejf_core>();
-		Assert.Equal(notes.notesTexts[0].text, game.notesTexts[0].text);
-		Assert.False(game.notesObjects[1].activeSelf);
 		Assert.Equal("Find hidden code on the upper floor", game.helpText.text);
 		Assert.Equal(0f, Time.timeScale);
 		game.HideHelp();
+		Assert.Null(TextOf("helpText"));
 
-		// The notes' digits on the wheels, the last one wrong first: it stays shut until that one is right.
-		int[] code = notes.notesValues;
+		// The notes' digits, as the safe shows them, on the wheels, the last one wrong first: it stays shut until that one is right.
+		int[] code = game.notesTexts.Select(t => int.Parse(t.text)).ToArray();
 		for (int w = 0; w < 3; w++) Dial(game, w, code[w]);
 		Dial(game, 3, code[3] % 9 + 1);
 		Assert.True(safe.isActive);
 		Dial(game, 3, code[3]);
-		AssertWon();
+		AssertWon(xp);
 		Assert.False(safe.isActive);
 		NoScriptErrors();
 	}
 
 	[Fact]
 	public void J36_CraneBlocks() {
-		Level2();
-		Door(CraneGame()).UseAction();
+		Level1();
+		Chest("craneChest").UseAction();
 		MiniGame_Suwnica_core game = Find<MiniGame_Suwnica_core>();
 		MiniGame_Suwnica_block block = game.transform.Find("block").GetComponent<MiniGame_Suwnica_block>();
 		MiniGame_Suwnica_block key = game.GetComponentInChildren<MiniGame_Suwnica_key>();
 
-		// An upright block follows the finger up only, and rests again when the finger lifts.
+		// The key block dragged right stops at the upright block in its way.
+		Press(key);
+		Slide(Vector2.right, 12);
+		Assert.InRange(key.transform.localPosition.x, 0.9f, 1.05f);
+		Assert.Same(game, Find<MiniGame_core>());
+
+		// The upright block follows the finger up only, and rests again when the finger lifts.
 		Press(block);
-		Slide(Vector2.up, 5);
-		Assert.True(block.transform.localPosition.y > 0f);
-		Assert.Equal(-2f, block.transform.localPosition.x, 0.001f);
+		Slide(Vector2.up, 8);
+		Assert.True(block.transform.localPosition.y > 1f);
+		Assert.Equal(2f, block.transform.localPosition.x, 0.001f);
 		Assert.True(block.myBody.isKinematic);
 		Assert.Null(game.activeBlock);
 
-		// The key block dragged right into the exit's trigger.
+		// The way free, the key block dragged right into the exit's trigger.
 		Press(key);
 		Slide(Vector2.right, 12);
 		AssertWon();
@@ -114,8 +140,8 @@ public class MiniGameTests : GameTest {
 
 	[Fact]
 	public void J37_Weights() {
-		Level2();
-		ActiveObject_usable scales = Usable(WeightsGame());
+		Level1();
+		ActiveObject_usable scales = Chest("weightsChest");
 
 		// First visit: the translated help, time stopped; close hides it, close again leaves the game.
 		scales.UseAction();
@@ -150,8 +176,8 @@ public class MiniGameTests : GameTest {
 
 	[Fact]
 	public void J38_GyroscopeBall() {
-		Level2();
-		ActiveObject_usable box = Usable(BallGame<MiniGame_GyroscopeBall_core>());
+		Level1();
+		ActiveObject_usable box = Chest("ballChest");
 		box.UseAction();
 		MiniGame_GyroscopeBall_core game = Find<MiniGame_GyroscopeBall_core>();
 		Assert.Equal("Rotate", game.swipeText.text);
@@ -167,19 +193,17 @@ public class MiniGameTests : GameTest {
 		Assert.Equal(0, PlayerPrefs.GetInt("SA_DefaultGyroscopeStatus", -1));
 		Assert.Equal("Rotate", game.swipeText.text);
 
-		// The ball on the death floor: lost, the box still closed.
-		Roll(game, "deathFloor");
+		// The platform turned counter-clockwise: the ball rolls off its left end onto the death floor; lost, the box still closed.
+		Tilt(10f);
 		Assert.Equal("Failure" + Environment.NewLine + "Try again", TextOf("messageText"));
 		AssertClosed();
 		Assert.True(box.isActive);
 
-		// Again, tilt on: the platform turned by a finger around the screen's middle, the ball into the win box.
+		// Again, tilt on: the platform turned clockwise by a finger around the screen's middle, the ball into the win box.
 		box.UseAction();
 		game = Find<MiniGame_GyroscopeBall_core>();
 		game.changeGyroscope();
-		Circle(new Vector2(Screen.width / 2f, Screen.height / 2f), -10f, 5);
-		Assert.Equal(310f, game._tLockRotation.localEulerAngles.z, 0.5f);
-		Roll(game, "winBox");
+		Tilt(-10f);
 		AssertWon();
 		Assert.False(Input.gyro.enabled);	// every full close turns tilt off; the stored default stays
 		Assert.Equal(1, PlayerPrefs.GetInt("SA_DefaultGyroscopeStatus", -1));
@@ -190,13 +214,11 @@ public class MiniGameTests : GameTest {
 	[Fact]
 	public void J38_GyroscopeBall_TutorialLossStartsAgain() {
 		player = StartLevel(1);
-		ActiveObject_usable box = Usable(BallGame<MiniGame_GyroscopeBall_tutorialCore>());
-		box.UseAction();
+		Chest("tutorialBallChest").UseAction();
 		MiniGame_GyroscopeBall_tutorialCore game = Find<MiniGame_GyroscopeBall_tutorialCore>();
 		Assert.Equal("Skip", game.skipText.text);
 		Assert.False(game.closeButton.activeSelf);
-		Roll(game, "deathFloor");
-		Engine.Step();
+		Tilt(10f);
 		MiniGame_GyroscopeBall_tutorialCore again = Find<MiniGame_GyroscopeBall_tutorialCore>();
 		Assert.NotNull(again);
 		Assert.NotSame(game, again);
@@ -206,8 +228,8 @@ public class MiniGameTests : GameTest {
 
 	[Fact]
 	public void J39_Drawing() {
-		Level2();
-		ActiveObject_usable tablet = Usable(DrawingGame());
+		Level1();
+		ActiveObject_usable tablet = Chest("drawingChest");
 
 		// First visit: the help; closed, one point of four traced, then the time runs out: closed, nothing won.
 		tablet.UseAction();
@@ -234,30 +256,27 @@ public class MiniGameTests : GameTest {
 
 	[Fact]
 	public void J40_Talk() {
-		// Level 4, whose NPCs answer in the special canvas; the bonus declined and the intro over.
-		player = StartLevel(4);
-		player.playerMenu.useQuestionImage_BACK();
-		Run(10f);
-		MiniGame_Talk_core prefab = TalkGame();
-		ActiveObject_npc wrong = Npc(prefab), right = Npc(prefab);
+		// Level 8's village leader, whose talk opens the talk game.
+		player = StartPlaying(8);
+		Run(3f);	// past the first quest's message
+		ActiveObject_npc leader = GameObject.Find("villageLeader").GetComponent<ActiveObject_npc>();
 
-		// A wrong tap: the NPC's wrong answer and the game closed.
-		Talk(wrong);
+		// A wrong tap: the leader's wrong answer and the game closed.
+		Talk(leader);
 		MiniGame_Talk_core game = Find<MiniGame_Talk_core>();
 		game.UseButton((Watch(game, 3)[0] + 1) % 4);
 		Assert.Equal("Failure", TextOf("messageText"));
-		Assert.Contains(TextOf("searchText"), wrong.wrongAnswer);
+		Assert.Contains(TextOf("searchText"), leader.wrongAnswer);
 		AssertClosed();
 
-		// The shown sequences of 3, 5 and 7 repeated: won, the NPC answers, achievement 7's counter at 1.
-		Talk(right);
+		// The shown sequences of 3, 5 and 7 repeated: won, the leader answers, achievement 7's counter at 1.
+		Talk(leader);
 		game = Find<MiniGame_Talk_core>();
 		foreach (int n in new[] { 3, 5, 7 }) foreach (int b in Watch(game, n)) game.UseButton(b);
-		Assert.Equal(XP, player.levelManager.currentExperience);
 		AssertClosed();
 		SpecialLevelCanvas canvas = Find<SpecialLevelCanvas>();
 		Assert.True(canvas.correctWindow.activeSelf);	// the answer's window, over the paused game, in place of "Success"
-		Assert.Contains(canvas.correctText.text, right.correctAnswer);
+		Assert.Equal(leader.correctAnswer[0], canvas.correctText.text);
 		Assert.True(player.isPaused);
 		Assert.Equal(1, PlayerPrefs.GetInt("SA_AchievementStore_7", 0));
 		NoScriptErrors();
@@ -265,8 +284,8 @@ public class MiniGameTests : GameTest {
 
 	[Fact]
 	public void J41_SkipByAd() {
-		Level2();
-		Door(CraneGame()).UseAction();
+		Level1();
+		Chest("craneChest").UseAction();
 		Find<MiniGame_core>().UseButtonSkip();
 		Assert.Equal("Skip the riddle", TextOf("questionTitle"));
 		Assert.Equal(0f, Time.timeScale);
@@ -275,6 +294,15 @@ public class MiniGameTests : GameTest {
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(1, PlayerPrefs.GetInt("SA_DrataVelReklama", 0));
 		NoScriptErrors();
+	}
+
+	// Level 1 with its tutorial skipped from the pause menu.
+	void Level1() {
+		player = StartLevel(1);
+		player.PauseMenu_Button(false);
+		player.playerMenu.SkipTutorial();
+		player.playerMenu.useQuestion_OK();
+		Run(2.5f);	// past the first quest's message
 	}
 
 	// Level 2 as the menu starts it: the bonus offer declined, the rotation tip skipped, the first quest shown.
@@ -286,18 +314,30 @@ public class MiniGameTests : GameTest {
 
 	static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-	// The level's objects that hand a game in, each giving XP once.
-	ActiveObject_usable Usable(MiniGame_core game) {
-		ActiveObject_usable usable = null;
-		Engine.Build(() => {
-			usable = Build.Add<ActiveObject_usable>("chest");
-			usable.typeOfObject = Type_activeObject.item;
-			usable.experienceToAdd = XP;
-			usable.activeGames = new[] { game.gameObject };
-		});
-		return usable;
+	static ActiveObject_usable Chest(string name) { return GameObject.Find(name).GetComponent<ActiveObject_usable>(); }
+
+	// Level 2's note i searched as a player does: touched, the finger swiped up to the search icon and lifted; the hero goes
+	// there and the inventory opens on the found note.
+	void Search(int i) {
+		Component note = GameObject.Find("note" + i).transform;
+		Input.mousePosition = Camera.main.WorldToScreenPoint(note.transform.position);
+		note.SendMessage("OnMouseDown");
+		Engine.Step();
+		Input.mousePosition += new Vector3(0f, 100f, 0f);
+		Engine.Step();
+		note.SendMessage("OnMouseUp");
+		Assert.True(RunUntil(() => player.isPaused));
 	}
 
+	// The notes from the first-th on searched, each closing the inventory it opens.
+	void FindNotes(int first) {
+		for (int i = first; i < 4; i++) {
+			Search(i);
+			player.playerMenu.ResumeGame();
+		}
+	}
+
+	// The level's objects that hand a game in, each giving XP once.
 	ActiveObject_door Door(MiniGame_core game) {
 		ActiveObject_door door = null;
 		Engine.Build(() => {
@@ -329,159 +369,16 @@ public class MiniGameTests : GameTest {
 		return trap;
 	}
 
-	// An NPC with the words level 4's manager hands out once the patrols are beaten (SetSecondNPCDialogs).
-	ActiveObject_npc Npc(MiniGame_core game) {
-		ActiveObject_npc npc = null;
-		Engine.Build(() => {
-			npc = Build.Add<ActiveObject_npc>("villager");
-			npc.typeOfObject = Type_activeObject.npc;
-			npc.experienceToAdd = XP;
-			npc.activeGames = new[] { game.gameObject };
-		});
-		player.translator.GetNpc_Dialogs_level4(ref npc.correctAnswer, ref npc.wrongAnswer, false);
-		return npc;
-	}
-
 	// The NPC touched (which makes it the selected object) and talk chosen.
 	static void Talk(ActiveObject_npc npc) {
 		npc.SendMessage("OnMouseDown");
 		npc.StartTalking();
 	}
 
-	// The safe: a slot per note of level 2 and a wheel per digit.
-	static MiniGame_Sejf_core SafeGame() {
-		MiniGame_Sejf_core prefab = Scenes.Game<MiniGame_Sejf_core>("safeGame");
-		prefab.notesObjects = Build.Objs("note", prefab.transform, 4);
-		prefab.notesTexts = prefab.notesObjects.Select((n, i) => Build.Text("noteText" + i, n.transform)).ToArray();
-		for (int i = 0; i < 4; i++) {
-			MiniGame_Sejf_wybierajlo wheel = Build.Add<MiniGame_Sejf_wybierajlo>("wheel" + i, prefab.transform);
-			wheel.transform.localPosition = new Vector3(2f * i - 3f, 0f, 0f);
-			wheel.transform.localRotation = Quaternion.Euler(270f, 14f, 0f);	// at rest on digit 1
-			wheel.coreScript = prefab;
-			wheel.myID = i;
-		}
-		Build.Placeholders(prefab, prefab.transform);
-		return prefab;
-	}
-
-	// The scales: a beam whose ends carry the two pans (each showing its weight), and five weights below.
-	static MiniGame_Odwazniki_core WeightsGame() {
-		MiniGame_Odwazniki_core prefab = Scenes.Game<MiniGame_Odwazniki_core>("weightsGame");
-		Transform root = prefab.transform;
-		prefab.zapadkaObject = Build.Obj("beam", root);
-		prefab.zapadkaObject.transform.localPosition = new Vector3(0f, 2f, 0f);
-		prefab.connectors = new Transform[2];
-		prefab.connected = new Transform[2];
-		prefab.waypoints = new Transform[2];
-		prefab.weightText = new GameObject[2];
-		for (int s = 0; s < 2; s++) {
-			float x = s == 0 ? -3f : 3f;
-			prefab.connectors[s] = Build.Obj("beamEnd" + s, prefab.zapadkaObject.transform).transform;
-			prefab.connectors[s].localPosition = new Vector3(0f, -x, 0f);	// the beam turned (270, 90, 0) lays its y along -x
-			prefab.connected[s] = Build.Obj("pan" + s, root).transform;
-			prefab.weightText[s] = Build.Add<TextMesh>("panWeight" + s, prefab.connected[s]).gameObject;
-			prefab.weightText[s].transform.localPosition = new Vector3(0f, 1f, 0f);
-			prefab.waypoints[s] = Build.Obj("abovePan" + s, root).transform;
-			prefab.waypoints[s].localPosition = new Vector3(x, 4f, 0f);
-		}
-		prefab._tMainOdwazniki = Build.Obj("weights", root).transform;
-		prefab.odwazniki = new MiniGame_Odwazniki_odwaznik[5];
-		for (int i = 0; i < 5; i++) {
-			MiniGame_Odwazniki_odwaznik w = Build.Add<MiniGame_Odwazniki_odwaznik>("weight" + i, prefab._tMainOdwazniki);
-			w.transform.localPosition = new Vector3(i - 2f, -2f, 0f);
-			w.coreScript = prefab;
-			w.myID = i;
-			w.weightTextObject = Build.Add<TextMesh>("weightValue" + i, w.transform).gameObject;
-			w.waypoints = prefab.connected.Select(pan => Build.Obj("onPan" + i, pan).transform).ToArray();
-			prefab.odwazniki[i] = w;
-		}
-		Build.Placeholders(prefab, root);
-		return prefab;
-	}
-
-	// The drawing: four points in a row on the image, the collider that follows the finger, the line prefab.
-	static MiniGame_Drawing_core DrawingGame() {
-		MiniGame_Drawing_core prefab = Scenes.Game<MiniGame_Drawing_core>("drawingGame");
-		prefab.gameObject.AddComponent<Lean.LeanTouch>();	// the fingers the drawing reads
-		prefab.timeToAnswer = 10f;
-		prefab.targetPercent = 0.75f;
-		prefab.mainImage = Build.Obj("mainImage", prefab.transform);
-		for (int i = 0; i < 4; i++) {
-			MiniGame_Drawing_point point = Build.Add<MiniGame_Drawing_point>("point" + i, prefab.mainImage.transform);
-			point.transform.localPosition = new Vector3(2f * i - 3f, 0f, -4f);	// 6 in front of the game camera, where strokes are drawn
-			SphereCollider c = point.gameObject.AddComponent<SphereCollider>();
-			c.radius = 0.3f;
-			c.isTrigger = true;
-		}
-		prefab.drawingCollider = Build.Obj("drawingCollider", prefab.transform);
-		prefab.drawingCollider.transform.localPosition = new Vector3(0f, 5f, -4f);
-		prefab.drawingCollider.AddComponent<SphereCollider>().radius = 0.2f;
-		prefab.drawingCollider.AddComponent<Rigidbody>().isKinematic = true;
-		prefab.lineRendererPrefab = Engine.NewPrefab("line");
-		prefab.lineRendererPrefab.AddComponent<LineRenderer>();
-		Build.Placeholders(prefab, prefab.transform);
-		return prefab;
-	}
-
-	// The talk: four buttons and a slot per shown step (up to seven).
-	static MiniGame_Talk_core TalkGame() {
-		MiniGame_Talk_core prefab = Scenes.Game<MiniGame_Talk_core>("talkGame");
-		prefab.activeButtonImages = Build.Many<Image>("talkButton", prefab.transform, 4);
-		prefab.normalColor = Color.white;
-		prefab.correctColor = Color.green;
-		prefab.chooseColor = Color.yellow;
-		prefab.sequenceImages_bg = Build.Objs("sequenceBg", prefab.transform, 7);
-		prefab.sequenceImages_ok = Build.Objs("sequenceOk", prefab.transform, 7);
-		prefab.messageText = Build.Text("talkText", prefab.transform);
-		Build.Placeholders(prefab, prefab.transform);
-		return prefab;
-	}
-
-	// The crane: a sideways key block, an upright block beside it, and the exit's trigger to the right.
-	static MiniGame_Suwnica_core CraneGame() {
-		MiniGame_Suwnica_core prefab = Scenes.Game<MiniGame_Suwnica_core>("craneGame");
-		Block<MiniGame_Suwnica_key>(prefab, "keyBlock", 0f, RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation);
-		Block<MiniGame_Suwnica_block>(prefab, "block", -2f, RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation);
-		MiniGame_Suwnica_exit exit = Build.Add<MiniGame_Suwnica_exit>("exit", prefab.transform);
-		exit.transform.localPosition = new Vector3(3f, 0f, 0f);
-		exit.coreScript = prefab;
-		exit.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-		return prefab;
-	}
-
-	static void Block<T>(MiniGame_Suwnica_core game, string name, float x, RigidbodyConstraints axis) where T : MiniGame_Suwnica_block {
-		T block = Build.Add<T>(name, game.transform);
-		block.transform.localPosition = new Vector3(x, 0f, 0f);
-		block.coreScript = game;
-		Rigidbody body = block.gameObject.AddComponent<Rigidbody>();
-		body.isKinematic = true;
-		body.constraints = axis;
-		block.gameObject.AddComponent<BoxCollider>();
-	}
-
-	// The ball game: a platform to turn, the ball on it, a win box beside it and the death floor below.
-	static T BallGame<T>() where T : MiniGame_GyroscopeBall_core {
-		T prefab = Scenes.Game<T>("ballGame");
-		prefab._tLockRotation = Build.Obj("platform", prefab.transform).transform;
-		GameObject ball = Build.Add<MiniGame_GyroscopeBall_zapadka>("ball", prefab.transform).gameObject;
-		ball.AddComponent<Rigidbody>();
-		ball.AddComponent<SphereCollider>().radius = 0.2f;
-		MiniGame_GyroscopeBall_win win = Build.Add<MiniGame_GyroscopeBall_win>("winBox", prefab.transform);
-		win.transform.localPosition = new Vector3(2f, -1f, 0f);
-		win.gameObject.AddComponent<BoxCollider>();
-		win.mainGameScript = prefab;
-		MiniGame_GyroscopeBall_death death = Build.Add<MiniGame_GyroscopeBall_death>("deathFloor", prefab.transform);
-		death.transform.localPosition = new Vector3(0f, -5f, 0f);
-		death.gameObject.AddComponent<BoxCollider>().size = new Vector3(20f, 1f, 1f);
-		death.mainGameScript = prefab;
-		Build.Placeholders(prefab, prefab.transform);
-		return prefab;
-	}
-
-	// The ball rolls onto one of the game's parts (the stand-in's bodies do not roll by the tilt).
-	static void Roll(MiniGame_GyroscopeBall_core game, string part) {
-		game.transform.Find("ball").position = game.transform.Find(part).position;
-		Engine.Step();
+	// The platform turned by a finger around the screen's middle, step degrees a frame for five frames, then the ball's roll.
+	static void Tilt(float step) {
+		Circle(new Vector2(Screen.width / 2f, Screen.height / 2f), step, 5);
+		Run(3f);
 	}
 
 	// Fingers: one touch at p (Unity maps the first touch to the mouse position), or none.
@@ -525,9 +422,9 @@ public class MiniGameTests : GameTest {
 	}
 
 	// A win: "Success", the object's afterSucces(true) (its experience counted), the game closed.
-	void AssertWon() {
+	void AssertWon(int before = 0) {
 		Assert.Equal("Success", TextOf("messageText"));
-		Assert.Equal(XP, player.levelManager.currentExperience);
+		Assert.Equal(before + XP, player.levelManager.currentExperience);
 		AssertClosed();
 	}
 

@@ -414,45 +414,6 @@ public class WorldTests : GameTest {
 	}
 
 	[Fact]
-	public void J22_Level2Notes() {
-		Player p = StartLevel(2);
-		LevelManager_level2 lm = (LevelManager_level2)p.levelManager;
-		p.playerMenu.useQuestionImage_BACK();	// no bonus, then past the rotation hint
-		lm.SkipRotateTip();
-		Run(1f);
-		InventoryContainer_level2 notes = (InventoryContainer_level2)lm.inventory;
-		ActiveObject_usableNote_level2[] found = new ActiveObject_usableNote_level2[notes.notesObjects.Length];
-		Engine.Build(() => {
-			for (int i = 0; i < found.Length; i++) {
-				found[i] = Thing<ActiveObject_usableNote_level2>(Type_activeObject.item, new Vector3(2f * i, 0.5f, 3f), new Vector3(2f * i, 0f, 2f));
-				found[i].noteID = i;
-				found[i].targetObjectiveID = 2;
-			}
-		});
-
-		// The first note, searched: the inventory opens on the notes page showing it in place of its map piece.
-		Tap(found[0], UP);
-		Run(1.5f);
-		Assert.True(p.isPaused);
-		Assert.True(p.playerMenu.windowInventory.activeSelf);
-		Assert.True(notes.subWindows[2].activeSelf);
-		Assert.True(notes.notesObjects[0].activeSelf);
-		Assert.False(notes.mapObjects[0].activeSelf);
-		Assert.False(lm.objectives.objectives[2].isDone);
-
-		// The last of the notes completes the objective and puts the tip away.
-		for (int i = 1; i < found.Length; i++) {
-			p.playerMenu.ResumeGame();
-			found[i].SearchAction();
-		}
-		Assert.True(lm.objectives.objectives[2].isDone);
-		p.playerMenu.ResumeGame();
-		Run(0.5f);
-		Assert.False(lm.EI.activeSelf);
-		NoScriptErrors();
-	}
-
-	[Fact]
 	public void J23_Search() {
 		Player p = Level1();
 		PlayerStats stats = p.playerStats;
