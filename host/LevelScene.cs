@@ -17,7 +17,7 @@ public static partial class Scenes {
 	const float INTRO_FLIGHT = 5f;
 	const float INTRO_JUMP = 1f;
 	const int LEVEL4_VILLAGERS = 2;
-	const int LEVEL4_VILLAGERS_QUEST = 1;	// objective 0 is the ten kills (LevelManager_level4.KILL_ENEMY_QUESTID)
+	const int LEVEL4_VILLAGERS_QUEST = 2;	// "Ask villagers who is responsible..." (0 the ten kills, 1 the commander)
 	// Level 1's tutorial boards by the first of their Translator.tutorialWords (67 words, boardTexts[i] = tutorialWords[i]);
 	// board 14 is the gyroscope ball's "latch stuck" board (MiniGame_GyroscopeBall_core).
 	static readonly int[] TUTORIAL_BOARDS = { 0, 4, 6, 8, 10, 13, 15, 17, 18, 20, 22, 24, 26, 27, 28, 30, 32, 34, 36, 38, 40, 42, 43, 44, 46, 48, 50, 52, 56, 59, 65 };

@@ -236,43 +236,7 @@ public class CombatTests : GameTest {
 		Assert.False(player.currentAttackGame.isAssasinationGame);
 	}
 
-	// ---- Bosses: their special buttons as the levels hold them (timed UI prefabs like the player's fight buttons) ----
-
-	static GameObject Blood() { return Scenes.TimedPrefab<MiniGame_attack_blood>("blood", "DestroyThis").gameObject; }
-
-	// Prison guard and commander: a shield tapped fifteen times, else a heavy blow when it runs out.
-	static GameObject TapShield() {
-		MiniGame_Attack_boss02Button b = Scenes.TimedPrefab<MiniGame_Attack_boss02Button>("tapShield", "AttackPlayer");
-		b.clickCounterText = Build.Text("clickCounter", b.transform);
-		b.bloodPrefab = Blood();
-		return b.gameObject;
-	}
-
-	// Skeleton king: four arrows to swipe before its counter runs out (UseMiss).
-	static GameObject SwipeSpecial() {
-		GameObject prefab = Engine.NewPrefab("swipeSpecial");
-		prefab.AddComponent<RectTransform>();
-		MiniGame_Attack_boss03Button b = prefab.AddComponent<MiniGame_Attack_boss03Button>();
-		b.swipeText = Build.Text("swipeText", prefab.transform);
-		b.infoGO = Build.Text("swipeInfo", prefab.transform).gameObject;
-		b.swipeContainers = Build.Objs("swipe", prefab.transform, 4);
-		b.swipeArrows = Array.ConvertAll(b.swipeContainers, c => Build.Obj("arrow", c.transform).transform);
-		MiniGame_Attack_boss03Counter counter = Build.Add<MiniGame_Attack_boss03Counter>("counter", prefab.transform);
-		counter.buttonCore = b;
-		b.counterAnimator = counter.gameObject.AddComponent<Animator>();
-		b.counterAnimator.AddState("timer", Build.Clip("counter", 1f, "UseMiss", 1f));
-		return prefab;
-	}
-
-	// Cedric's stun: six numbered buttons to tap in order before the counter runs out.
-	static GameObject NumbersSpecial() {
-		MiniGame_Attack_boss07Special s = Scenes.TimedPrefab<MiniGame_Attack_boss07Special>("numbersSpecial", "MissEnemy");
-		s.counterAnimator = s.GetComponent<Animator>();
-		s.infoText = Build.Text("numbersInfo", s.transform);
-		s.buttonTexts = Build.Many<UnityEngine.UI.Text>("number", s.transform, 6);
-		s.buttonObjects = Array.ConvertAll(s.buttonTexts, t => t.gameObject);
-		return s.gameObject;
-	}
+	// ---- Bosses: each level's boss behind its trigger, as the host's levels hold them ----
 
 	// The way an arrow points (arrows point right unturned).
 	static Direction Pointing(Transform arrow) {
@@ -295,100 +259,34 @@ public class CombatTests : GameTest {
 		Engine.Step();
 	}
 
-	// A trigger box on the floor and the player walking into it.
-	T Trigger<T>(Vector3 at, Action<T> set = null) where T : Component {
-		T trigger = null;
-		Engine.Build(() => {
-			trigger = Build.Add<T>("trigger");
-			trigger.transform.position = at;
-			BoxCollider box = trigger.gameObject.AddComponent<BoxCollider>();
-			box.isTrigger = true;
-			box.size = new Vector3(2f, 2f, 2f);
-			if (set != null) set(trigger);
-		});
-		return trigger;
+	// The level, and the hero walked by a tap on the floor into the boss's trigger, until a window or the fight stops him.
+	T WalkIntoTrigger<T>(int levelID, string boss) where T : ActiveObject_enemy {
+		Level(levelID);
+		Program.Tap(GameObject.Find("Floor"));
+		Assert.True(RunUntil(() => player.isPaused || player.currentAttackGame != null, 5f));
+		return GameObject.Find(boss).GetComponent<T>();
 	}
 
-	// The player walks there, until he arrives or a window stops the game.
-	void WalkTo(Vector3 at) {
-		player.playerActions.MoveCharacter(at);
-		Assert.True(RunUntil(() => !player.playerActions.isMoving || player.isPaused, 10f));
+	// The chase's end as the enemies' AI gives it (GoToPlayer): the alerted enemy joins the fight, unless his AI already has.
+	void Engage(ActiveObject_enemy boss) {
+		if (player.currentAttackGame != null && player.currentAttackGame.activeObject_enemy.Contains(boss)) return;
+		boss.isAttacking = true;
+		boss.UseAction();
 	}
 
-	static ActiveObject_doorKey Door() { return Build.Add<ActiveObject_doorKey>("lockedDoor"); }
+	// Good play until the boss dies.
+	static void Beat(ActiveObject_enemy boss) {
+		Assert.True(RunUntil(() => { PlayWell(); return boss.enemyStats.isDead; }, 30f));
+	}
 
 	[Fact]
 	public void J32_Bosses() {
-		// Prison guard (level 2): its shield held by fifteen taps; the kill opens the cells, shows its message and marks the objective.
-		Level(2);
-		Boss_02_prisonGuard guard = null;
-		ActiveObject_doorKey cells = null;
-		Engine.Build(() => {
-			guard = Scenes.Enemy<Boss_02_prisonGuard>(Build.Obj("prisonGuard"), new Vector3(0f, 0f, 1.5f), 10f);
-			guard.specialAttackPrefab = TapShield();
-			guard.specialAttackDuration = 3f;
-			guard.target_activeObject = new ActiveObject[] { cells = Door() };
-			guard.afterKillMessage = 1;
-			guard.targetObjectiveID = 1;
-		});
-		guard.isAttacking = true;
-		guard.UseAttack();
-		MiniGame_Attack_boss02Button tap = Next<MiniGame_Attack_boss02Button>();
-		for (int i = 0; i < 15; i++) tap.MissPlayer();
-		Run(0.1f);
-		Assert.True(tap == null);
-		Assert.Equal(100f, player.playerStats.health_Current);
-		Next<MiniGame_Attack_attackButton>().AttackEnemy();
-		Assert.True(guard.enemyStats.isDead && cells.foundKey && player.levelManager.objectives.objectives[1].isDone);
-		Assert.Equal(player.translator.searchWords[1], TextOf("searchText"));
-
-		// Commander (level 4, after its intro): the shield left alone strikes two and a half times; the kill turns the NPCs' talk.
-		Level(4);
-		Assert.True(RunUntil(() => player.mainCamera.enabled, 10f));
-		Boss_04_commander commander = null;
-		ActiveObject_npc npc = null;
-		Engine.Build(() => {
-			commander = Scenes.Enemy<Boss_04_commander>(Build.Obj("commander"), new Vector3(0f, 0f, 4.5f), 10f);
-			commander.specialAttackPrefab = TapShield();
-			commander.specialAttackDuration = 1f;
-			npc = Build.Add<ActiveObject_npc>("villager");
-		});
-		((LevelManager_level4)player.levelManager).npcs = new[] { npc };
-		commander.isAttacking = true;
-		commander.UseAttack();
-		Next<MiniGame_Attack_boss02Button>();
-		Assert.True(RunUntil(() => player.playerStats.health_Current < 100f, 1.5f));
-		Assert.Equal(75f, player.playerStats.health_Current);
-		Next<MiniGame_Attack_attackButton>().AttackEnemy();
-		string[] second = null, wrong = null;
-		player.translator.GetNpc_Dialogs_level4(ref second, ref wrong, false);
-		Assert.Equal(second, npc.correctAnswer);
-
 		// Skeleton king (level 3): its trigger starts the fight and closes the door; swipes hit it ten times over and summon a
 		// guard wave, whose end brings the next swipes; the kill marks objective 0 and the achievement.
-		Level(3);
-		Boss_03_skeletonKing king = null;
-		Level3_bossTrigger bossTrigger = null;
-		Engine.Build(() => {
-			king = Scenes.Enemy<Boss_03_skeletonKing>(Build.Obj("skeletonKing"), new Vector3(0f, 0f, 6f), 200f);
-			king.specialAttackPrefab = SwipeSpecial();
-			king.specialAttackDuration = 5f;
-			king.spawnPlaces = new[] { Build.Obj("spawnPlace").transform };
-			king.spawnPlaces[0].position = new Vector3(1f, 0f, 5f);
-			king.guardPrefab = Engine.NewPrefab("skeletonGuard");
-			Scenes.Enemy<Boss_03_skeletonGuard>(king.guardPrefab, Vector3.zero, 1f);
-		});
-		bossTrigger = Trigger<Level3_bossTrigger>(new Vector3(0f, 0f, 3f), t => {
-			t.bossObject = king.gameObject;
-			t.doorColliderToShow = Build.Obj("doorCollider");
-			t.closeDoor = Build.Obj("bossDoor");
-			Build.Anim(t.closeDoor, Build.Clip("close-out", 1f));
-		});
-		GameObject doorCollider = bossTrigger.doorColliderToShow;
-		WalkTo(new Vector3(0f, 0f, 3f));
+		Boss_03_skeletonKing king = WalkIntoTrigger<Boss_03_skeletonKing>(3, "skeletonKing");
 		Assert.Same(king, player.currentAttackGame.activeObject);
 		Run(1f);
-		Assert.True(doorCollider.activeSelf);
+		Assert.True(GameObject.Find("doorCollider").activeSelf);
 		Boss_03_skeletonGuard summoned = null;
 		for (int wave = 0; wave < 2; wave++) {
 			MiniGame_Attack_boss03Button swipes = null;
@@ -400,36 +298,48 @@ public class CombatTests : GameTest {
 			summoned = Find<Boss_03_skeletonGuard>();
 			if (wave == 1) break;
 			Assert.Same(king, summoned.kingScript);
-			summoned.isAttacking = true;	// its chase ends at the player
-			summoned.UseAction();
+			Engage(summoned);	// its chase ends at the hero
 		}
 		Assert.Null(summoned);
 		Assert.True(king.enemyStats.isDead && player.levelManager.objectives.objectives[0].isDone && player.playerAchievements.LookIfDone(1));
 
+		// Prison guard (level 2): its trigger warns; its shield held by fifteen taps; the kill unlocks the cells, says the key is
+		// found and marks the objective.
+		Boss_02_prisonGuard guard = WalkIntoTrigger<Boss_02_prisonGuard>(2, "prisonGuard");
+		Assert.True(player.playerMenu.windowInfo.activeSelf);
+		player.playerMenu.useInfo_OK();
+		Engage(guard);
+		MiniGame_Attack_boss02Button tap = Next<MiniGame_Attack_boss02Button>();
+		for (int i = 0; i < 15; i++) tap.MissPlayer();
+		Run(0.1f);
+		Assert.True(tap == null);
+		Assert.Equal(100f, player.playerStats.health_Current);
+		Beat(guard);
+		Assert.True(GameObject.Find("cellDoor").GetComponent<ActiveObject_doorKey>().foundKey && player.levelManager.objectives.objectives[1].isDone);
+		Assert.Equal("I found the key", TextOf("searchText"));
+
+		// Commander (level 4, after its intro, summoned as the kill counter does): the shield left alone strikes two and a half
+		// times; the kill marks his objective and turns the villagers' talk.
+		Level(4);
+		LevelManager_level4 lm4 = (LevelManager_level4)player.levelManager;
+		Assert.True(RunUntil(() => player.mainCamera.enabled, 10f));
+		lm4.bossSummon.SummonMinions();
+		Boss_04_commander commander = GameObject.Find("commander").GetComponent<Boss_04_commander>();
+		Engage(commander);
+		Next<MiniGame_Attack_boss02Button>();
+		Assert.True(RunUntil(() => player.playerStats.health_Current < 100f, 1.5f));
+		Assert.Equal(75f, player.playerStats.health_Current);
+		Beat(commander);
+		Assert.True(lm4.objectives.objectives[1].isDone);
+		string[] second = null, wrong = null;
+		player.translator.GetNpc_Dialogs_level4(ref second, ref wrong, false);
+		Assert.Equal(second, lm4.npcs[0].correctAnswer);
+
 		// Hammer (level 5): its trigger opens the boss tutorial; the true arrow is swiped along, the false one against, each a
 		// heavy hit; the kill drops its armour.
-		Level(5);
-		SpecialLevelCanvas_level5 canvas5 = UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level5>();
-		Trigger<Boss5_trigger>(new Vector3(0f, 0f, 3f), t => t.specialCanvas = canvas5);
-		WalkTo(new Vector3(0f, 0f, 3f));
-		Assert.True(canvas5.bossTutorialLayer.activeSelf && player.isPaused);
-		canvas5.CloseBossTutorial();
-		Boss_05_hammer hammer = null;
-		Engine.Build(() => {
-			hammer = Scenes.Enemy<Boss_05_hammer>(Build.Obj("hammer"), new Vector3(0f, 0f, 4.5f), 300f);
-			MiniGame_Attack_boss05Button_Correct correct = Scenes.TimedPrefab<MiniGame_Attack_boss05Button_Correct>("hammerSwipe", "AttackPlayer");
-			correct._tArrow = Build.Obj("arrow", correct.transform).transform;
-			correct.bloodPrefab = Blood();
-			MiniGame_Attack_boss05Button_Fake fake = Scenes.TimedPrefab<MiniGame_Attack_boss05Button_Fake>("hammerFalseSwipe", "AttackPlayer");
-			fake._tArrow = Build.Obj("arrow", fake.transform).transform;
-			fake.bloodPrefab = Blood();
-			hammer.specialAttackPrefab_Correct = correct.gameObject;
-			hammer.specialAttackPrefab_Fake = fake.gameObject;
-			hammer.specialAttackDuration = 3f;
-			hammer.armorPrefab = Engine.NewPrefab("hammerArmor");
-		});
-		hammer.isAttacking = true;
-		hammer.UseAttack();
+		Boss_05_hammer hammer = WalkIntoTrigger<Boss_05_hammer>(5, "hammer");
+		UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level5>().CloseBossTutorial();
+		Engage(hammer);
 		bool sawTrue = false, sawFalse = false;
 		while (true) {
 			MiniGame_Attack_boss05Button_Correct along = null;
@@ -445,25 +355,15 @@ public class CombatTests : GameTest {
 		}
 		Assert.True(sawTrue && sawFalse);
 		Assert.Equal(100f, player.playerStats.health_Current);
-		Assert.NotNull(GameObject.Find("hammerArmor(Clone)"));
+		Assert.NotNull(Find<EquipmentItem_Prefab>());
 
 		// Cedric (level 7): his trigger asks the question and the boss tutorial; at 60 % he is stunned and the numbers tapped out of
 		// order let him go, at 20 % tapped in order they win: the objective and his experience.
-		Level(7);
+		Boss_07_cedric cedric = WalkIntoTrigger<Boss_07_cedric>(7, "cedric");
 		SpecialLevelCanvas_level7 canvas7 = UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level7>();
-		Trigger<Boss7_trigger>(new Vector3(0f, 0f, 3f), t => t.specialCanvas = canvas7);
-		WalkTo(new Vector3(0f, 0f, 3f));
-		Assert.True(canvas7.correctWindow.activeSelf && player.isPaused);
 		canvas7.CloseImage();
-		Assert.True(canvas7.bossTutorialLayer.activeSelf);
 		canvas7.CloseBossTutorial();
-		Boss_07_cedric cedric = null;
-		Engine.Build(() => {
-			cedric = Scenes.Enemy<Boss_07_cedric>(Build.Obj("cedric"), new Vector3(0f, 0f, 4.5f), 100f);
-			cedric.specialAttackPrefab = NumbersSpecial();
-			cedric.specialAttackDuration = 10f;
-		});
-		cedric.UseAttack(false);
+		Engage(cedric);
 		MiniGame_Attack_boss07Special numbers = null;
 		Assert.True(RunUntil(() => { PlayWell(); return (numbers = Find<MiniGame_Attack_boss07Special>()) != null; }, 30f));
 		Assert.True(cedric.isStunned && cedric.enemyStats.health_Current <= 60f);

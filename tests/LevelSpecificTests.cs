@@ -9,24 +9,9 @@ public class LevelSpecificTests : GameTest {
 	// A level object at pos with the point the hero walks to in front of it, built as a scene loader does.
 	static T Place<T>(string name, Vector3 pos, Type_activeObject type) where T : ActiveObject {
 		T obj = null;
-		Engine.Build(() => {
-			obj = Build.Add<T>(name);
-			obj.transform.position = pos;
-			obj.typeOfObject = type;
-			obj.target_defaultMovement = new[] { Build.Obj(name + "Point", obj.transform).transform };
-			obj.target_defaultMovement[0].localPosition = new Vector3(0f, 0f, -1f);
-		});
+		Engine.Build(() => obj = Scenes.Usable<T>(name, null, pos));
+		obj.typeOfObject = type;
 		return obj;
-	}
-
-	// A trigger volume of the given size at pos, holding the script.
-	static T Trigger<T>(Vector3 pos, Vector3 size) where T : MonoBehaviour {
-		GameObject go = Build.Obj(typeof(T).Name);
-		go.transform.position = pos;
-		BoxCollider box = go.AddComponent<BoxCollider>();
-		box.size = size;
-		box.isTrigger = true;
-		return go.AddComponent<T>();
 	}
 
 	// After a level's end: the loading scene, the menu, and its book opened by the camera's clip.
@@ -43,6 +28,12 @@ public class LevelSpecificTests : GameTest {
 	static void TapAndWalk(ActiveObject obj) {
 		Program.Tap(obj.gameObject);
 		Run(4f);
+	}
+
+	// A tap on the floor walks the hero north into the level's boss trigger, which stops the game with its window.
+	static void WalkIntoBossTrigger(Player p) {
+		Program.Tap(GameObject.Find("Floor"));
+		Assert.True(RunUntil(() => p.isPaused, 5f));
 	}
 
 	// An enemy as a level holds one: its body (agent, animator, collider), its map icon and its stats.
@@ -109,22 +100,6 @@ public class LevelSpecificTests : GameTest {
 		GameObject talkGame = Engine.NewPrefab("talkGame");
 		talkGame.AddComponent<MiniGame_core>();
 		foreach (ActiveObject_npc npc in npcs) npc.activeGames = new[] { talkGame };
-	}
-
-	// A level-4 door and its icon on the level canvas.
-	static T Door<T>(SpecialLevelCanvas_level4 canvas, Vector3 pos) where T : ActiveObject_usable {
-		T door = null;
-		Engine.Build(() => {
-			door = Build.Add<T>("door" + typeof(T).Name);
-			door.transform.position = pos;
-			door.typeOfObject = Type_activeObject.item;
-			ActiveDoors_Icon icon = Build.Ui("doorIcon", canvas.transform).AddComponent<ActiveDoors_Icon>();
-			icon.activeObject = door;
-			MeshRenderer renderer = door.gameObject.AddComponent<MeshRenderer>();
-			typeof(T).GetField("signObject").SetValue(door, icon);
-			typeof(T).GetField("myRenderer").SetValue(door, renderer);
-		});
-		return door;
 	}
 
 	// Tap the NPC, walk to him, and win his talk game.
@@ -307,13 +282,12 @@ public class LevelSpecificTests : GameTest {
 		}
 		Assert.True(lm.objectives.objectives[1].isDone);
 
-		// The boss-2 trigger warns of the fight once.
-		Boss2_trigger trigger = Trigger<Boss2_trigger>(p.transform.position, Vector3.one);
-		Run(0.1f);
+		// The boss-2 trigger on the way north warns of the fight once.
+		WalkIntoBossTrigger(p);
 		Assert.True(p.playerMenu.windowInfo.activeSelf);
 		Assert.Equal("Combat", TextOf("infoTitle"));
 		Assert.Equal("Get ready to fight the prison guard", TextOf("infoText"));
-		Assert.True(trigger == null);
+		Assert.Null(GameObject.Find("Boss2_trigger"));
 		p.playerMenu.useInfo_OK();
 		Assert.False(p.isPaused);
 		NoScriptErrors();
@@ -331,19 +305,8 @@ public class LevelSpecificTests : GameTest {
 		Assert.Equal(1.5f, light.transform.localPosition.y);
 
 		// The crypt: the king behind the boss trigger, the exit (the last objective) shown by its trigger.
-		Boss_03_skeletonKing king = Enemy<Boss_03_skeletonKing>("skeletonKing", new Vector3(0f, 0f, 6f));
-		ActiveObject_usableFinish exit = Place<ActiveObject_usableFinish>("exit", new Vector3(0f, 0f, -4f), Type_activeObject.item);
-		exit.targetObjectiveID = 1;
-		exit.experienceToAdd = 20;
-		Level3_bossTrigger bossTrigger = null;
-		Engine.Build(() => {
-			bossTrigger = Trigger<Level3_bossTrigger>(new Vector3(0f, 0f, 3f), Vector3.one);
-			bossTrigger.bossObject = king.gameObject;
-			bossTrigger.doorColliderToShow = Build.Obj("doorCollider");
-			bossTrigger.closeDoor = Build.Obj("door");
-			Build.Anim(bossTrigger.closeDoor, Build.Clip("close-out", 2f));
-			Trigger<Level3_exitTrigger>(exit.transform.position, new Vector3(4f, 2f, 4f)).exitObject = exit.gameObject;
-		});
+		Level3_bossTrigger bossTrigger = GameObject.Find("Level3_bossTrigger").GetComponent<Level3_bossTrigger>();
+		ActiveObject_usableFinish exit = GameObject.Find("Level3_exitTrigger").GetComponent<Level3_exitTrigger>().exitObject.GetComponent<ActiveObject_usableFinish>();
 		Run(0.1f);
 		Assert.False(bossTrigger.doorColliderToShow.activeSelf);
 		Assert.False(exit.gameObject.activeSelf);
@@ -420,15 +383,14 @@ public class LevelSpecificTests : GameTest {
 		Assert.False(c4.correctWindow.activeSelf);
 
 		// Ten kills: the count, then the commander is summoned and his tutorial opens.
-		Boss_04_commander commander = Enemy<Boss_04_commander>("commander", new Vector3(0f, 0f, 10f), false);
-		lm.bossSummon.summoningElements = new[] { commander.gameObject };
+		GameObject commander = lm.bossSummon.summoningElements[0];
 		for (int i = 1; i <= 10; i++) {
-			Enemy<ActiveObject_enemy>("knight" + i, new Vector3(i, 0f, 8f)).enemyStats.hitMe(100f);	// a blow that kills (J30/J31 give it)
+			GameObject.Find("knight" + (i - 1)).GetComponent<ActiveObject_enemy>().enemyStats.hitMe(100f);	// a blow that kills (J30/J31 give it)
 			Run(0.1f);
 			if (i < 10) Assert.Equal(i + "/10", p.playerInterface.messageText.text);
 		}
 		Assert.True(lm.objectives.objectives[0].isDone);
-		Assert.True(commander.gameObject.activeSelf);
+		Assert.True(commander.activeSelf);
 		Run(1.5f);
 		Assert.True(c4.bossTutorial.activeSelf);
 		Assert.Equal("Be careful not to press the red shields. They will deal you damage", c4.bossTutorial_text.text);
@@ -437,14 +399,15 @@ public class LevelSpecificTests : GameTest {
 		Assert.False(c4.bossTutorial.activeSelf);
 		Assert.False(p.isPaused);
 
-		// The commander beaten, the villagers talk: the first to tell finishes their objective and points the arrow to Cedrik's house.
-		commander.enemyStats.hitMe(100f);
+		// The commander beaten (J32 plays the fight): his objective; then the villagers talk: the first to tell finishes their objective and points the arrow to Cedrik's house.
+		commander.GetComponent<Boss_04_commander>().enemyStats.hitMe(100f);
 		Run(0.1f);
+		Assert.True(lm.objectives.objectives[1].isDone);
 		Assert.All(villagers, v => Assert.False(v.alreadyTalk));
 		TalkTo(villagers[1]);
 		Assert.True(c4.correctWindow.activeSelf);
 		Assert.StartsWith("Maybe you'll be interested... I heard that this dumbo Cedrik", c4.correctText.text);
-		Assert.True(lm.objectives.objectives[1].isDone);
+		Assert.True(lm.objectives.objectives[2].isDone);
 		Assert.True(villagers[0].alreadyTalk);
 		ActiveObject_npcFinish_Level4 teller = (ActiveObject_npcFinish_Level4)villagers[1];
 		Assert.True(teller.cedrikHouse.activeSelf);
@@ -458,16 +421,12 @@ public class LevelSpecificTests : GameTest {
 		Assert.True(Vector3.Dot(arrow.transform.forward, toHouse) > 0.99f);
 
 		// The doors' icons show over them in view; the finish door ends its objective, the teleport door moves the hero.
-		ActiveObject_usableDoorFinish finish = Door<ActiveObject_usableDoorFinish>(c4, p.transform.position + new Vector3(2f, 0f, 1f));
-		finish.targetObjectiveID = 2;
-		ActiveObject_usableDoorTeleport teleport = Door<ActiveObject_usableDoorTeleport>(c4, p.transform.position + new Vector3(-2f, 0f, 1f));
-		teleport.targetTransform = Build.Obj("teleportTarget").transform;
-		teleport.targetTransform.position = new Vector3(-20f, 0f, 20f);
-		Run(0.1f);
+		ActiveObject_usableDoorFinish finish = GameObject.Find("finishDoor").GetComponent<ActiveObject_usableDoorFinish>();
+		ActiveObject_usableDoorTeleport teleport = GameObject.Find("teleportDoor").GetComponent<ActiveObject_usableDoorTeleport>();
 		Assert.True(finish.signObject.myGO.activeSelf);
 		Assert.True(teleport.signObject.myGO.activeSelf);
 		finish.signObject.UseDoors();
-		Assert.True(lm.objectives.objectives[2].isDone);
+		Assert.True(lm.objectives.objectives[3].isDone);
 		teleport.signObject.UseDoors();
 		Assert.True(Vector3.Distance(teleport.targetTransform.position, p.transform.position) < 0.01f);
 		Assert.False(teleport.signObject.myGO.activeSelf);
@@ -480,8 +439,7 @@ public class LevelSpecificTests : GameTest {
 		Player p = StartPlaying(5);
 		SpecialLevelCanvas_level5 c5 = Object.FindObjectOfType<SpecialLevelCanvas_level5>();
 		Assert.False(c5.bossTutorialLayer.activeSelf);
-		Trigger<Boss5_trigger>(p.transform.position, Vector3.one).specialCanvas = c5;
-		Run(0.1f);
+		WalkIntoBossTrigger(p);
 		Assert.True(c5.bossTutorialLayer.activeSelf);
 		Assert.Equal("In this battle beware of the colors shown on special buttons !", c5.bossTutorialText[0].text);
 		Assert.True(p.isPaused);
@@ -494,8 +452,7 @@ public class LevelSpecificTests : GameTest {
 		// Level 7: Cedric's question, then his boss tutorial.
 		p = StartPlaying(7);
 		SpecialLevelCanvas_level7 c7 = Object.FindObjectOfType<SpecialLevelCanvas_level7>();
-		Trigger<Boss7_trigger>(p.transform.position, Vector3.one).specialCanvas = c7;
-		Run(0.1f);
+		WalkIntoBossTrigger(p);
 		Assert.True(c7.correctWindow.activeSelf);
 		Assert.Equal("What are you doing here?! Impossible! What do you want?! GUARDS!!!", c7.correctText.text);
 		Assert.True(p.isPaused);

@@ -108,14 +108,19 @@ public class ProgressionTests : GameTest {
 
 	[Fact]
 	public void J18_EquipmentAndInventory() {
-		Player player = StartPlaying(LEVEL);
+		// Level 5's hammer attacked and killed by a blow (J32 plays his fight): his armour drops where he falls, rises, flies to the
+		// hero and is worn.
+		Player player = StartPlaying(5);
 		float health = player.playerStats.health_Max;
-		Vector3 drop = player.transform.position + new Vector3(2f, 0f, 0f);
-		GameObject armor = Object.Instantiate(ArmorPrefab(), drop, Quaternion.identity) as GameObject;	// as a boss drops it
+		Boss_05_hammer hammer = GameObject.Find("hammer").GetComponent<Boss_05_hammer>();
+		Vector3 drop = hammer.enemyTransform.position;
+		hammer.UseAttack();
+		player.currentAttackGame.hitEnemy(0, 1000f, false);
+		GameObject armor = Object.FindObjectOfType<EquipmentItem_Prefab>().gameObject;
 		Run(1f);
 		Assert.True(armor.transform.position.y > drop.y);
 		Run(1.5f);
-		Assert.True(armor.transform.position.x < drop.x);
+		Assert.True(armor.transform.position.z < drop.z);
 		Assert.True(armor.transform.localScale.x < 1f);
 		Run(1.5f);
 		Assert.False(armor);
@@ -141,13 +146,6 @@ public class ProgressionTests : GameTest {
 		Assert.IsType<Equipment_HealthArmor>(menu.player.playerEquipment.currentEquipment[0]);
 		Assert.True(menu.player.playerEquipment.equipmentElements[0].elements[0].activeSelf);
 		NoScriptErrors();
-	}
-
-	// The armour a level drops (Boss_05_hammer.armorPrefab): an EquipmentItem_Prefab for equipment id 1.
-	static GameObject ArmorPrefab() {
-		GameObject prefab = Engine.NewPrefab("armorItem");
-		prefab.AddComponent<EquipmentItem_Prefab>().eqID = PlayerEquipment.HEALTH_ARMOR_LEVEL_1;
-		return prefab;
 	}
 
 	// The menu's start of the last chosen level, as its button does.
