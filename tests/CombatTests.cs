@@ -1,20 +1,12 @@
 // Enemies and combat jobs (J29-J32).
 using System;
 using System.Linq;
-using BehaviorDesigner.Runtime;
-using BehaviorDesigner.Runtime.Tasks;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using Xunit;
 
 public class CombatTests : GameTest {
 	Player player;
-
-	static T Enemy<T>(Vector3 at, float health, params EnemyWaypoint[] waypoints) where T : ActiveObject_enemy {
-		T enemy = null;
-		Engine.Build(() => enemy = Scenes.Enemy<T>(Build.Obj("enemy"), at, health, waypoints));
-		return enemy;
-	}
 
 	// The first live object of exactly that type.
 	static T Find<T>() where T : Component {
@@ -35,106 +27,84 @@ public class CombatTests : GameTest {
 		Random.seed = 3;
 	}
 
-	// One task of the tree run frame by frame, as the tree runs it, until it ends or the time is up.
-	static TaskStatus RunTask(BehaviorTree tree, Task task, float seconds = 20f) {
-		TaskStatus status = TaskStatus.Running;
-		RunUntil(() => (status = tree.Tick(task)) != TaskStatus.Running, seconds);
-		return status;
+	// Level 1 with its tutorial skipped and its first quest shown; the dice fixed.
+	void Level1() {
+		player = StartLevel1();
+		Assert.True(RunUntil(() => !player.levelManager.isShowingQuest, 5f));
+		Random.seed = 3;
 	}
+
+	// Level 1's guards: 0 patrols, 1 stands.
+	static ActiveObject_enemy Guard(int i) { return GameObject.Find("guard" + i).GetComponent<ActiveObject_enemy>(); }
+
+	static bool Near(ActiveObject_enemy e, Vector3 at, float within = 0.1f) { return Vector3.Distance(e.enemyTransform.position, at) < within; }
 
 	static float Yaw(ActiveObject_enemy e) { return e.enemyTransform.eulerAngles.y; }
 
 	[Fact]
 	public void J29_EnemyAI() {
-		Level(6);
-		EnemyWaypoint near = null, far = null;
-		Engine.Build(() => {
-			near = Scenes.Waypoint(new Vector3(0f, 0f, 14f));
-			far = Scenes.Waypoint(new Vector3(0f, 0f, 20f));
-			near.connected = new[] { far };
-			far.connected = new[] { near };
-		});
-		ActiveObject_enemy enemy = Enemy<ActiveObject_enemy>(new Vector3(0f, 0f, 11f), 30f, far, near);
-		BehaviorTree tree = enemy.behaviorTree;
+		Level1();
+		ActiveObject_enemy guard = Guard(0);
 
-		// Patrol: the nearest waypoint, the walk there, the wait and the turn, then the next point.
-		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<SetReferenceToPlayer>()));
-		ChooseWaypoint choose = tree.AddTask<ChooseWaypoint>();
-		Assert.Equal(TaskStatus.Success, RunTask(tree, choose));
-		Assert.Same(near, choose.currentWaypointObject.Value);
-		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<GoToPoint>()));
-		Assert.True(Vector3.Distance(near.transform.position, enemy.enemyTransform.position) < 0.5f);
-		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<CalculateWaypointWaitTime>()));
-		WaitInPoint wait = tree.AddTask<WaitInPoint>();
-		Assert.Equal(TaskStatus.Success, RunTask(tree, wait));
-		Assert.True(Yaw(enemy) > 10f);
-		Assert.Equal(TaskStatus.Success, RunTask(tree, choose));
-		Assert.Same(far, choose.currentWaypointObject.Value);
+		// Patrol, the hero at the spawn point out of sight: to each point in turn, a wait there with a quarter turn, then on.
+		foreach (EnemyWaypoint w in guard.waypoints) {
+			Assert.True(RunUntil(() => Near(guard, w.myPosition), 12f));
+			float yaw = Yaw(guard);
+			Assert.True(RunUntil(() => Mathf.Abs(Mathf.DeltaAngle(yaw, Yaw(guard))) > 80f, 2f));
+			Assert.True(Near(guard, w.myPosition));
+		}
+		Assert.False(guard.isAttacking);
 
-		// A stone's noise: the enemy hears it, goes there, waits and ends the noise.
-		IsNoiseAround noise = tree.AddTask<IsNoiseAround>();
-		Assert.Equal(TaskStatus.Failure, RunTask(tree, noise));
-		Vector3 stone = new Vector3(2f, 0f, 14f);
+		// Paused (as a mini-game pauses them) the guard stands; a stone thrown by him meanwhile is heard once they go on: he goes
+		// there, waits and ends the noise.
+		player.StopEnemies();
+		Vector3 stood = guard.enemyTransform.position, stone = stood + new Vector3(2f, 0f, 0f);
 		player.playerActions.ThrowStone(stone);
-		Assert.True(RunUntil(() => enemy.isGoingToNoise, 3f));
-		Assert.Equal(TaskStatus.Success, RunTask(tree, noise));
-		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<SetNoisePoint>()));
-		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<GoToPoint>()));
-		Assert.True(Vector3.Distance(stone, enemy.enemyTransform.position) < 0.6f);
-		CalculateNoiseWaitTime noiseWait = tree.AddTask<CalculateNoiseWaitTime>();
-		noiseWait.rand_waitTime = new Vector2(0.5f, 0.5f);
-		Assert.Equal(TaskStatus.Success, RunTask(tree, noiseWait));
-		Assert.Equal(TaskStatus.Success, RunTask(tree, wait));
-		Assert.Equal(TaskStatus.Success, RunTask(tree, tree.AddTask<EndNoise>()));
-		Assert.False(enemy.isGoingToNoise);
-
-		// The player comes up behind it, out of its field of view; it turns in place, sees him, chases (standing while enemies are
-		// paused) and starts a fight.
-		player.playerActions.MoveCharacter(enemy.enemyTransform.position - enemy.enemyTransform.forward * 3f);
-		Assert.True(RunUntil(() => !player.playerActions.isMoving, 15f));
-		CanSeePlayer sees = tree.AddTask<CanSeePlayer>();
-		Assert.Equal(TaskStatus.Failure, RunTask(tree, sees));
-		CalculateStayInPlace stay = tree.AddTask<CalculateStayInPlace>();
-		stay.rand_rotateTime = new Vector2(0.2f, 0.2f);
-		stay.rand_rotateAngle = new Vector2(180f, 180f);
-		Assert.Equal(TaskStatus.Success, RunTask(tree, stay));
-		Assert.Equal(TaskStatus.Success, RunTask(tree, wait));
-		Run(1.6f);
-		Assert.Equal(TaskStatus.Success, RunTask(tree, sees));
-		GoToPlayer chase = tree.AddTask<GoToPlayer>();
-		Assert.Equal(TaskStatus.Running, RunTask(tree, chase, 0.3f));
-		player.StopEnemies();	// as a mini-game does: the enemy stands
-		Vector3 stood = enemy.enemyTransform.position;
-		Assert.Equal(TaskStatus.Running, RunTask(tree, chase, 1f));
-		Assert.Equal(stood, enemy.enemyTransform.position);
+		Run(2f);
+		Assert.Equal(stood, guard.enemyTransform.position);
+		Assert.True(guard.isGoingToNoise);
 		player.StartEnemies();
-		Assert.Equal(TaskStatus.Success, RunTask(tree, chase));
+		Assert.True(RunUntil(() => Near(guard, stone, 0.6f), 5f));
+		Assert.True(RunUntil(() => !guard.isGoingToNoise, 4f));
+		Assert.True(Near(guard, stone, 0.6f));
+
+		// The hero walks up to the patrol (a tap on its near point): the guard sees him and chases him, stands while enemies are
+		// paused, then reaches him and the fight starts, the guard marked red.
+		Program.Tap(guard.waypoints[0].gameObject);
+		Assert.True(RunUntil(() => guard.isAttacking, 15f));
+		Assert.Null(player.currentAttackGame);
+		player.StopEnemies();
+		stood = guard.enemyTransform.position;
+		Run(1f);
+		Assert.Equal(stood, guard.enemyTransform.position);
+		player.StartEnemies();
+		Assert.True(RunUntil(() => player.currentAttackGame != null, 10f));
+		Engine.Step();
 		Assert.False(player.currentAttackGame.isAssasinationGame);
-		Assert.Same(enemy, player.currentAttackGame.activeObject);
-		Assert.Equal(enemy.FIGHT_COLOR, enemy.myIcon_renderer.color);
+		Assert.Same(guard, player.currentAttackGame.activeObject);
+		Assert.Equal(guard.FIGHT_COLOR, guard.myIcon_renderer.color);
+		Assert.Equal("Prepare for fight", TextOf("gameDescription"));
 		NoScriptErrors();
 	}
 
 	[Fact]
 	public void J30_Assassination() {
-		Level(6);
-		ActiveObject_enemy victim = Enemy<ActiveObject_enemy>(new Vector3(0f, 0f, 1.5f), 30f);
-		ActiveObject_enemy guard = Enemy<ActiveObject_enemy>(new Vector3(3f, 0f, 1.5f), 30f);
+		Level1();
+		ActiveObject_enemy victim = Guard(1), other = Guard(0);
 
 		victim.UseAttack();
-		MiniGame_Attack_core game = player.currentAttackGame;
-		Assert.True(game.isAssasinationGame);
-		Next<MiniGame_Attack_attackButton>().AttackEnemy();
-		Run(0.1f);
-		Assert.True(victim == null);
+		Assert.True(player.currentAttackGame.isAssasinationGame);
+		Assert.True(RunUntil(() => { PlayWell(); return victim == null; }, 5f));
 		Assert.Null(player.currentAttackGame);
 		Assert.Equal(20, player.levelManager.currentExperience);
 		Assert.NotNull(Find<ActiveObject_dropable>());
 		Assert.Equal("Success", TextOf("messageText"));
 
-		guard.UseAttack();
+		// The other guard's stroke let run out: a miss, and the fight with him starts.
+		other.UseAttack();
 		Next<MiniGame_Attack_attackButton>();
 		Assert.True(RunUntil(() => player.currentAttackGame != null && !player.currentAttackGame.isAssasinationGame, 3f));
+		Assert.Same(other, player.currentAttackGame.activeObject);
 		NoScriptErrors();
 	}
 
@@ -145,10 +115,11 @@ public class CombatTests : GameTest {
 			if (d.GetType() == typeof(MiniGame_Attack_defenseButton)) d.MissPlayer();
 	}
 
-	// Two alerted enemies (as the chase leaves them) in one fight; the second one's shields are all red.
-	MiniGame_Attack_core Fight(out ActiveObject_enemy first, out ActiveObject_enemy second, float health) {
-		first = Enemy<ActiveObject_enemy>(new Vector3(0f, 0f, 1.5f), health);
-		second = Enemy<ActiveObject_enemy>(new Vector3(1.5f, 0f, 1.5f), health);
+	// Level 1's two guards alerted (as the chase leaves them) in one fight; the second one's shields are all red.
+	MiniGame_Attack_core Fight(out ActiveObject_enemy first, out ActiveObject_enemy second) {
+		Level1();
+		first = Guard(1);
+		second = Guard(0);
 		second.enemyStats.fakeDefenseChance = 100f;
 		first.isAttacking = second.isAttacking = true;
 		first.UseAttack();
@@ -158,9 +129,8 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void J31_Fight() {
-		Level(6);
 		ActiveObject_enemy first, second;
-		MiniGame_Attack_core game = Fight(out first, out second, 45f);
+		MiniGame_Attack_core game = Fight(out first, out second);
 		Assert.False(game.isAssasinationGame);
 		Assert.Equal(new[] { first, second }, game.activeObject_enemy);
 		PlayerStats stats = player.playerStats;
@@ -211,9 +181,8 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void J31_Fight_PlayerDeathLosesIt() {
-		Level(6);
 		ActiveObject_enemy first, second;
-		MiniGame_Attack_core game = Fight(out first, out second, 45f);
+		MiniGame_Attack_core game = Fight(out first, out second);
 		first.enemyStats.attackPower = new RandomFloatValue { min = 1000f, max = 1000f };
 		MiniGame_Attack_defenseButton shield = Next<MiniGame_Attack_defenseButton>();
 		Assert.True(RunUntil(() => shield == null, 2f));
@@ -227,12 +196,12 @@ public class CombatTests : GameTest {
 
 	[Fact]
 	public void J30_Assassination_NoStaminaIsAMiss() {
-		Level(6);
-		ActiveObject_enemy victim = Enemy<ActiveObject_enemy>(new Vector3(0f, 0f, 1.5f), 30f);
+		Level1();
+		ActiveObject_enemy victim = Guard(1);
 		player.playerStats.changeStamina(-player.playerStats.stamina_Current);
 		victim.UseAttack();
 		Next<MiniGame_Attack_attackButton>().AttackEnemy();
-		Assert.Equal(30f, victim.enemyStats.health_Current);
+		Assert.Equal(victim.enemyStats.health_Max, victim.enemyStats.health_Current);
 		Assert.False(player.currentAttackGame.isAssasinationGame);
 	}
 

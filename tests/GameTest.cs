@@ -52,6 +52,16 @@ public abstract class GameTest : IDisposable {
 		return player;
 	}
 
+	// Level 1 with its tutorial skipped from the pause menu, as a player skips it.
+	protected Player StartLevel1() {
+		Player player = StartLevel(1);
+		player.PauseMenu_Button(false);
+		player.playerMenu.SkipTutorial();
+		player.playerMenu.useQuestion_OK();
+		Run(0.5f);
+		return player;
+	}
+
 	// Runs frames until the condition holds (false if it never does within the time).
 	protected static bool RunUntil(Func<bool> done, float seconds = 10f) {
 		for (float t = 0f; t < seconds; t += Engine.frameStep) {

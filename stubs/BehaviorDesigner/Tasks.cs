@@ -12,6 +12,13 @@ namespace BehaviorDesigner.Runtime.Tasks {
 		public virtual void OnStart() { }
 		public virtual TaskStatus OnUpdate() { return TaskStatus.Success; }
 		public virtual void OnEnd() { }
+
+		// A fresh copy for a copied tree: its fields as they are, not yet awoken.
+		internal Task Copy() {
+			Task t = (Task)MemberwiseClone();
+			t.awoken = t.running = false;
+			return t;
+		}
 	}
 
 	public abstract class Action : Task { }
