@@ -55,7 +55,7 @@ public class CombatTests : GameTest {
 		}
 		Assert.False(guard.isAttacking);
 
-		// Paused (as a mini-game pauses them) the guard stands; a stone thrown by him meanwhile is heard once they go on: he goes
+		// Paused (as a mini-game pauses them) the guard stands; a stone thrown beside him meanwhile is heard once they go on: he goes
 		// there, waits and ends the noise.
 		player.StopEnemies();
 		Vector3 stood = guard.enemyTransform.position, stone = stood + new Vector3(2f, 0f, 0f);
