@@ -403,6 +403,7 @@ public class LevelSpecificTests : GameTest {
 		commander.GetComponent<Boss_04_commander>().enemyStats.hitMe(100f);
 		Run(0.1f);
 		Assert.True(lm.objectives.objectives[1].isDone);
+		Assert.True(RunUntil(() => p.CanMakeAction(false), 5f));	// the camera back from his fight, if he reached the hero
 		Assert.All(villagers, v => Assert.False(v.alreadyTalk));
 		TalkTo(villagers[1]);
 		Assert.True(c4.correctWindow.activeSelf);
