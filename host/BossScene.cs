@@ -104,10 +104,10 @@ public static partial class Scenes {
 	}
 
 	// Level 4: the ten knights the kill counter counts (in a row far north, out of each other's sight), the commander that
-	// bossSummon brings (his kill marks his objective), and the finish and teleport doors with their icons beside the jump target.
+	// bossSummon brings within sight of the jump target (his kill marks his objective), and the finish and teleport doors with their icons beside the jump target.
 	static void Level4Knights(LevelManager_level4 l4, Transform sector) {
 		for (int i = 0; i < LEVEL4_KNIGHTS; i++) Boss<ActiveObject_enemy>("knight" + i, l4, 10f, new Vector3(8f * i - 36f, 0f, 20f));
-		Boss_04_commander commander = Boss<Boss_04_commander>("commander", l4, 30f, new Vector3(0f, 0f, 10f), false);
+		Boss_04_commander commander = Boss<Boss_04_commander>("commander", l4, 30f, new Vector3(0f, 0f, 8f), false);
 		commander.specialAttackPrefab = TapShield();
 		commander.specialAttackDuration = COMMANDER_SHIELD;
 		ActiveObject_usableFinish quest = Usable<ActiveObject_usableFinish>("commanderQuest", commander.transform, commander.transform.position);

@@ -236,11 +236,9 @@ public class CombatTests : GameTest {
 		return GameObject.Find(boss).GetComponent<T>();
 	}
 
-	// The chase's end as the enemies' AI gives it (GoToPlayer): the alerted enemy joins the fight, unless his AI already has.
+	// The enemy's AI sees the hero, chases him and joins the fight (GoToPlayer).
 	void Engage(ActiveObject_enemy boss) {
-		if (player.currentAttackGame != null && player.currentAttackGame.activeObject_enemy.Contains(boss)) return;
-		boss.isAttacking = true;
-		boss.UseAction();
+		Assert.True(RunUntil(() => player.currentAttackGame != null && player.currentAttackGame.activeObject_enemy.Contains(boss), 10f), boss.name + " never joined the fight");
 	}
 
 	// Good play until the boss dies.
@@ -332,7 +330,7 @@ public class CombatTests : GameTest {
 		SpecialLevelCanvas_level7 canvas7 = UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level7>();
 		canvas7.CloseImage();
 		canvas7.CloseBossTutorial();
-		Engage(cedric);
+		cedric.UseAttack(false);	// he stands his ground (no tree): the hero attacks
 		MiniGame_Attack_boss07Special numbers = null;
 		Assert.True(RunUntil(() => { PlayWell(); return (numbers = Find<MiniGame_Attack_boss07Special>()) != null; }, 30f));
 		Assert.True(cedric.isStunned && cedric.enemyStats.health_Current <= 60f);
