@@ -48,6 +48,7 @@ public static partial class Scenes {
 		box.size = new Vector3(0.2f, 1.8f, 0.2f);	// thin enough that a stone or dagger spawned 0.3 away never touches it
 		box.center = new Vector3(0f, 0.9f, 0f);
 		actions.myCollider = box;
+		hero.AddComponent<ActiveObject>().typeOfObject = Type_activeObject.player;	// his own ring: character, goal, bag
 
 		// The follow camera looks down at the hero from CAMERA_Y; the mini-game camera faces the origin.
 		player.mainCamera = Build.Add<Camera>("mainCamera", root);

@@ -66,10 +66,17 @@ public static class Program {
 			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
 			break;
 		case "tap":
-			Tap(GameObject.Find(string.Join(" ", words.Skip(1))) ?? throw new Exception("no active object " + words[1]));
-			break;
+			Tap(Target(string.Join(" ", words.Skip(1)), out Vector3 at), at);
+			Run(0f);	// one frame: the game sees the release
+			return result;
+		case "touch":
+		case "drag":
+		case "lift":
+			Finger(words);
+			return result;
 		default:
 			result = Call(words);
+			if (words[0].Contains(".get_")) return result;	// a read takes no game time
 			break;
 		}
 		Run(SETTLE_SECONDS);
@@ -77,13 +84,65 @@ public static class Program {
 	}
 
 	// A tap: the pointer goes to the object on screen, then OnMouseDown, a frame, OnMouseUp.
-	public static void Tap(GameObject go) {
-		Camera cam = Camera.main;
-		if (cam) Input.mousePosition = cam.WorldToScreenPoint(go.transform.position);
+	public static void Tap(GameObject go) { Tap(go, ScreenPoint(go)); }
+
+	static void Tap(GameObject go, Vector3 at) {
+		Input.mousePosition = at;
 		go.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
 		Engine.Step();
 		go.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
 	}
+
+	// An object's point on screen; with no camera on, no object can be touched (as in Unity).
+	static Vector3 ScreenPoint(GameObject go) {
+		Camera cam = Camera.main;
+		if (!cam) throw new Exception("no camera is on: nothing can be touched");
+		return cam.WorldToScreenPoint(go.transform.position);
+	}
+
+	// `<object>` or `<object>@<place>`: the object the touch goes to, the pointer on its screen point or on the place's.
+	static GameObject Target(string spec, out Vector3 at) {
+		string[] parts = spec.Split('@');
+		GameObject go = Find(parts[0]);
+		at = ScreenPoint(parts.Length > 1 ? Find(parts[1]) : go);
+		return go;
+	}
+
+	static GameObject Find(string name) { return GameObject.Find(name) ?? throw new Exception("no active object " + name); }
+
+	// Held fingers by id: each with the object it touched and its screen point. Finger 0 is also the mouse (Unity's emulation).
+	static readonly SortedDictionary<int, (GameObject target, Vector2 at)> fingers = new SortedDictionary<int, (GameObject, Vector2)>();
+
+	// `touch <object>[@<place>] [finger]`, `drag <dx> <dy> [finger]`, `lift [finger]`.
+	static void Finger(string[] words) {
+		int n = words[0] == "drag" ? 3 : words[0] == "touch" ? 2 : 1;
+		int id = words.Length > n ? int.Parse(words[n]) : 0;
+		if (words[0] != "touch" && !fingers.ContainsKey(id)) throw new Exception("finger " + id + " is not down");
+		TouchPhase phase = TouchPhase.Began;
+		if (words[0] == "touch") {
+			GameObject go = Target(words[1], out Vector3 at);
+			fingers[id] = (go, at);
+		} else if (words[0] == "drag") {
+			fingers[id] = (fingers[id].target, fingers[id].at + new Vector2(Parse<float>(words[1]), Parse<float>(words[2])));
+			phase = TouchPhase.Moved;
+		} else phase = TouchPhase.Ended;
+		(GameObject target, Vector2 point) = fingers[id];
+		Touches(id, phase);
+		if (id == 0) {
+			Input.mousePosition = point;
+			if (phase == TouchPhase.Began) target.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+			if (phase == TouchPhase.Ended && target) target.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
+		}
+		Run(0f);	// the frame that sees the change; then the fingers rest
+		if (phase == TouchPhase.Ended) fingers.Remove(id);
+		Touches(-1, TouchPhase.Stationary);
+	}
+
+	static void Touches(int id, TouchPhase phase) {
+		Input.SetTouches(fingers.Select(f => new Touch(f.Key, f.Value.at, f.Key == id ? phase : TouchPhase.Stationary)).ToArray());
+	}
+
+	static T Parse<T>(string s) { return (T)Parse(s, typeof(T)); }
 
 	// `<ObjectOrType>.<Method> [args]`: a public method on the active object of that name, else on the first active component of that type.
 	static string Call(string[] words) {

@@ -150,13 +150,12 @@ public class LevelFlowTests : GameTest {
 		NoScriptErrors();
 	}
 
-	// Level content a save holds, built as a level scene holds it: a guard (enemy) and a chest (usable), each with its SaveElement.
+	// A guard (enemy) with its SaveElement, beside the level's own chest (usable).
 	static void LevelContent() {
 		ActiveObject_enemy guard = Build.Add<ActiveObject_enemy>("guard");
 		guard.typeOfObject = Type_activeObject.enemy;
 		Build.Placeholders(guard, guard.transform);
 		guard.gameObject.AddComponent<SaveElement_Enemy>();
-		Build.Add<ActiveObject_usable>("chest").gameObject.AddComponent<SaveElement_Usable>();
 	}
 
 	// Level 1 holds the content on every later build of its scene.
@@ -191,7 +190,7 @@ public class LevelFlowTests : GameTest {
 		// The level goes on: the guard walks, the chest is opened, the player walks and is hurt.
 		Vector3 guardAt = new Vector3(4f, 0f, 6f), playerAt = new Vector3(2f, 0f, 3f);
 		GameObject.Find("guard").transform.position = guardAt;
-		GameObject.Find("chest").GetComponent<ActiveObject_usable>().afterSucces(true);
+		GameObject.Find("chest").GetComponent<ActiveObject_usable>().UseAction();
 		player.transform.position = playerAt;
 		player.playerStats.MakeDamage(30f);
 		float health = player.playerStats.health_Current;

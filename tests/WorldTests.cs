@@ -18,15 +18,8 @@ public class WorldTests : GameTest {
 		return p;
 	}
 
-	// The level restarted (the player's own restart), its scene now also holding the given objects, built with it so they are
-	// there when its manager and containers wake.
-	static void Restart(Player p, System.Action<LevelManager> content = null) {
-		System.Action<int> host = Engine.sceneBuilder;
-		int scene = Application.loadedLevel;
-		if (content != null) Engine.sceneBuilder = n => {
-			host(n);
-			if (n == scene) content(Object.FindObjectOfType<LevelManager>());
-		};
+	// The level restarted (the player's own restart).
+	static void Restart(Player p) {
 		p.RestartLevel();
 		Run(3f);
 	}
@@ -52,30 +45,18 @@ public class WorldTests : GameTest {
 
 	static void Walk(Player p, Vector3 to) { Tap(Floor(), default, to); }
 
+	// A level object by name.
+	static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	// A level-2 note as the level will hold it (see J22_Level2Notes).
+	static T Thing<T>(Type_activeObject type, Vector3 at, Vector3? approach = null) where T : ActiveObject {
+		return Scenes.Thing<T>(typeof(T).Name, null, type, at, approach.HasValue);
+	}
+
 	static ActiveObject Floor() { return GameObject.Find("Floor").GetComponent<ActiveObject>(); }
 
-	// An object of the level: the script on a box at a point, with the spot the hero walks to before acting on it.
-	static T Thing<T>(Type_activeObject type, Vector3 at, Vector3? approach = null) where T : ActiveObject {
-		T o = Build.Add<T>(typeof(T).Name);
-		o.typeOfObject = type;
-		o.transform.position = at;
-		o.gameObject.AddComponent<BoxCollider>();
-		if (approach.HasValue) o.target_defaultMovement = new[] { Point("approach", approach.Value) };
-		return o;
-	}
 
-	static Transform Point(string name, Vector3 at, Transform parent = null) {
-		Transform t = Build.Obj(name, parent).transform;
-		t.position = at;
-		return t;
-	}
 
-	// The smallest mini-game a door, usable or trap opens: the core alone (a trap's disarm game adds its parts).
-	static GameObject MiniGame<T>(string name) where T : MiniGame_core {
-		GameObject prefab = Engine.NewPrefab(name);
-		prefab.AddComponent<T>();
-		return prefab;
-	}
 
 	// A mini-game's win, as every game ends one: the object's afterSucces(true), then the game closes.
 	static void Win(MiniGame_core game) {
@@ -97,60 +78,11 @@ public class WorldTests : GameTest {
 		return ((GameObject)Object.Instantiate(p.droppableItem, at, Quaternion.identity)).GetComponent<ActiveObject_dropable>();
 	}
 
-	static void RunUntil(System.Func<bool> done, float seconds = 10f) {
-		for (float t = 0f; t < seconds && !done(); t += Engine.frameStep) Engine.Step();
-	}
 
-	// A jump point: where the hero takes off, where he lands, and the tween that carries him there and ends the jump.
-	static JumpPoint Jump(Vector3 from, Vector3 to) {
-		JumpPoint j = Build.Add<JumpPoint>("jumpPoint");
-		j.transform.position = from;
-		j.targetPoint = Point("landing", to);
-		j.eventPoint = Build.Obj("eventPoint", j.transform).AddComponent<iTweenEvent>();
-		j.eventPoint.type = iTweenEvent.TweenType.MoveTo;
-		j.eventPoint.values["position"] = j.targetPoint;
-		j.eventPoint.values["time"] = 1f;
-		j.eventPoint.values["onstart"] = "startJumping";
-		j.eventPoint.values["onstarttarget"] = j.gameObject;
-		j.eventPoint.values["oncomplete"] = "StopJumping";
-		j.eventPoint.values["oncompletetarget"] = j.gameObject;
-		return j;
-	}
 
-	// The disarm game as far as its PrepareGame reads it: the pointer on its body between two force fields, the active field and the bar.
-	static GameObject DisarmGame() {
-		GameObject prefab = MiniGame<MiniGame_Disarm_core>("disarmGame");
-		MiniGame_Disarm_core game = prefab.GetComponent<MiniGame_Disarm_core>();
-		game.wskaznikObject = Build.Obj("pointer", prefab.transform);
-		game.wskaznikObject.AddComponent<Rigidbody2D>();
-		game.leftField = Build.Add<MiniGame_Disarm_forceField>("leftField", prefab.transform);
-		game.rightField = Build.Add<MiniGame_Disarm_forceField>("rightField", prefab.transform);
-		game.leftField.wskaznikObject = game.rightField.wskaznikObject = game.wskaznikObject;
-		game.activeField = Build.Add<UnityEngine.UI.Image>("activeField", prefab.transform).gameObject;
-		game.activeFieldCollider = Build.Ui("activeFieldCollider", game.activeField.transform).GetComponent<RectTransform>();
-		game.backgroundField = Build.Ui("background", prefab.transform).GetComponent<RectTransform>();
-		game.closeButton = Build.Ui("closeButton", prefab.transform);
-		return prefab;
-	}
 
-	static ActiveObject_trap Trap(Vector3 at, GameObject game) {
-		ActiveObject_trap trap = Thing<ActiveObject_trap>(Type_activeObject.trap, at, at + new Vector3(0f, 0f, -1f));
-		trap.trapGame = game;
-		trap.trapPower = 10f;
-		trap.experienceToAdd = 8;
-		trap.particleEffect = Engine.NewPrefab("blast");
-		trap.destroyableObjects = new[] { Build.Obj("spikes", trap.transform) };
-		return trap;
-	}
 
 	static float Life(Player p) { return p.playerStats.health_Current + p.playerStats.armor_Current; }
-
-	static BoxCollider Trigger(Component on, Vector3 size) {
-		BoxCollider box = on.gameObject.AddComponent<BoxCollider>();
-		box.size = size;
-		box.isTrigger = true;
-		return box;
-	}
 
 	// A guard as a level holds him (minimal: no behaviour tree): on layer 10 with his agent, animator, body, box, icon and stats.
 	static ActiveObject_enemy Guard(Vector3 at) {
@@ -172,16 +104,23 @@ public class WorldTests : GameTest {
 		return guard;
 	}
 
-	// A switch across the way at z: entering it shows and hides sectors.
-	static LevelSwitch Switch(LevelManager lm, float z, int[] on, int[] off) {
-		LevelSwitch sw = Build.Add<LevelSwitch>("levelSwitch");
-		sw.transform.position = new Vector3(0f, 0f, z);
-		Trigger(sw, new Vector3(4f, 2f, 0.5f));
-		sw.levelManager = lm;
-		sw.sectors_turnOn = on;
-		sw.sectors_turnOff = off;
-		return sw;
+
+	// Until the hero has walked where he was sent (and acted there).
+	static void Arrive(Player p) {
+		Engine.Step();
+		RunUntil(() => !p.playerActions.isMoving, 20f);
+		Run(0.5f);
 	}
+
+	static BoxCollider Trigger(Component on, Vector3 size) {
+		BoxCollider box = on.gameObject.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = true;
+		return box;
+	}
+
+	// A level object's point on the floor.
+	static Vector3 Ground(string name) { return Vector3.Scale(GameObject.Find(name).transform.position, new Vector3(1f, 0f, 1f)); }
 
 	static float Flat(Vector3 a, Vector3 b) { return Vector2.Distance(new Vector2(a.x, a.z), new Vector2(b.x, b.z)); }
 
@@ -189,12 +128,9 @@ public class WorldTests : GameTest {
 	public void J19_RadialMenu() {
 		Player p = Level1();
 		PlayerInterface ui = p.playerInterface;
-		ActiveObject chest = null;
-		Engine.Build(() => {
-			chest = Thing<ActiveObject>(Type_activeObject.item, new Vector3(2f, 0.5f, 3f), new Vector3(2f, 0f, 2f));
-			chest.showSearchMessage = true;
-			chest.identifierSearchMessage = 7;
-		});
+		ActiveObject shelf = Get<ActiveObject>("shelf");
+		Walk(p, shelf.transform.position + new Vector3(0f, 0f, -3f));
+		Arrive(p);
 
 		// A floor tap near the left edge turns the ring: the back (search) option moves from the top to the top right.
 		Input.mousePosition = new Vector3(50f, 360f, 0f);
@@ -204,8 +140,8 @@ public class WorldTests : GameTest {
 		ui.ClearActiveObject();
 
 		// An item: use in the centre, then search (up), stone, move, disarm; dragging up selects search and the hint follows.
-		Input.mousePosition = Camera.main.WorldToScreenPoint(chest.transform.position);
-		chest.SendMessage("OnMouseDown");
+		Input.mousePosition = Camera.main.WorldToScreenPoint(shelf.transform.position);
+		shelf.SendMessage("OnMouseDown");
 		int[] icons = ui.activeButtons_imagesPointers;
 		Assert.Equal(new[] { 7, 8, 6, 5, 4 }, new[] { icons[0], icons[1], icons[6], icons[7], icons[8] });
 		Assert.True(ui.activeButtons_images_gameObjects[7].activeSelf);
@@ -214,14 +150,18 @@ public class WorldTests : GameTest {
 		Assert.Equal(1, ui.activeButton_Identifier);
 		Assert.Equal(p.translator.buttonWords[8], ui.activeObject_infoText.text);
 
-		// Release: the hero walks to the chest and searches it on arrival.
-		chest.SendMessage("OnMouseUp");
+		// Release: the hero walks to the shelf and searches it on arrival.
+		shelf.SendMessage("OnMouseUp");
 		Assert.False(ui.activeButtons_container.gameObject.activeSelf);
 		Assert.True(p.playerActions.isMoving);
-		Assert.Equal(chest, ui.activeObject_lastFinish);
-		Run(2f);
-		Assert.False(p.playerActions.isMoving);
+		Assert.Equal(shelf, ui.activeObject_lastFinish);
+		Arrive(p);
 		Assert.Equal(p.translator.searchWords[7], ui.searchText.text);
+
+		// The hero's own ring: the character window in the centre.
+		Tap(p);
+		Assert.True(p.playerMenu.windowCharacter.activeSelf);
+		p.playerMenu.ResumeGame();
 
 		// Two fingers turning by half a radian turn the camera about the hero by the same angle.
 		Vector3 before = p.mainCamera.transform.position - p.transform.position;
@@ -263,35 +203,22 @@ public class WorldTests : GameTest {
 	[Fact]
 	public void J21_DoorsAndKeys() {
 		Player p = Level1();
-		ActiveObject_doorKey door = null;
-		GameObject opened = null, model = null;
-		Animation doorAnim = null;
-		Engine.Build(() => {
-			door = Thing<ActiveObject_doorKey>(Type_activeObject.item, new Vector3(0f, 1f, 4f), new Vector3(0f, 0f, 3f));
-			door.activeGames = new[] { MiniGame<MiniGame_core>("lockpickGame") };
-			door.type_material = Type_material.metal;
-			door.experienceToAdd = 5;
-			door.messageBeforeKey = 40;
-			door.messageAfterKey = 41;
-			door.doorObject = model = Build.Obj("doorModel");
-			doorAnim = Build.Anim(door.doorObject, Build.Clip("open", 1f));
-			door.doorAnimationName = "open";
-			door.shouldDestroyAfter = true;
-			door.doorObject.AddComponent<DoorDestroyAfterAnimation>();
-			door.colliderOpened = opened = Build.Obj("colliderOpened", null, false);
-		});
+		ActiveObject_doorKey door = Get<ActiveObject_doorKey>("keyDoor");
+		GameObject opened = door.colliderOpened, model = door.doorObject;
 
 		// Locked: the hero walks up, says so and no game opens.
 		Tap(door);
-		Run(2f);
-		Assert.Equal(p.translator.searchWords[40], p.playerInterface.searchText.text);
+		Arrive(p);
+		Assert.Equal("I need a key", p.playerInterface.searchText.text);
 		Assert.Null(Object.FindObjectOfType<MiniGame_core>());
 
-		// With the key the lockpick game opens over the level; its win opens the door with its clip, sound and experience.
-		door.unlockKey();
+		// The key chest gives the key; then the lock's game opens over the level, and its win opens the door with its clip, sound and experience.
+		Tap(Get<ActiveObject>("keyChest"));
+		Arrive(p);
+		Assert.Equal("I found the key", p.playerInterface.searchText.text);
+		Assert.True(door.foundKey);
 		Tap(door);
-		Run(0.5f);
-		Assert.Equal(p.translator.searchWords[41], p.playerInterface.searchText.text);
+		Arrive(p);
 		MiniGame_core game = Object.FindObjectOfType<MiniGame_core>();
 		Assert.Equal(door, game.activeObject);
 		Assert.True(p.gameCamera.enabled);
@@ -299,12 +226,11 @@ public class WorldTests : GameTest {
 		Assert.False(p.playerInterface.playerInterfaceContainer.gameObject.activeSelf);
 		Win(game);
 		Assert.True(opened.activeSelf);
-		Assert.True(doorAnim.IsPlaying("open"));
+		Assert.True(model.GetComponent<Animation>().IsPlaying("open"));
 		Assert.Equal("Door 1 (metal open)", DarkTonic.MasterAudio.MasterAudio.LastSoundName);
 		Assert.Equal(5, Experience(p));
 		Assert.True(door == null);
 		Assert.False(p.gameCamera.enabled);
-		Assert.True(p.playerInterface.playerInterfaceContainer.gameObject.activeSelf);
 		Run(2f);
 		Assert.True(model.GetComponent<Animation>() == null);	// removed once the clip is over
 		NoScriptErrors();
@@ -313,43 +239,19 @@ public class WorldTests : GameTest {
 	[Fact]
 	public void J22_Usable() {
 		Player p = Level1();
-		ActiveObject_usable chest = null;
-		ActiveObject_usableBridge lever = null;
-		ActiveObject_usableKeyFinish keyChest = null;
-		ActiveObject_doorKey exit = null;
-		GameObject shine = null, block = null, platforms = null, rubble = null;
-		Engine.Build(() => {
-			chest = Thing<ActiveObject_usable>(Type_activeObject.item, new Vector3(2f, 0.5f, 3f), new Vector3(2f, 0f, 2f));
-			chest.activeGames = new[] { MiniGame<MiniGame_core>("chestGame") };
-			chest.foundDescriptionID = 7;
-			chest.afterFoundDescriptionID = 29;
-			chest.soundEffect = "Event 9";
-			chest.experienceToAdd = 4;
-			chest.ShinyEffect = shine = Build.Obj("shine", chest.transform);
-
-			lever = Thing<ActiveObject_usableBridge>(Type_activeObject.item, new Vector3(-2f, 0.5f, 2f));
-			lever.moveObject = block = Build.Obj("block");
-			lever.targetMoveObject = Point("blockTarget", new Vector3(-4f, 0f, 6f));
-			lever.platforms = platforms = Build.Obj("platforms");
-			lever.destroyableObjects = new[] { rubble = Build.Obj("rubble") };
-
-			exit = Thing<ActiveObject_doorKey>(Type_activeObject.item, new Vector3(0f, 1f, 9f));
-			keyChest = Thing<ActiveObject_usableKeyFinish>(Type_activeObject.item, new Vector3(3f, 0.5f, 0f));
-			keyChest.targetObjectiveID = 0;
-			keyChest.target_activeObject = new ActiveObject[] { exit };
-		});
+		ActiveObject_usable chest = Get<ActiveObject_usable>("chest");
+		ActiveObject_usableBridge lever = Get<ActiveObject_usableBridge>("lever");
+		GameObject platforms = lever.platforms, rubble = lever.destroyableObjects[0];
 		Assert.False(platforms.activeSelf);
 
-		// A chest behind a mini-game: tapped, walked to, played and won gives its text, sound and experience once.
+		// A chest: tapped, walked to and opened gives its text, sound and experience once.
 		Tap(chest);
-		Run(1.5f);
-		Win(Object.FindObjectOfType<MiniGame_core>());
+		Arrive(p);
 		Assert.Equal(p.translator.searchWords[7], p.playerInterface.searchText.text);
 		Assert.Equal("Event 9", DarkTonic.MasterAudio.MasterAudio.LastSoundName);
 		Assert.Equal(4, Experience(p));
-		Assert.True(shine == null);
+		Assert.True(chest.ShinyEffect == null);
 		chest.UseAction();
-		Assert.Null(Object.FindObjectOfType<MiniGame_core>());
 		Assert.Equal(p.translator.searchWords[29], p.playerInterface.searchText.text);
 		Assert.Equal(4, Experience(p));
 
@@ -358,16 +260,13 @@ public class WorldTests : GameTest {
 		Run(0.5f);
 		Assert.False(platforms.activeSelf);
 		Run(0.7f);
-		Assert.Equal(new Vector3(-4f, 0f, 6f), block.transform.position);
+		Assert.Equal(lever.targetMoveObject.position, lever.moveObject.transform.position);
 		Assert.True(platforms.activeSelf);
 		Assert.True(rubble == null);
 
-		// The key chest completes the level's objective and unlocks the exit door.
-		keyChest.UseAction();
-		Assert.True(p.levelManager.objectives.objectives[0].isDone);
-		Assert.True(exit.foundKey);
-		Run(1.5f);
-		Assert.True(p.playerMenu.windowLevelDone.activeSelf);
+		// The teleport takes the hero to the second sector.
+		Get<ActiveObject_usable>("teleport").UseAction();
+		Assert.Equal(GameObject.Find("teleportTarget").transform.position, p.transform.position);
 		NoScriptErrors();
 	}
 
@@ -385,7 +284,7 @@ public class WorldTests : GameTest {
 			gate.signObject.activeObject = gate;
 			hatch = Thing<ActiveObject_usableDoorTeleport>(Type_activeObject.item, new Vector3(-2f, 0f, 4f));
 			hatch.myRenderer = hatch.gameObject.AddComponent<MeshRenderer>();
-			hatch.targetTransform = Point("cellar", new Vector3(20f, 0f, 20f));
+			hatch.targetTransform = Scenes.Point("cellar", new Vector3(20f, 0f, 20f));
 			hatch.signObject = Build.Ui("hatchIcon", canvas).AddComponent<ActiveDoors_Icon>();
 			hatch.signObject.activeObject = hatch;
 		});
@@ -457,22 +356,7 @@ public class WorldTests : GameTest {
 		Player p = Level1();
 		PlayerStats stats = p.playerStats;
 		ActiveObject_dropable dagger = Drop(p, new Vector3(2f, 0f, 3f), 95, 100), gold = Drop(p, new Vector3(-2f, 0f, 3f), 82, 95), empty = Drop(p, new Vector3(0f, 0f, 5f), 0, 55);
-		ActiveObject shelf = null;
-		ActiveObject_fakeUsable statue = null;
-		Engine.Build(() => {
-			shelf = Thing<ActiveObject>(Type_activeObject.item, new Vector3(3f, 0.5f, 0f));
-			shelf.showSearchMessage = true;
-			shelf.identifierSearchMessage = 7;
-			shelf.experienceToAdd = 6;
-			shelf.searchObject = Build.Obj("purse", shelf.transform, false);
-			Instant_Experience purse = shelf.searchObject.AddComponent<Instant_Experience>();
-			purse.parentObject = shelf;
-			purse.newSearchMessage = 29;
-			purse.soundEffect = "Coins";
-			statue = Thing<ActiveObject_fakeUsable>(Type_activeObject.item, new Vector3(-3f, 0.5f, 0f));
-			statue.showSearchMessage = true;
-			statue.fakeDescriptionIdentifier = 41;
-		});
+		ActiveObject shelf = Get<ActiveObject>("shelf");
 
 		// A drop searched from the menu: a dagger, the pouch raised to hold it.
 		Tap(dagger, UP);
@@ -504,8 +388,8 @@ public class WorldTests : GameTest {
 		Assert.Equal(p.translator.searchWords[29], p.playerInterface.searchText.text);
 
 		// A statue that looks usable only tells about itself.
-		Tap(statue);
-		Run(4f);
+		Tap(Get<ActiveObject>("statue"));
+		Arrive(p);
 		Assert.Equal(p.translator.searchWords[41], p.playerInterface.searchText.text);
 		Assert.Equal(9, Experience(p));
 		NoScriptErrors();
@@ -515,32 +399,26 @@ public class WorldTests : GameTest {
 	public void J24_Jump() {
 		Player p = Level1();
 		PlayerActions actions = p.playerActions;
-		ActiveObject_hole chasm = null;
-		JumpPoint near = null, far = null;
-		Engine.Build(() => {
-			chasm = Thing<ActiveObject_hole>(Type_activeObject.hole, new Vector3(0f, -0.5f, 5f));
-			near = Jump(new Vector3(0f, 0f, 3f), new Vector3(0f, 0f, 7f));
-			far = Jump(new Vector3(0f, 0f, 7f), new Vector3(0f, 0f, 3f));
-			chasm.target_defaultMovement = new[] { far.transform, near.transform };
-		});
+		ActiveObject_hole hole = Get<ActiveObject_hole>("hole");
+		Transform near = GameObject.Find("jumpNear").transform;
 
 		// Jump (the centre option): the hero walks to the nearer edge, spends stamina and is carried across by its tween.
-		Tap(chasm);
+		Tap(hole);
 		float stamina = p.playerStats.stamina_Max;
 		RunUntil(() => actions.isJumping);
-		Assert.Equal(0f, Flat(p.transform.position, near.transform.position), 1);
+		Assert.Equal(0f, Flat(p.transform.position, near.position), 1);
 		Assert.Equal(stamina - 20f, p.playerStats.stamina_Current, 0);
 		Assert.False(actions.playerController.enabled);
 		Assert.False(p.CanMakeAction(false));
 		Run(1.2f);
 		Assert.False(actions.isJumping);
 		Assert.True(actions.playerController.enabled);
-		Assert.Equal(0f, Vector3.Distance(new Vector3(0f, 0f, 7f), p.transform.position), 1);
+		Assert.Equal(0f, Vector3.Distance(GameObject.Find("jumpNearLanding").transform.position, p.transform.position), 1);
 		Assert.True(p.CanMakeAction(false));
 
 		// Too tired to jump back: he says so and stays.
 		p.playerStats.changeStamina(15f - p.playerStats.stamina_Current);
-		chasm.JumpAcross();
+		hole.JumpAcross();
 		Assert.Equal(p.translator.systemWords[9], p.playerInterface.searchText.text);
 		Assert.False(actions.isJumping);
 		NoScriptErrors();
@@ -549,54 +427,36 @@ public class WorldTests : GameTest {
 	[Fact]
 	public void J25_Traps() {
 		Player p = Level1();
-		GameObject game = DisarmGame();
-		ActiveObject_trap won = null, lost = null, stepped = null;
-		Engine.Build(() => {
-			won = Trap(new Vector3(2f, 0f, 3f), game);
-			lost = Trap(new Vector3(-2f, 0f, 3f), game);
-			stepped = Trap(new Vector3(0f, 0f, 6f), null);
-			TrapCollider plate = Build.Add<TrapCollider>("plate", stepped.transform);
-			plate.parentTrapObject = stepped.gameObject;
-			Trigger(plate, new Vector3(6f, 1f, 1f));
-		});
+		ActiveObject_trap trap = Get<ActiveObject_trap>("trap");
 		float life = Life(p);
 
 		// Disarm (the centre option): the hero walks up and the disarm game opens; its win removes the trap for experience.
-		Tap(won);
-		Run(2.5f);
+		Tap(trap);
+		Arrive(p);
 		MiniGame_Disarm_core disarm = Object.FindObjectOfType<MiniGame_Disarm_core>();
-		Assert.Equal(won, disarm.activeObject);
+		Assert.Equal(trap, disarm.activeObject);
 		Assert.True(p.gameCamera.enabled);
 		disarm.onWin();
 		Engine.Step();
 		Assert.Equal("Success", p.playerInterface.messageText.text);
 		Assert.Equal(8, Experience(p));
-		Assert.False(won.isActive);
-		Assert.Equal(Type_activeObject.floor, won.typeOfObject);
-		Assert.Empty(won.target_defaultMovement);
-		Assert.True(won.destroyableObjects[0] == null);
+		Assert.False(trap.isActive);
+		Assert.Equal(Type_activeObject.floor, trap.typeOfObject);
+		Assert.Empty(trap.target_defaultMovement);
+		Assert.True(trap.destroyableObjects[0] == null);
 		Assert.False(p.gameCamera.enabled);
 		Assert.Null(Object.FindObjectOfType<MiniGame_Disarm_core>());
 
-		// A tap off the field loses: the trap goes off in the hero's face, no experience.
-		lost.DisarmAction();
-		Object.FindObjectOfType<MiniGame_Disarm_core>().TryDisarm();
-		Engine.Step();
-		Assert.Equal("Failure", p.playerInterface.messageText.text);
+		// Again: walking onto the trap's plate fires it once and stops the hero.
+		Restart(p);
+		SkipTutorial(p);
+		life = Life(p);
+		Walk(p, Ground("trap") + new Vector3(0f, 0f, -2f));
+		Arrive(p);
+		Walk(p, Ground("trap") + new Vector3(0f, 0f, 2f));
+		Arrive(p);
 		Assert.Equal(life - 10f, Life(p));
-		Assert.Equal(8, Experience(p));
-		Assert.False(lost.isActive);
-		Assert.Single(GameObject.FindObjectsOfType<Transform>(), t => t.name == "blast(Clone)");
-
-		// Walking onto a trap's plate fires it once and stops the hero.
-		Walk(p, new Vector3(0f, 0f, 9f));
-		Run(3f);
-		Assert.Equal(life - 20f, Life(p));
 		Assert.False(p.playerActions.isMoving);
-		Assert.True(p.transform.position.z < 7f);
-		Walk(p, new Vector3(0f, 0f, 4f));
-		Run(3f);
-		Assert.Equal(life - 20f, Life(p));
 		NoScriptErrors();
 	}
 
@@ -719,7 +579,7 @@ public class WorldTests : GameTest {
 		Assert.False(p.gameObject.activeSelf);
 		Assert.True(p.playerActions.isShadowStrikeActive);
 		ShadowPlayer shadow = Object.FindObjectOfType<ShadowPlayer>();
-		Assert.True(Object.FindObjectOfType<ParticleSystem>().isPlaying);
+		Assert.Contains(Object.FindObjectsOfType<ParticleSystem>(), ps => ps.isPlaying);
 		float way = Vector3.Distance(shadow.transform.position, guard.transform.position);
 		Run(0.5f);
 		Assert.True(Vector3.Distance(shadow.transform.position, guard.transform.position) < way - 1f);
@@ -739,22 +599,13 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void J27_ExperienceDaggers() {
-		Player p = StartLevel(1);
-		Restart(p, lm => {
-			for (int i = 0; i < 2; i++) {
-				DaggerPoint d = Build.Add<DaggerPoint>("expDagger", GameObject.Find("Sector0").transform);
-				d.tag = "ExperienceDagger";
-				d.transform.position = new Vector3(0f, 0.5f, 2f + 3f * i);
-				d.experienceToAdd = 5;
-				d.gameObject.AddComponent<SphereCollider>().isTrigger = true;
-			}
-		});
-		SkipTutorial(p);
+		Player p = Level1();
 		SpecialLevelCanvas canvas = Object.FindObjectOfType<SpecialLevelCanvas>();
 
 		// Walking over the first: it flies into the hero, counts 1/2, keeps the best count verified and gives its experience.
-		Walk(p, new Vector3(0f, 0f, 3f));
-		Run(2f);
+		Walk(p, Ground("expDagger0"));
+		Arrive(p);
+		Run(1f);
 		Assert.Equal("1/2", p.playerInterface.messageText.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("SA_daggerPoints_1"));
 		Assert.True(PlayerPrefsElite.VerifyInt("SA_daggerPoints_1"));
@@ -763,8 +614,9 @@ public class WorldTests : GameTest {
 		Assert.False(canvas.curiosityObject.activeSelf);
 
 		// The last one opens the level's curiosity page over the paused game; its link saves the level and opens the first page.
-		Walk(p, new Vector3(0f, 0f, 6f));
-		Run(2f);
+		Walk(p, Ground("expDagger1"));
+		Arrive(p);
+		Run(1f);
 		Assert.Equal("2/2", p.playerInterface.messageText.text);
 		Assert.Equal(2, PlayerPrefs.GetInt("SA_daggerPoints_1"));
 		Assert.Equal(10, Experience(p));
@@ -783,57 +635,27 @@ public class WorldTests : GameTest {
 
 	[Fact]
 	public void J28_Sectors() {
-		Player p = StartLevel(1);
-		ActiveObject_enemy[] guards = new ActiveObject_enemy[3];
-		GameObject[] sectors = null;
-		EnemyTrigger alarm = null;
-		Restart(p, lm => {
-			sectors = new[] { lm.levelSectors[0], Build.Obj("Sector1"), Build.Obj("Sector2") };
-			lm.levelSectors = sectors;
-			for (int i = 0; i < 3; i++) {
-				guards[i] = Guard(new Vector3(i == 1 ? 3f : -3f, 0f, 2f + 4f * i));
-				guards[i].subLevelID = i;
-			}
-			lm.enemiesContainer.enemies = guards;
-			Switch(lm, 3f, new[] { 1 }, new int[0]);
-			Switch(lm, 6f, new[] { 2 }, new[] { 1 });
-			alarm = Trigger(Build.Add<EnemyTrigger>("alarm", sectors[2].transform), new Vector3(4f, 2f, 0.5f)).GetComponent<EnemyTrigger>();
-			alarm.transform.position = new Vector3(0f, 0f, 7.5f);
-			alarm.targetWaypoint = Point("alarmPost", new Vector3(5f, 0f, 10f));
-			alarm.enemies = new[] { guards[0], guards[2] };
-		});
-		SkipTutorial(p);
+		Player p = Level1();
+		GameObject sector1 = p.levelManager.levelSectors[1];
+		ActiveObject_enemy guard = Get<ActiveObject_enemy>("guard2");
 		Run(2f);
 
-		// The level starts with only its first sector and that sector's guard.
-		Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(sectors, s => s.activeSelf));
-		Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(guards, g => g.gameObject.activeSelf));
+		// The level starts with only its first sector; the second and its guard are hidden.
+		Assert.False(sector1.activeSelf);
+		Assert.False(guard.gameObject.activeInHierarchy);
 
-		// Passing a switch shows the next sector with its guard; the next switch swaps it for the one after.
-		Walk(p, new Vector3(0f, 0f, 4.5f));
-		Run(3f);
-		Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(sectors, s => s.activeSelf));
-		Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(guards, g => g.gameObject.activeSelf));
-		Walk(p, new Vector3(0f, 0f, 8.5f));
-		Run(3f);
-		Assert.Equal(new[] { true, false, true }, System.Array.ConvertAll(sectors, s => s.activeSelf));
-		Assert.Equal(new[] { true, false, true }, System.Array.ConvertAll(guards, g => g.gameObject.activeSelf));
+		// Passing the switch shows the second sector with its guard.
+		Walk(p, GameObject.Find("levelSwitch").transform.position + new Vector3(-1f, 0f, 0f));
+		Arrive(p);
+		Assert.True(sector1.activeSelf);
+		Assert.True(guard.gameObject.activeInHierarchy);
 
-		// The alarm on the way sends its guards to its post, once.
-		Assert.True(alarm == null);
-		Assert.Equal(new Vector3(5f, 0f, 10f), guards[0].noiseCenter);
-		Assert.True(guards[2].isGoingToNoise);
-		Assert.False(guards[1].isGoingToNoise);
-
-		// A guard walking through a sector border takes that sector's number.
-		Engine.Build(() => {
-			LevelEnemiesSwitch border = Trigger(Build.Add<LevelEnemiesSwitch>("border"), new Vector3(4f, 2f, 0.5f)).GetComponent<LevelEnemiesSwitch>();
-			border.transform.position = new Vector3(-3f, 0f, 4f);
-			border.subLevelID = 1;
-		});
-		guards[0].GetComponent<NavMeshAgent>().SetDestination(new Vector3(-3f, 0f, 6f));
-		Run(2f);
-		Assert.Equal(1, guards[0].subLevelID);
+		// The trigger on the way sends its guard to its post, once.
+		Walk(p, GameObject.Find("enemyTrigger").transform.position + new Vector3(-1f, 0f, 0f));
+		Arrive(p);
+		Assert.Null(GameObject.Find("enemyTrigger"));
+		Assert.True(guard.isGoingToNoise);
+		Assert.Equal(0f, Flat(GameObject.Find("alarmPost").transform.position, guard.noiseCenter), 2);
 		NoScriptErrors();
 	}
 

@@ -1,0 +1,182 @@
+// The levels' world objects (level 1, west of the spawn): doors and a key, usables, search, a hole, a trap and hazards, experience daggers, a checkpoint and a second sector with its switch, trigger and guard.
+using UnityEngine;
+
+public static partial class Scenes {
+	const float SECTOR1_X = -25f;	// the second sector, far west
+
+	static partial void BuildWorld(int levelID, LevelManager lm, Transform sector) {
+		if (levelID != 1) return;
+		Door<ActiveObject_door>("door", sector, new Vector3(-6f, 1f, 4f));
+		ActiveObject_doorKey keyDoor = Door<ActiveObject_doorKey>("keyDoor", sector, new Vector3(-9f, 1f, 4f));
+		keyDoor.messageBeforeKey = 39;	// "I need a key"
+		keyDoor.messageAfterKey = 40;	// "It's open"
+		// The key: a chest that, opened, unlocks the key door (no objective of its own).
+		ActiveObject_usableKeyFinish key = Thing<ActiveObject_usableKeyFinish>("keyChest", sector, Type_activeObject.item, new Vector3(-12f, 0.5f, 4f), true);
+		key.targetObjectiveID = -1;
+		key.foundDescriptionID = 35;	// "I found the key"
+		key.target_activeObject = new ActiveObject[] { keyDoor };
+
+		// A chest opened for a message, a sound and experience, kept by the save.
+		ActiveObject_usable chest = Thing<ActiveObject_usable>("chest", sector, Type_activeObject.item, new Vector3(-6f, 0.5f, -2f), true);
+		chest.foundDescriptionID = 7;
+		chest.afterFoundDescriptionID = 29;
+		chest.soundEffect = "Event 9";
+		chest.experienceToAdd = 4;
+		chest.ShinyEffect = Build.Obj("shine", chest.transform);
+		chest.gameObject.AddComponent<SaveElement_Usable>();
+
+		// The bridge lever: it slides the block into place, then shows the platforms and clears the rubble.
+		ActiveObject_usableBridge lever = Thing<ActiveObject_usableBridge>("lever", sector, Type_activeObject.item, new Vector3(-9f, 0.5f, -2f), true);
+		lever.moveObject = Point("bridgeBlock", new Vector3(-9f, 0f, -4f), sector).gameObject;
+		lever.targetMoveObject = Point("bridgeTarget", new Vector3(-11f, 0f, -4f), sector);
+		lever.platforms = Build.Obj("bridgePlatforms", sector);
+		lever.destroyableObjects = new[] { Build.Obj("rubble", sector) };
+		lever.gameObject.AddComponent<SaveElement_Bridge>();
+
+		// The teleport into the second sector.
+		ActiveObject_usableDoorTeleport teleport = Thing<ActiveObject_usableDoorTeleport>("teleport", sector, Type_activeObject.item, new Vector3(-12f, 0.5f, -2f), true);
+		teleport.targetTransform = Point("teleportTarget", new Vector3(SECTOR1_X, 0f, 0f), sector);
+
+		// Search: a shelf hiding an instant purse, a loot bag rolled at its start, and a statue that only tells about itself.
+		ActiveObject shelf = Thing<ActiveObject>("shelf", sector, Type_activeObject.item, new Vector3(-15f, 0.5f, 4f), true);
+		shelf.showSearchMessage = true;
+		shelf.identifierSearchMessage = 7;
+		shelf.experienceToAdd = 6;
+		shelf.searchObject = Build.Obj("purse", shelf.transform, false);
+		Instant_Experience purse = shelf.searchObject.AddComponent<Instant_Experience>();
+		purse.parentObject = shelf;
+		purse.newSearchMessage = 29;
+		purse.soundEffect = "Coins";
+		Thing<ActiveObject_dropable>("loot", sector, Type_activeObject.item, new Vector3(-15f, 0f, 1f), true);
+		ActiveObject_fakeUsable statue = Thing<ActiveObject_fakeUsable>("statue", sector, Type_activeObject.item, new Vector3(-15f, 0.5f, -2f), true);
+		statue.showSearchMessage = true;
+		statue.fakeDescriptionIdentifier = 41;
+
+		// A hole with a jump point on each edge.
+		ActiveObject_hole hole = Thing<ActiveObject_hole>("hole", sector, Type_activeObject.hole, new Vector3(-7f, -0.5f, 8f), false);
+		hole.target_defaultMovement = new[] { Jump("jumpFar", sector, new Vector3(-7f, 0f, 10f), new Vector3(-7f, 0f, 6f)), Jump("jumpNear", sector, new Vector3(-7f, 0f, 6f), new Vector3(-7f, 0f, 10f)) };
+
+		// The trap with its disarm game and its plate; the tutorial's traps board points at it.
+		ActiveObject_trap trap = Thing<ActiveObject_trap>("trap", sector, Type_activeObject.trap, new Vector3(-6f, 0f, -4f), true);
+		trap.trapGame = DisarmGame().gameObject;
+		trap.trapPower = 10f;
+		trap.experienceToAdd = 8;
+		trap.forceValue = 1f;
+		trap.massValue = 1f;
+		trap.fieldSize = 0.3f;
+		trap.particleEffect = Engine.NewPrefab("blast");
+		trap.destroyableObjects = new[] { Build.Obj("trapSpikes", trap.transform) };
+		trap.gameObject.AddComponent<SaveElement_Trap>();
+		TrapCollider plate = Trigger<TrapCollider>("trapPlate", trap.transform, Vector3.zero, new Vector3(0.6f, 1f, 0.6f));
+		plate.parentTrapObject = trap.gameObject;
+		Tutorial tutorial = lm.GetComponent<Tutorial>();
+		if (tutorial) {
+			((TutorialBoard_Disarm)tutorial.boards[16]).target = trap;
+			GameObject hero = GameObject.FindGameObjectWithTag("Player");
+			if (hero) ((TutorialBoard_Character)tutorial.boards[26]).target = hero.GetComponent<ActiveObject>();	// the hero's own ring
+		}
+
+		// Hazards on their cycles: spikes, a flame cannon, and a spear sticking out of a wall.
+		TrapKolce spikes = Thing<TrapKolce>("spikes", sector, Type_activeObject.floor, new Vector3(-9f, -0.4f, -10f), false);
+		spikes.timeOffset = 1.5f;
+		spikes.timeInterval = 2f;
+		spikes.trapPower = 5f;
+		spikes.warningObject = Build.Obj("warning", spikes.transform);
+		spikes.trapAnimation = Build.Anim(spikes.gameObject, Build.Clip("kolce", 0.1f));
+		Trigger<TrapKolce_Trigger>("spikesArea", spikes.transform, Vector3.zero, Vector3.one).kolce = spikes;
+		FlameCanon cannon = Thing<FlameCanon>("flameCannon", sector, Type_activeObject.floor, new Vector3(-12f, 1f, -10f), false);
+		cannon.timeOffset = 2f;
+		cannon.timeInterval = 1f;
+		cannon.trapPower = 10f;
+		cannon.particle = Build.Add<ParticleSystem>("flames", cannon.transform);
+		cannon.lightObject = Build.Add<Light>("glow", cannon.transform).gameObject;
+		cannon.lightObject.AddComponent<Animator>();
+		Trigger<FlameCanon_Trigger>("reach", cannon.transform, Vector3.zero, new Vector3(1f, 3f, 1f)).flameCanon = cannon;
+		TrapSpear spear = Build.Add<TrapSpear>("spear", sector);
+		spear.trapPower = 7f;
+		spear.transform.position = new Vector3(-15f, 0.9f, -10f);
+		spear.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.1f, 0.1f, 1f);
+		spear.gameObject.AddComponent<Rigidbody>().useGravity = false;	// a body, so the hero walking into it collides
+
+		// Experience daggers, north-west; walking over one picks it up.
+		for (int i = 0; i < 2; i++) {
+			DaggerPoint d = Trigger<DaggerPoint>("expDagger" + i, sector, new Vector3(-10f - 3f * i, 0.5f, 8f), Vector3.one);
+			d.tag = "ExperienceDagger";
+			d.experienceToAdd = 5;
+			d.gameObject.AddComponent<SaveElement_DaggerPoint>();
+		}
+
+		// A checkpoint across the way west.
+		Trigger<SaveCheckpoint>("checkpoint", sector, new Vector3(-5f, 0f, 0f), new Vector3(0.5f, 2f, 4f));
+
+		// The second sector: shown by its switch, hidden at the start with its guard, who its trigger sends to a post.
+		GameObject sector1 = Build.Obj("Sector1");
+		lm.levelSectors = new[] { lm.levelSectors[0], sector1 };
+		LevelSwitch sw = Trigger<LevelSwitch>("levelSwitch", sector, new Vector3(-18f, 0f, 0f), new Vector3(0.5f, 2f, 20f));
+		sw.levelManager = lm;
+		sw.sectors_turnOn = new[] { 1 };
+		sw.sectors_turnOff = new int[0];
+		ActiveObject_enemy guard = Enemy<ActiveObject_enemy>(Build.Obj("guard2", sector1.transform), new Vector3(SECTOR1_X, 0f, 6f), 100f, Waypoint(new Vector3(SECTOR1_X, 0f, 6f)));
+		guard.subLevelID = 1;
+		guard.gameObject.AddComponent<SaveElement_Enemy>();
+		ActiveObject_enemy[] enemies = lm.enemiesContainer.enemies;
+		System.Array.Resize(ref enemies, enemies.Length + 1);
+		enemies[enemies.Length - 1] = guard;
+		lm.enemiesContainer.enemies = enemies;
+		EnemyTrigger alarm = Trigger<EnemyTrigger>("enemyTrigger", sector1.transform, new Vector3(SECTOR1_X + 3f, 0f, 0f), new Vector3(0.5f, 2f, 4f));
+		alarm.targetWaypoint = Point("alarmPost", new Vector3(SECTOR1_X, 0f, -4f), sector1.transform);
+		alarm.enemies = new[] { guard };
+	}
+
+	// A door with the sliding puzzle as its lock, its model opening by its clip, and the collider that opens the way.
+	static T Door<T>(string name, Transform parent, Vector3 at) where T : ActiveObject_door {
+		T door = Thing<T>(name, parent, Type_activeObject.item, at, true);
+		door.activeGames = new[] { PuzzleGame().gameObject };
+		door.type_material = Type_material.metal;
+		door.experienceToAdd = 5;
+		door.doorObject = Build.Obj(name + "Model", parent);
+		Build.Anim(door.doorObject, Build.Clip("open", 1f));
+		door.doorAnimationName = "open";
+		door.shouldDestroyAfter = true;
+		door.doorObject.AddComponent<DoorDestroyAfterAnimation>();
+		door.colliderOpened = Build.Obj(name + "Opened", parent, false);
+		return door;
+	}
+
+	// An object of the level: the script on a box at a point, with (if asked) the spot a step south where the hero stands to act on it.
+	public static T Thing<T>(string name, Transform parent, Type_activeObject type, Vector3 at, bool approach) where T : ActiveObject {
+		T o = Build.Add<T>(name, parent);
+		o.typeOfObject = type;
+		o.transform.position = at;
+		o.gameObject.AddComponent<BoxCollider>();
+		if (approach) o.target_defaultMovement = new[] { Point(name + "Spot", new Vector3(at.x, 0f, at.z - 1f), o.transform) };
+		return o;
+	}
+
+	public static Transform Point(string name, Vector3 at, Transform parent = null) {
+		Transform t = Build.Obj(name, parent).transform;
+		t.position = at;
+		return t;
+	}
+
+	// A script on a trigger box of the given size at a point.
+	static T Trigger<T>(string name, Transform parent, Vector3 at, Vector3 size) where T : Component {
+		T t = Build.Add<T>(name, parent);
+		if (at != Vector3.zero) t.transform.position = at;
+		BoxCollider box = t.gameObject.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = true;
+		return t;
+	}
+
+	// A jump point: where the hero takes off, where he lands, and the tween that carries him there and ends the jump.
+	static Transform Jump(string name, Transform parent, Vector3 from, Vector3 to) {
+		JumpPoint j = Build.Add<JumpPoint>(name, parent);
+		j.transform.position = from;
+		j.targetPoint = Point(name + "Landing", to, parent);
+		GameObject e = Build.Obj(name + "Event", j.transform);
+		j.eventPoint = Tween(e, iTweenEvent.TweenType.MoveTo, "position", j.targetPoint, "time", 1f, "onstart", "startJumping", "onstarttarget", j.gameObject,
+			"oncomplete", "StopJumping", "oncompletetarget", j.gameObject);
+		return j.transform;
+	}
+}
