@@ -217,6 +217,7 @@ public class Player : MonoBehaviour {
 		Resources.UnloadUnusedAssets();
 		
 		playerInterface.getHit_GO.SetActive(false);
+		mainCamera.enabled=true;
 		if(!levelManager.usedSavePoint){
 			playerExperience.VerifyAndGetPlayerExperience();
 			

@@ -78,6 +78,12 @@ public class LevelFlowTests : GameTest {
 		menu.StartLevel();
 		Run(4f);
 		Assert.Equal(Scenes.MENU, Application.loadedLevel);
+		// Level 4's intro switched the hero's camera off before the refusal; the next level starts with it on.
+		menu = UnityEngine.Object.FindObjectOfType<MainMenu>();
+		menu.levelToLoad = 1;
+		menu.StartLevel();
+		Run(3f);
+		Assert.True(menu.player.mainCamera.enabled);
 	}
 
 	// A level's best experience changed behind PlayerPrefsElite's back: the anti-cheat counts a try and goes to the menu.
