@@ -1,18 +1,9 @@
 // Level-specific jobs (J42-J47): the tutorial, and what levels 2, 3, 4, 5, 7 and 8 add to the common level.
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class LevelSpecificTests : GameTest {
 	const int LEVEL2_NOTES = 4;	// the notes of level 2's safe code (the host's notes inventory)
-
-	// A level object at pos with the point the hero walks to in front of it, built as a scene loader does.
-	static T Place<T>(string name, Vector3 pos, Type_activeObject type) where T : ActiveObject {
-		T obj = null;
-		Engine.Build(() => obj = Scenes.Usable<T>(name, null, pos));
-		obj.typeOfObject = type;
-		return obj;
-	}
 
 	// After a level's end: the loading scene, the menu, and its book opened by the camera's clip.
 	static MainMenu BackToMenuBook() {
@@ -30,48 +21,10 @@ public class LevelSpecificTests : GameTest {
 		Run(4f);
 	}
 
-	// A tap on the floor walks the hero north into the level's boss trigger, which stops the game with its window.
+	// A tap on the floor walks the hero to the floor's pivot, into the level's boss trigger, which stops the game with its window.
 	static void WalkIntoBossTrigger(Player p) {
 		Program.Tap(GameObject.Find("Floor"));
-		Assert.True(RunUntil(() => p.isPaused, 5f));
-	}
-
-	// An enemy as a level holds one: its body (agent, animator, collider), its map icon and its stats.
-	static T Enemy<T>(string name, Vector3 pos, bool active = true) where T : ActiveObject_enemy {
-		T e = null;
-		Engine.Build(() => {
-			GameObject go = Build.Obj(name, null, active);
-			go.transform.position = pos;
-			go.AddComponent<Animator>();
-			go.AddComponent<NavMeshAgent>();
-			go.AddComponent<BoxCollider>();
-			e = go.AddComponent<T>();
-			e.typeOfObject = Type_activeObject.enemy;
-			e.enemyGO = go;
-			e.enemyIcon = Build.Add<SpriteRenderer>("icon", go.transform).gameObject;
-			e.enemyStats.health_Max = 10f;
-			e.enemyStats.attackSpeed = new RandomFloatValue { min = 3f, max = 4f };
-			e.enemyStats.attackDuration = new RandomFloatValue { min = 1f, max = 1f };
-			e.enemyStats.attackPower = new RandomFloatValue { min = 1f, max = 1f };
-		});
-		return e;
-	}
-
-	// The trap's disarm game (J33's): its pointer between the two force fields, the active field and the close button.
-	static GameObject DisarmGame() {
-		GameObject prefab = Engine.NewPrefab("disarmGame");
-		prefab.AddComponent<RectTransform>();
-		MiniGame_Disarm_core core = prefab.AddComponent<MiniGame_Disarm_core>();
-		core.wskaznikObject = Build.Ui("pointer", prefab.transform);
-		core.wskaznikObject.AddComponent<Rigidbody2D>();
-		core.leftField = Build.Ui("leftField", prefab.transform).AddComponent<MiniGame_Disarm_forceField>();
-		core.rightField = Build.Ui("rightField", prefab.transform).AddComponent<MiniGame_Disarm_forceField>();
-		core.leftField.wskaznikObject = core.rightField.wskaznikObject = core.wskaznikObject;
-		core.activeField = Build.Add<Image>("activeField", prefab.transform).gameObject;
-		core.activeFieldCollider = Build.Ui("activeFieldCollider", core.activeField.transform).GetComponent<RectTransform>();
-		core.backgroundField = Build.Ui("backgroundField", prefab.transform).GetComponent<RectTransform>();
-		core.closeButton = Build.Ui("closeButton", prefab.transform);
-		return prefab;
+		Assert.True(RunUntil(() => p.isPaused, 10f));
 	}
 
 	// A finger held where the board's button opens the tutorial's radial menu, then lifted on the centre slot.
@@ -91,15 +44,7 @@ public class LevelSpecificTests : GameTest {
 	Player StartLevel8(out SpecialLevelCanvas_level8 canvas) {
 		Player p = StartPlaying(8);
 		canvas = Object.FindObjectOfType<SpecialLevelCanvas_level8>();
-		GiveTalkGame(new ActiveObject_npc[] { canvas.finishNPC, canvas.cedrikNPC });
 		return p;
-	}
-
-	// The talk game the NPCs open (J40's): the smallest core, won the way every win ends (afterSucces, close).
-	static void GiveTalkGame(ActiveObject_npc[] npcs) {
-		GameObject talkGame = Engine.NewPrefab("talkGame");
-		talkGame.AddComponent<MiniGame_core>();
-		foreach (ActiveObject_npc npc in npcs) npc.activeGames = new[] { talkGame };
 	}
 
 	// Tap the NPC, walk to him, and win his talk game.
@@ -139,12 +84,9 @@ public class LevelSpecificTests : GameTest {
 		Assert.Equal("Welcome Assassin", TextOf("tutorialText0"));
 		Assert.False(t.activeButtons_Container.activeSelf);
 
-		// The level's enemy and trap the boards point at.
-		ActiveObject_enemy enemy = Enemy<ActiveObject_enemy>("enemy", new Vector3(0f, 0f, 4f));
-		ActiveObject_trap trap = Place<ActiveObject_trap>("trap", new Vector3(3f, 0f, 4f), Type_activeObject.trap);
-		trap.trapGame = DisarmGame();
-		((TutorialBoard_AssassinateStart)t.boards[2]).target = enemy;
-		((TutorialBoard_Disarm)t.boards[16]).target = trap;
+		// The level's standing guard and trap, which the boards point at.
+		ActiveObject_enemy enemy = GameObject.Find("guard1").GetComponent<ActiveObject_enemy>();
+		ActiveObject_trap trap = GameObject.Find("trap").GetComponent<ActiveObject_trap>();
 
 		// Each board in order, doing what it asks.
 		for (int b = 0; b < t.boards.Length; b++) {
@@ -154,7 +96,7 @@ public class LevelSpecificTests : GameTest {
 			case 2:	// the radial menu on the enemy: the hero walks to him (the tutorial hidden) and the assassination starts
 				HoldAndRelease(t, ((TutorialBoard_AssassinateStart)t.boards[b]).StartAssassinate);
 				Assert.False(t.tutorialObject.activeSelf);
-				Run(3f);
+				Assert.True(RunUntil(() => p.currentAttackGame != null));
 				break;
 			case 3:	// hidden while the assassination plays; its end brings the next board
 				Assert.False(t.tutorialObject.activeSelf);
@@ -165,7 +107,7 @@ public class LevelSpecificTests : GameTest {
 				break;
 			case 16:	// the radial menu on the trap: the hero walks to it and its disarm game opens
 				HoldAndRelease(t, ((TutorialBoard_Disarm)t.boards[b]).Disarm);
-				Run(3f);
+				Assert.True(RunUntil(() => Object.FindObjectOfType<MiniGame_Disarm_core>() != null, 20f));	// from the guard in the north to the trap in the west
 				break;
 			case 17:	// hidden while the disarm game plays; its win brings the next board
 				Assert.False(t.tutorialObject.activeSelf);
@@ -198,7 +140,6 @@ public class LevelSpecificTests : GameTest {
 		Player p = StartLevel(1);
 		Tutorial t = p.levelManager.tutorial;
 		TutorialBoard_AssassinateStart board = (TutorialBoard_AssassinateStart)t.boards[2];
-		board.target = Enemy<ActiveObject_enemy>("enemy", new Vector3(0f, 0f, 4f));
 		t.GoToNextBoard();
 		t.GoToNextBoard();
 		// The finger dragged onto another ring slot and lifted there: nothing is accepted, the board stays.
@@ -264,13 +205,12 @@ public class LevelSpecificTests : GameTest {
 		Assert.True(notes.subWindows[1].activeSelf);
 		p.playerMenu.ResumeGame();
 
-		// Each note found shows its digit in place of its map piece; the last one finishes the objective and ends the tip.
-		for (int i = 0; i < LEVEL2_NOTES; i++) {
-			ActiveObject_usableNote_level2 note = Place<ActiveObject_usableNote_level2>("note" + i, new Vector3(i, 0f, 2f), Type_activeObject.item);
-			note.noteID = i;
-			note.targetObjectiveID = 1;
-			Assert.False(lm.objectives.objectives[1].isDone);
-			TapAndWalk(note);
+		// Each note found shows its digit in place of its map piece; the last one finishes the objective and ends the tip. The hero
+		// walks east to each and takes it, from the northern one southwards, out of the prison guard's sight.
+		for (int i = LEVEL2_NOTES - 1; i >= 0; i--) {
+			Assert.False(lm.objectives.objectives[2].isDone);
+			Program.Tap(GameObject.Find("note" + i));
+			Assert.True(RunUntil(() => p.isPaused, 15f));
 			Assert.True(notes.subWindows[2].activeSelf);
 			Assert.True(notes.notesObjects[i].activeSelf);
 			Assert.False(notes.mapObjects[i].activeSelf);
@@ -278,9 +218,9 @@ public class LevelSpecificTests : GameTest {
 			Assert.InRange(notes.notesValues[i], 1, 9);
 			p.playerMenu.ResumeGame();
 			Run(0.1f);
-			Assert.Equal(i < LEVEL2_NOTES - 1, lm.EI.activeSelf);
+			Assert.Equal(i > 0, lm.EI.activeSelf);
 		}
-		Assert.True(lm.objectives.objectives[1].isDone);
+		Assert.True(lm.objectives.objectives[2].isDone);
 
 		// The boss-2 trigger on the way north warns of the fight once.
 		WalkIntoBossTrigger(p);
@@ -360,7 +300,6 @@ public class LevelSpecificTests : GameTest {
 		LevelManager_level4 lm = (LevelManager_level4)p.levelManager;
 		SpecialLevelCanvas_level4 c4 = lm.specialCanvas;
 		ActiveObject_npc[] villagers = lm.npcs;
-		GiveTalkGame(villagers);
 
 		// The intro: the starting camera flies in, the hero jumps down, the camera comes back; no action meanwhile.
 		Assert.False(p.mainCamera.enabled);

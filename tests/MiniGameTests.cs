@@ -8,43 +8,47 @@ using UnityEngine.UI;
 using Xunit;
 
 public class MiniGameTests : GameTest {
-	const int XP = 20;	// what each object gives once, through its afterSucces(true)
+	const int XP = 20;	// what each chest and the safe give once, through their afterSucces(true)
 	Player player;
 
 	[Fact]
 	public void J33_Disarm() {
-		Level2();
-		MiniGame_Disarm_core prefab = Scenes.DisarmGame();
-		ActiveObject_trap lost = Trap(prefab), won = Trap(prefab);
+		// Level 1's trap: tapped once the pointer has crossed the field and bounced off the right end, the trap fires.
+		Level1();
+		ActiveObject_trap trap = Get<ActiveObject_trap>("trap");
 		float life = player.playerStats.health_Current + player.playerStats.armor_Current;
-
-		// Tapped once the pointer has crossed the field and bounced off the right end: the trap fires.
-		lost.DisarmAction();
+		trap.DisarmAction();
 		MiniGame_Disarm_core game = Find<MiniGame_Disarm_core>();
 		Rigidbody2D pointer = game.wskaznikObject.GetComponent<Rigidbody2D>();
 		RunUntil(() => pointer.velocity.x < 0f);
 		game.TryDisarm();
 		Assert.Equal("Failure", TextOf("messageText"));
-		Assert.Equal(life - 10f, player.playerStats.health_Current + player.playerStats.armor_Current);
-		Assert.Equal(Type_activeObject.floor, lost.typeOfObject);
+		Assert.Equal(life - trap.trapPower, player.playerStats.health_Current + player.playerStats.armor_Current);
+		Assert.Equal(Type_activeObject.floor, trap.typeOfObject);
 		AssertClosed();
 		Assert.Equal(0, player.levelManager.currentExperience);
 
-		// Tapped while the pointer, on its way back, is inside the field: disarmed.
-		won.DisarmAction();
+		// The level again, its trap armed: tapped while the pointer, on its way back, is inside the field, disarmed.
+		Level1();
+		trap = Get<ActiveObject_trap>("trap");
+		int xp = trap.experienceToAdd;
+		trap.DisarmAction();
 		game = Find<MiniGame_Disarm_core>();
 		pointer = game.wskaznikObject.GetComponent<Rigidbody2D>();
 		RunUntil(() => pointer.velocity.x < 0f && game.wskaznikInField);
 		game.TryDisarm();
-		AssertWon();
-		Assert.False(won.isActive);
+		AssertWon(0, xp);
+		Assert.False(trap.isActive);
 		NoScriptErrors();
 	}
 
 	[Fact]
 	public void J34_SlidingPuzzle() {
-		Level2();
-		Door(Scenes.PuzzleGame()).UseAction();
+		// Level 1's door, whose lock is the sliding puzzle.
+		Level1();
+		ActiveObject_door door = Get<ActiveObject_door>("door");
+		int xp = door.experienceToAdd;
+		door.UseAction();
 		MiniGame_Puzzle_tutorialCore game = Find<MiniGame_Puzzle_tutorialCore>();
 		Assert.Equal("Skip", game.skipText.text);
 
@@ -59,7 +63,7 @@ public class MiniGameTests : GameTest {
 		// Solved by swipes well within 60 s of the first move: won, with achievement 2.
 		foreach (int move in Solve(Board(game))) Swipe(move);
 		Run(1.5f);
-		AssertWon();
+		AssertWon(0, xp);
 		Assert.True(player.playerAchievements.LookIfDone(2));
 		NoScriptErrors();
 	}
@@ -89,7 +93,7 @@ public class MiniGameTests : GameTest {
 		Level2();
 		FindNotes(0);
 		Run(3f);	// past the objective's message
-		ActiveObject_usable safe = Chest("safe");
+		ActiveObject_usable safe = Get<ActiveObject_usable>("safe");
 		int xp = player.levelManager.currentExperience;
 		safe.UseAction();
 		MiniGame_Sejf_core game = Find<MiniGame_Sejf_core>();
@@ -112,7 +116,7 @@ public class MiniGameTests : GameTest {
 	[Fact]
 	public void J36_CraneBlocks() {
 		Level1();
-		Chest("craneChest").UseAction();
+		Get<ActiveObject_usable>("craneChest").UseAction();
 		MiniGame_Suwnica_core game = Find<MiniGame_Suwnica_core>();
 		MiniGame_Suwnica_block block = game.transform.Find("block").GetComponent<MiniGame_Suwnica_block>();
 		MiniGame_Suwnica_block key = game.GetComponentInChildren<MiniGame_Suwnica_key>();
@@ -141,7 +145,7 @@ public class MiniGameTests : GameTest {
 	[Fact]
 	public void J37_Weights() {
 		Level1();
-		ActiveObject_usable scales = Chest("weightsChest");
+		ActiveObject_usable scales = Get<ActiveObject_usable>("weightsChest");
 
 		// First visit: the translated help, time stopped; close hides it, close again leaves the game.
 		scales.UseAction();
@@ -177,7 +181,7 @@ public class MiniGameTests : GameTest {
 	[Fact]
 	public void J38_GyroscopeBall() {
 		Level1();
-		ActiveObject_usable box = Chest("ballChest");
+		ActiveObject_usable box = Get<ActiveObject_usable>("ballChest");
 		box.UseAction();
 		MiniGame_GyroscopeBall_core game = Find<MiniGame_GyroscopeBall_core>();
 		Assert.Equal("Rotate", game.swipeText.text);
@@ -214,7 +218,7 @@ public class MiniGameTests : GameTest {
 	[Fact]
 	public void J38_GyroscopeBall_TutorialLossStartsAgain() {
 		player = StartLevel(1);
-		Chest("tutorialBallChest").UseAction();
+		Get<ActiveObject_usable>("tutorialBallChest").UseAction();
 		MiniGame_GyroscopeBall_tutorialCore game = Find<MiniGame_GyroscopeBall_tutorialCore>();
 		Assert.Equal("Skip", game.skipText.text);
 		Assert.False(game.closeButton.activeSelf);
@@ -229,7 +233,7 @@ public class MiniGameTests : GameTest {
 	[Fact]
 	public void J39_Drawing() {
 		Level1();
-		ActiveObject_usable tablet = Chest("drawingChest");
+		ActiveObject_usable tablet = Get<ActiveObject_usable>("drawingChest");
 
 		// First visit: the help; closed, one point of four traced, then the time runs out: closed, nothing won.
 		tablet.UseAction();
@@ -285,7 +289,7 @@ public class MiniGameTests : GameTest {
 	[Fact]
 	public void J41_SkipByAd() {
 		Level1();
-		Chest("craneChest").UseAction();
+		Get<ActiveObject_usable>("craneChest").UseAction();
 		Find<MiniGame_core>().UseButtonSkip();
 		Assert.Equal("Skip the riddle", TextOf("questionTitle"));
 		Assert.Equal(0f, Time.timeScale);
@@ -298,11 +302,8 @@ public class MiniGameTests : GameTest {
 
 	// Level 1 with its tutorial skipped from the pause menu.
 	void Level1() {
-		player = StartLevel(1);
-		player.PauseMenu_Button(false);
-		player.playerMenu.SkipTutorial();
-		player.playerMenu.useQuestion_OK();
-		Run(2.5f);	// past the first quest's message
+		player = StartLevel1();
+		Run(2f);	// past the first quest's message
 	}
 
 	// Level 2 as the menu starts it: the bonus offer declined, the rotation tip skipped, the first quest shown.
@@ -314,7 +315,7 @@ public class MiniGameTests : GameTest {
 
 	static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-	static ActiveObject_usable Chest(string name) { return GameObject.Find(name).GetComponent<ActiveObject_usable>(); }
+	static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 	// Level 2's note i searched as a player does: touched, the finger swiped up to the search icon and lifted; the hero goes
 	// there and the inventory opens on the found note.
@@ -335,38 +336,6 @@ public class MiniGameTests : GameTest {
 			Search(i);
 			player.playerMenu.ResumeGame();
 		}
-	}
-
-	// The level's objects that hand a game in, each giving XP once.
-	ActiveObject_door Door(MiniGame_core game) {
-		ActiveObject_door door = null;
-		Engine.Build(() => {
-			door = Build.Add<ActiveObject_door>("door");
-			door.typeOfObject = Type_activeObject.item;
-			door.experienceToAdd = XP;
-			door.activeGames = new[] { game.gameObject };
-			door.doorObject = Build.Obj("doorModel");
-			Build.Anim(door.doorObject, Build.Clip("open", 1f));
-			door.doorAnimationName = "open";
-		});
-		return door;
-	}
-
-	ActiveObject_trap Trap(MiniGame_Disarm_core game) {
-		ActiveObject_trap trap = null;
-		Engine.Build(() => {
-			trap = Build.Add<ActiveObject_trap>("trap");
-			trap.typeOfObject = Type_activeObject.trap;
-			trap.experienceToAdd = XP;
-			trap.trapPower = 10f;
-			trap.trapGame = game.gameObject;
-			trap.forceValue = 1f;
-			trap.massValue = 1f;
-			trap.fieldSize = 0.3f;
-			trap.particleEffect = Engine.NewPrefab("explosion");
-			trap.destroyableObjects = new[] { Build.Obj("spikes", trap.transform) };
-		});
-		return trap;
 	}
 
 	// The NPC touched (which makes it the selected object) and talk chosen.
@@ -421,10 +390,10 @@ public class MiniGameTests : GameTest {
 		Lift();
 	}
 
-	// A win: "Success", the object's afterSucces(true) (its experience counted), the game closed.
-	void AssertWon(int before = 0) {
+	// A win: "Success", the object's afterSucces(true) (its experience, xp, counted), the game closed.
+	void AssertWon(int before = 0, int xp = XP) {
 		Assert.Equal("Success", TextOf("messageText"));
-		Assert.Equal(before + XP, player.levelManager.currentExperience);
+		Assert.Equal(before + xp, player.levelManager.currentExperience);
 		AssertClosed();
 	}
 
