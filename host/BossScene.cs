@@ -157,7 +157,8 @@ public static partial class Scenes {
 		b.swipeText = Build.Text("swipeText", prefab.transform);
 		b.infoGO = Build.Text("swipeInfo", prefab.transform).gameObject;
 		b.swipeContainers = Build.Objs("swipe", prefab.transform, 4);
-		b.swipeArrows = Array.ConvertAll(b.swipeContainers, c => Build.Obj("arrow", c.transform).transform);
+		b.swipeArrows = new Transform[4];	// read by `swipeArrowN.get_localEulerAngles`: z 0 right, 90 up, 180 left, 270 down
+		for (int i = 0; i < 4; i++) b.swipeArrows[i] = Build.Obj("swipeArrow" + i, b.swipeContainers[i].transform).transform;
 		MiniGame_Attack_boss03Counter counter = Build.Add<MiniGame_Attack_boss03Counter>("counter", prefab.transform);
 		counter.buttonCore = b;
 		b.counterAnimator = counter.gameObject.AddComponent<Animator>();

@@ -51,14 +51,14 @@ public static partial class Scenes {
 		actions.myCollider = box;
 		hero.AddComponent<ActiveObject>().typeOfObject = Type_activeObject.player;	// his own ring: character, goal, bag
 
-		// The follow camera looks down at the hero from CAMERA_Y; the mini-game camera faces the origin.
+		// The follow camera looks down at the hero from CAMERA_Y; the mini-game camera faces the games.
 		player.mainCamera = Build.Add<Camera>("mainCamera", root);
 		player.mainCamera.tag = "MainCamera";
 		Vector3 offset = new Vector3(0f, PlayerActions.CAMERA_Y, -6f);
 		player.mainCamera.transform.position = offset;
 		player.mainCamera.transform.rotation = Quaternion.LookRotation(-offset);
 		player.gameCamera = Build.Add<Camera>("gameCamera", root);
-		player.gameCamera.transform.position = new Vector3(0f, 0f, -10f);
+		player.gameCamera.transform.position = new Vector3(0f, 50f, -10f);	// facing the mini-games, which their objects put at (0, 50, 0)
 		player.lightNormal = Build.Add<Light>("lightNormal", root).gameObject;
 		player.lightGame = Build.Add<Light>("lightGame", root).gameObject;
 

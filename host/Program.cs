@@ -111,9 +111,11 @@ public static class Program {
 		throw new Exception("no GUI button " + label);
 	}
 
-	// An object's point on screen; with no camera on, no object can be touched (as in Unity).
+	// An object's point on screen; with no camera on, no object can be touched (as in Unity). A mini-game's camera, while on,
+	// draws over the level's: its pieces are touched there.
 	static Vector3 ScreenPoint(GameObject go) {
-		Camera cam = Camera.main;
+		Player player = UnityEngine.Object.FindObjectOfType<Player>();
+		Camera cam = player && player.gameCamera && player.gameCamera.isActiveAndEnabled ? player.gameCamera : Camera.main;
 		if (!cam) throw new Exception("no camera is on: nothing can be touched");
 		return cam.WorldToScreenPoint(go.transform.position);
 	}
@@ -154,6 +156,7 @@ public static class Program {
 		Run(0f);	// the frame that sees the change; then the fingers rest
 		if (phase == TouchPhase.Ended) fingers.Remove(id);
 		Touches(-1, TouchPhase.Stationary);
+		if (phase == TouchPhase.Ended) Run(0f);	// and a frame without the lifted finger (a drop or release is seen then)
 	}
 
 	static void Touches(int id, TouchPhase phase) {
