@@ -76,27 +76,33 @@ public static partial class Scenes {
 			if (hero) ((TutorialBoard_Character)tutorial.boards[26]).target = hero.GetComponent<ActiveObject>();	// the hero's own ring
 		}
 
-		// Hazards on their cycles: spikes, a flame cannon, and a spear sticking out of a wall.
-		TrapKolce spikes = Thing<TrapKolce>("spikes", sector, Type_activeObject.floor, new Vector3(-9f, -0.4f, -10f), false);
+		// Hazards on their cycles in a row south-west, each reached from the spawn point in a straight walk past the trap: spikes,
+		// a flame cannon, and a spear sticking out of a wall. Each hurts enough, kept at, to kill the hero.
+		TrapKolce spikes = Thing<TrapKolce>("spikes", sector, Type_activeObject.floor, new Vector3(-7f, -0.4f, -10f), false);
 		spikes.timeOffset = 1.5f;
 		spikes.timeInterval = 2f;
 		spikes.trapPower = 5f;
 		spikes.warningObject = Build.Obj("warning", spikes.transform);
 		spikes.trapAnimation = Build.Anim(spikes.gameObject, Build.Clip("kolce", 0.1f));
 		Trigger<TrapKolce_Trigger>("spikesArea", spikes.transform, Vector3.zero, Vector3.one).kolce = spikes;
-		FlameCanon cannon = Thing<FlameCanon>("flameCannon", sector, Type_activeObject.floor, new Vector3(-12f, 1f, -10f), false);
+		FlameCanon cannon = Thing<FlameCanon>("flameCannon", sector, Type_activeObject.floor, new Vector3(-10f, 1f, -10f), false);
 		cannon.timeOffset = 2f;
 		cannon.timeInterval = 1f;
-		cannon.trapPower = 10f;
+		cannon.trapPower = 25f;	// per second of flame
 		cannon.particle = Build.Add<ParticleSystem>("flames", cannon.transform);
 		cannon.lightObject = Build.Add<Light>("glow", cannon.transform).gameObject;
 		cannon.lightObject.AddComponent<Animator>();
 		Trigger<FlameCanon_Trigger>("reach", cannon.transform, Vector3.zero, new Vector3(1f, 3f, 1f)).flameCanon = cannon;
 		TrapSpear spear = Build.Add<TrapSpear>("spear", sector);
 		spear.trapPower = 7f;
-		spear.transform.position = new Vector3(-15f, 0.9f, -10f);
+		spear.transform.position = new Vector3(-13f, 0.9f, -10f);
 		spear.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.1f, 0.1f, 1f);
 		spear.gameObject.AddComponent<Rigidbody>().useGravity = false;	// a body, so the hero walking into it collides
+
+		// The treasure of level 1's only quest south of the hazards: opened, it finishes the level.
+		ActiveObject_usableFinish treasure = Thing<ActiveObject_usableFinish>("treasure", sector, Type_activeObject.item, new Vector3(-6f, 0.5f, -16f), true);
+		treasure.targetObjectiveID = 0;
+		treasure.experienceToAdd = 10;
 
 		// Experience daggers, north-west; walking over one picks it up.
 		for (int i = 0; i < 2; i++) {
@@ -106,8 +112,8 @@ public static partial class Scenes {
 			d.gameObject.AddComponent<SaveElement_DaggerPoint>();
 		}
 
-		// A checkpoint across the way west.
-		Trigger<SaveCheckpoint>("checkpoint", sector, new Vector3(-5f, 0f, 0f), new Vector3(0.5f, 2f, 4f));
+		// A checkpoint across the way south-west, to the hazards and the treasure (not to the objects before it).
+		Trigger<SaveCheckpoint>("checkpoint", sector, new Vector3(-9f, 0f, -7f), new Vector3(14f, 2f, 0.5f));
 
 		// The second sector: shown by its switch, hidden at the start with its guard, who its trigger sends to a post.
 		GameObject sector1 = Build.Obj("Sector1");
@@ -123,9 +129,23 @@ public static partial class Scenes {
 		System.Array.Resize(ref enemies, enemies.Length + 1);
 		enemies[enemies.Length - 1] = guard;
 		lm.enemiesContainer.enemies = enemies;
+		// Scenery drifting about its place: fog, and birds facing their way.
+		Fog fog = Build.Add<Fog>("fog", sector1.transform);
+		fog.transform.position = new Vector3(SECTOR1_X, 2f, 0f);
+		fog.minOX = fog.minOZ = 1f;
+		fog.speed = 2f;
+		MovingEnvironment birds = Build.Add<MovingEnvironment>("birds", sector1.transform);
+		birds.transform.position = new Vector3(SECTOR1_X, 4f, -5f);
+		birds.minOX = birds.minOZ = 1f;
+		birds.speed = 2f;
+		birds.myTransforms = new[] { Build.Obj("bird", birds.transform).transform };
 		EnemyTrigger alarm = Trigger<EnemyTrigger>("enemyTrigger", sector1.transform, new Vector3(SECTOR1_X + 3f, 0f, 0f), new Vector3(0.5f, 2f, 4f));
-		alarm.targetWaypoint = Point("alarmPost", new Vector3(SECTOR1_X, 0f, -4f), sector1.transform);
+		alarm.targetWaypoint = Point("alarmPost", new Vector3(-16f, 0f, 10f), sector1.transform);	// over the border, out of sight of the trigger
 		alarm.enemies = new[] { guard };
+		// The border: a guard crossing it joins the first sector's enemies (its body lets the agent-driven guards touch it).
+		LevelEnemiesSwitch border = Trigger<LevelEnemiesSwitch>("enemiesBorder", sector, new Vector3(-19f, 0f, 0f), new Vector3(0.5f, 2f, 40f));
+		border.subLevelID = 0;
+		border.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 	}
 
 	// A door with the sliding puzzle as its lock, its model opening by its clip, and the collider that opens the way.

@@ -53,14 +53,42 @@ public abstract class GameTest : IDisposable {
 	}
 
 	// Level 1 with its tutorial skipped from the pause menu, as a player skips it.
-	protected Player StartLevel1() {
-		Player player = StartLevel(1);
+	protected Player StartLevel1() { return SkipTutorial(StartLevel(1)); }
+
+	protected static Player SkipTutorial(Player player) {
 		player.PauseMenu_Button(false);
 		player.playerMenu.SkipTutorial();
 		player.playerMenu.useQuestion_OK();
 		Run(0.5f);
 		return player;
 	}
+
+	// A tap: the pointer on the object's screen point (or on a world point), OnMouseDown, a frame, the drag, a frame, OnMouseUp.
+	protected static void Tap(Component target, Vector2 drag = default, Vector3? at = null) {
+		Input.mousePosition = Camera.main.WorldToScreenPoint(at ?? target.transform.position);
+		target.SendMessage("OnMouseDown");
+		Engine.Step();
+		Input.mousePosition += (Vector3)drag;
+		Engine.Step();
+		target.SendMessage("OnMouseUp");
+	}
+
+	// A tap on the floor at a point: the hero walks there.
+	protected static void Walk(Vector3 to) { Tap(Get<ActiveObject>("Floor"), default, to); }
+
+	// Until the hero has walked where he was sent (and acted there).
+	protected static void Arrive(Player p) {
+		Engine.Step();
+		RunUntil(() => !p.playerActions.isMoving, 20f);
+		Run(0.5f);
+	}
+
+	// A level object by name, and its point on the floor.
+	protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	protected static Vector3 Ground(string name) { return Vector3.Scale(GameObject.Find(name).transform.position, new Vector3(1f, 0f, 1f)); }
+
+	protected static float Life(Player p) { return p.playerStats.health_Current + p.playerStats.armor_Current; }
 
 	// Runs frames until the condition holds (false if it never does within the time).
 	protected static bool RunUntil(Func<bool> done, float seconds = 10f) {

@@ -156,54 +156,40 @@ public class LevelFlowTests : GameTest {
 		NoScriptErrors();
 	}
 
-	// A guard (enemy) with its SaveElement, beside the level's own chest (usable).
-	static void LevelContent() {
-		ActiveObject_enemy guard = Build.Add<ActiveObject_enemy>("guard");
-		guard.typeOfObject = Type_activeObject.enemy;
-		Build.Placeholders(guard, guard.transform);
-		guard.gameObject.AddComponent<SaveElement_Enemy>();
+	// Level 1 played up to its checkpoint: the chest opened, the bridge lever pulled and a dagger picked up before it, then the
+	// checkpoint crossed on the way south-west (it saves). Returns where the hero crossed it.
+	static Vector3 PlayToCheckpoint(Player player) {
+		Tap(Get<ActiveObject>("chest"));
+		Arrive(player);
+		Tap(Get<ActiveObject>("lever"));
+		Arrive(player);
+		Walk(Ground("expDagger0"));
+		Arrive(player);
+		Walk(Ground("checkpoint") + new Vector3(-1f, 0f, 0f));
+		RunUntil(() => GameObject.Find("checkpoint") == null);
+		return player.transform.position;
 	}
 
-	// Level 1 holds the content on every later build of its scene.
-	static void Level1HoldsContent() {
-		Action<int> host = Engine.sceneBuilder;
-		Engine.sceneBuilder = n => {
-			host(n);
-			if (n == LEVEL1_SCENE) LevelContent();
-		};
-	}
-
-	// A checkpoint trigger where the player stands.
-	static void Checkpoint(Player player) {
-		Engine.Build(() => {
-			BoxCollider box = Build.Add<BoxCollider>("checkpoint");
-			box.isTrigger = true;
-			box.size = Vector3.one * 2f;
-			box.transform.position = player.transform.position;
-			box.gameObject.AddComponent<SaveCheckpoint>();
-		});
-		Run(0.1f);
+	// The saved objects' state on a loaded level: the chest used, the bridge's block in place, the dagger gone.
+	static void SavedObjectsKept() {
+		Assert.False(Get<ActiveObject_usable>("chest").isActive);
+		ActiveObject_usableBridge lever = Get<ActiveObject_usableBridge>("lever");
+		Assert.Equal(lever.targetMoveObject.position, lever.moveObject.transform.position);
+		Assert.Null(GameObject.Find("expDagger0"));
+		Assert.NotNull(GameObject.Find("expDagger1"));
 	}
 
 	string SaveFile(string name) { return Path.Combine(dataDir, name); }
 
 	[Fact]
 	public void J13_SaveAndLoad() {
-		Player player = StartLevel(1);
-		Engine.Build(LevelContent);
-		Level1HoldsContent();
-		Run(1f);	// a checkpoint saves only after 2 s in the level
-		// The level goes on: the guard walks, the chest is opened, the player walks and is hurt.
-		Vector3 guardAt = new Vector3(4f, 0f, 6f), playerAt = new Vector3(2f, 0f, 3f);
-		GameObject.Find("guard").transform.position = guardAt;
-		GameObject.Find("chest").GetComponent<ActiveObject_usable>().UseAction();
-		player.transform.position = playerAt;
-		player.playerStats.MakeDamage(30f);
-		float health = player.playerStats.health_Current;
-		Checkpoint(player);
+		Player player = StartLevel1();
+		PlayToCheckpoint(player);
 		Assert.True(File.Exists(SaveFile("sa_checkpoint.txt")));
+		Vector3 playerAt = player.transform.position;
+		int experience = player.levelManager.currentExperience;
 
-		// Back to the menu (saves), then Continue.
+		// Back to the menu (saves), then Continue: the hero where he stood, his experience and the objects' state restored.
 		player.PauseMenu_Button();
 		player.playerMenu.BackToMainMenu();
 		player.playerMenu.useQuestion_OK();
@@ -215,10 +201,9 @@ public class LevelFlowTests : GameTest {
 		Run(3f);
 		Assert.Equal(LEVEL1_SCENE, Application.loadedLevel);
 		Assert.True(Level().usedSavePoint);
-		Assert.Equal(playerAt, player.transform.position);
-		Assert.Equal(health, player.playerStats.health_Current);
-		Assert.Equal(guardAt, GameObject.Find("guard").transform.position);
-		Assert.False(GameObject.Find("chest").GetComponent<ActiveObject_usable>().isActive);
+		Assert.Equal(0f, Vector3.Distance(playerAt, player.transform.position), 2);
+		Assert.Equal(experience, player.levelManager.currentExperience);
+		SavedObjectsKept();
 		// A loaded save skips level 1's tutorial: the first quest shows.
 		Assert.Null(UnityEngine.Object.FindObjectOfType<Tutorial>());
 		Assert.False(player.isTutorialEnabled);
@@ -248,33 +233,32 @@ public class LevelFlowTests : GameTest {
 
 	[Fact]
 	public void J14_Death() {
-		Player player = StartLevel(1);
-		Run(1f);	// a checkpoint saves only after 2 s in the level
+		Player player = StartLevel1();
 		PlayerStats stats = player.playerStats;
 		stats.AddMaxArmor(10f);	// the level bonus's armour
-		Vector3 checkpointAt = new Vector3(2f, 0f, 2f);
-		player.transform.position = checkpointAt;
-		Checkpoint(player);
-		player.transform.position = new Vector3(6f, 0f, 6f);
+		Vector3 checkpointAt = PlayToCheckpoint(player);
 
-		stats.MakeDamage(15f);
+		// Into the flame cannon: the armour burns first, then the health, to death; the death window after 1.5 s.
+		Walk(Ground("flameCannon"));
+		Assert.True(RunUntil(() => stats.armor_Current < 10f));
+		Assert.Equal(stats.health_Max, stats.health_Current);
+		Assert.True(RunUntil(() => stats.isDead, 30f));
 		Assert.Equal(0f, stats.armor_Current);
-		Assert.Equal(stats.health_Max - 5f, stats.health_Current);
-		stats.MakeDamage(1000f);
-		Assert.True(stats.isDead);
 		Run(1.4f);
 		Assert.False(player.playerMenu.windowDeath.activeSelf);
 		Run(0.2f);
 		Assert.True(player.playerMenu.windowDeath.activeSelf);
 		Assert.Equal("You're dead", player.playerMenu.deathTitle.text);
 
+		// Restart: back at the checkpoint, whole, the objects as they were saved.
 		player.playerMenu.windowDeath_OK();
 		Run(3f);
 		Assert.True(Level().usedSavePoint);
 		Assert.False(stats.isDead);
-		Assert.Equal(checkpointAt, player.transform.position);
+		Assert.Equal(0f, Vector3.Distance(checkpointAt, player.transform.position), 0);
 		Assert.Equal(10f, stats.armor_Current);
 		Assert.Equal(stats.health_Max, stats.health_Current);
+		SavedObjectsKept();
 		NoScriptErrors();
 	}
 
