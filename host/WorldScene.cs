@@ -85,7 +85,7 @@ public static partial class Scenes {
 		spikes.warningObject = Build.Obj("warning", spikes.transform);
 		spikes.trapAnimation = Build.Anim(spikes.gameObject, Build.Clip("kolce", 0.1f));
 		Trigger<TrapKolce_Trigger>("spikesArea", spikes.transform, Vector3.zero, Vector3.one).kolce = spikes;
-		FlameCanon cannon = Thing<FlameCanon>("flameCannon", sector, Type_activeObject.floor, new Vector3(-10f, 1f, -10f), false);
+		FlameCanon cannon = Thing<FlameCanon>("flameCannon", sector, Type_activeObject.floor, new Vector3(-10f, 0f, -10f), false);
 		cannon.timeOffset = 2f;
 		cannon.timeInterval = 1f;
 		cannon.trapPower = 25f;	// per second of flame

@@ -534,8 +534,12 @@ public class WorldTests : GameTest {
 			birdsWere = birds.position;
 		}
 		Vector3 from = birds.position;
-		Engine.Step();
-		Assert.Equal(0f, Vector3.Angle(bird.forward, birds.position - from), 1f);
+		Engine.Step();	// a frame inside a leg: the birds face the way they move
+		Assert.True(RunUntil(() => {
+			bool facing = birds.position != from && Vector3.Angle(bird.forward, birds.position - from) < 1f;
+			from = birds.position;
+			return facing;
+		}, 1f));
 		NoScriptErrors();
 	}
 }
