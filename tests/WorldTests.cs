@@ -403,12 +403,14 @@ public class WorldTests : GameTest {
 		Assert.Equal(0f, Flat(standing.noiseCenter, spot), 0);
 		Assert.False(patrolling.isGoingToNoise);
 
-		// The knife thrown once the throws' delay is over; then none is left: he says so.
+		// The knife thrown once the throws' delay is over wounds him; then none is left: he says so.
 		Run(0.5f);
+		float health = standing.enemyStats.health_Current;
 		p.playerActions.ThrowDagger(standing.transform.position);
 		Assert.Equal(0, p.playerStats.dagger_Current);
 		Run(2.5f);
 		Assert.Empty(Object.FindObjectsOfType<Dagger>());
+		Assert.True(standing.enemyStats.health_Current < health);
 		p.playerActions.ThrowDagger(standing.transform.position);
 		Assert.Equal(p.translator.systemWords[14], p.playerInterface.searchText.text);
 		NoScriptErrors();
