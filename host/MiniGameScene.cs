@@ -8,17 +8,21 @@ public static partial class Scenes {
 	const int SAFE_DIGITS = 4;	// one wheel per level-2 note
 	const int TALK_BUTTONS = 4;
 	const int TALK_STEPS = 7;	// MiniGame_Talk_core.ENDING_NUMBER: the longest sequence shown
+	// Level 2's quests (Translator): 0 the parts of the code (the notes), 1 the prison key (the prison guard), 2 the passage to the crypt.
+	const int LEVEL2_NOTES_QUEST = 0;
+	const int LEVEL2_PASSAGE_QUEST = 2;
 
 	// Level 1 east of the spawn: an object per mini-game (the door and the trap with the puzzle and disarm games are the
 	// world's). Level 2: the safe and the four notes whose digits open it. Levels 4 and 8: the NPCs' talk game.
 	static partial void BuildMiniGames(int levelID, LevelManager lm, Transform sector) {
 		switch (lm) {
 		case LevelManager_level2:
-			Usable<ActiveObject_usable>("safe", sector, new Vector3(6f, 0f, 0f), SafeGame());
+			// The safe's door is the hidden passage to the crypt.
+			Usable<ActiveObject_usableFinish>("safe", sector, new Vector3(6f, 0f, 0f), SafeGame()).targetObjectiveID = LEVEL2_PASSAGE_QUEST;
 			for (int i = 0; i < SAFE_DIGITS; i++) {
 				ActiveObject_usableNote_level2 note = Usable<ActiveObject_usableNote_level2>("note" + i, sector, new Vector3(8f, 0f, 3f * i - 4.5f), null);
 				note.noteID = i;
-				note.targetObjectiveID = LEVEL_QUESTS[2] - 1;	// the last of level 2's quests: find the notes
+				note.targetObjectiveID = LEVEL2_NOTES_QUEST;
 			}
 			return;
 		case LevelManager_level4 l4:

@@ -205,10 +205,10 @@ public class LevelSpecificTests : GameTest {
 		Assert.True(notes.subWindows[1].activeSelf);
 		p.playerMenu.ResumeGame();
 
-		// Each note found shows its digit in place of its map piece; the last one finishes the objective and ends the tip. The hero
+		// Each note found shows its digit in place of its map piece; the last one finishes the notes' objective and ends the tip. The hero
 		// walks east to each and takes it, from the northern one southwards, out of the prison guard's sight.
 		for (int i = LEVEL2_NOTES - 1; i >= 0; i--) {
-			Assert.False(lm.objectives.objectives[2].isDone);
+			Assert.False(lm.objectives.objectives[0].isDone);
 			Program.Tap(GameObject.Find("note" + i));
 			Assert.True(RunUntil(() => p.isPaused, 15f));
 			Assert.True(notes.subWindows[2].activeSelf);
@@ -220,7 +220,7 @@ public class LevelSpecificTests : GameTest {
 			Run(0.1f);
 			Assert.Equal(i > 0, lm.EI.activeSelf);
 		}
-		Assert.True(lm.objectives.objectives[2].isDone);
+		Assert.True(lm.objectives.objectives[0].isDone);
 
 		// The boss-2 trigger on the way north warns of the fight once.
 		WalkIntoBossTrigger(p);

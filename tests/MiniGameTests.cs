@@ -68,26 +68,6 @@ public class MiniGameTests : GameTest {
 		NoScriptErrors();
 	}
 
-	// The notes found, one by one: the first opens the inventory on the notes page, the last completes the notes' objective.
-	[Fact]
-	public void J22_Level2Notes() {
-		Level2();
-		LevelManager_level2 lm = (LevelManager_level2)player.levelManager;
-		InventoryContainer_level2 notes = (InventoryContainer_level2)lm.inventory;
-		Search(0);
-		Assert.True(player.playerMenu.windowInventory.activeSelf);
-		Assert.True(notes.subWindows[2].activeSelf);
-		Assert.True(notes.notesObjects[0].activeSelf);
-		Assert.False(notes.mapObjects[0].activeSelf);
-		Assert.False(lm.objectives.objectives[2].isDone);
-		player.playerMenu.ResumeGame();
-		FindNotes(1);
-		Assert.True(lm.objectives.objectives[2].isDone);
-		Run(0.5f);
-		Assert.False(lm.EI.activeSelf);
-		NoScriptErrors();
-	}
-
 	[Fact]
 	public void J35_Safe() {
 		Level2();
@@ -110,6 +90,7 @@ public class MiniGameTests : GameTest {
 		Dial(game, 3, code[3]);
 		AssertWon(xp);
 		Assert.False(safe.isActive);
+		Assert.True(player.levelManager.objectives.objectives[2].isDone);	// the passage to the crypt
 		NoScriptErrors();
 	}
 
