@@ -23,10 +23,10 @@ public static partial class Scenes {
 			Boss_02_prisonGuard guard = Boss<Boss_02_prisonGuard>("prisonGuard", lm, 30f);
 			guard.specialAttackPrefab = TapShield();
 			guard.specialAttackDuration = GUARD_SHIELD;
-			guard.target_activeObject = new ActiveObject[] { Usable<ActiveObject_doorKey>("cellDoor", sector, new Vector3(0f, 0f, 10f)) };
+			guard.target_activeObject = new ActiveObject[] { Thing<ActiveObject_doorKey>("cellDoor", sector, Type_activeObject.item, new Vector3(0f, 0f, 10f), true) };
 			guard.afterKillMessage = KEY_FOUND_MESSAGE;
 			guard.targetObjectiveID = LEVEL2_KEY_QUEST;
-			TriggerVolume<Boss2_trigger>("Boss2_trigger", sector, BOSS_TRIGGER, new Vector3(2f, 2f, 2f));
+			Trigger<Boss2_trigger>("Boss2_trigger", sector, BOSS_TRIGGER, new Vector3(2f, 2f, 2f));
 			break;
 		case 3:
 			Level3Crypt(lm, sector);
@@ -41,13 +41,13 @@ public static partial class Scenes {
 			hammer.specialAttackDuration = SPECIAL_DURATION;
 			hammer.armorPrefab = Engine.NewPrefab("armorItem");
 			hammer.armorPrefab.AddComponent<EquipmentItem_Prefab>().eqID = PlayerEquipment.HEALTH_ARMOR_LEVEL_1;
-			TriggerVolume<Boss5_trigger>("Boss5_trigger", sector, BOSS_TRIGGER, new Vector3(2f, 2f, 2f)).specialCanvas = UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level5>();
+			Trigger<Boss5_trigger>("Boss5_trigger", sector, BOSS_TRIGGER, new Vector3(2f, 2f, 2f)).specialCanvas = UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level5>();
 			break;
 		case 7:
 			Boss_07_cedric cedric = Boss<Boss_07_cedric>("cedric", lm, 100f);
 			cedric.specialAttackPrefab = NumbersSpecial();
 			cedric.specialAttackDuration = 10f;
-			TriggerVolume<Boss7_trigger>("Boss7_trigger", sector, BOSS_TRIGGER, new Vector3(2f, 2f, 2f)).specialCanvas = UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level7>();
+			Trigger<Boss7_trigger>("Boss7_trigger", sector, BOSS_TRIGGER, new Vector3(2f, 2f, 2f)).specialCanvas = UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level7>();
 			break;
 		}
 	}
@@ -60,26 +60,6 @@ public static partial class Scenes {
 		return boss;
 	}
 
-	// A trigger box holding the script.
-	static T TriggerVolume<T>(string name, Transform parent, Vector3 at, Vector3 size) where T : MonoBehaviour {
-		T trigger = Build.Add<T>(name, parent);
-		trigger.transform.position = at;
-		BoxCollider box = trigger.gameObject.AddComponent<BoxCollider>();
-		box.size = size;
-		box.isTrigger = true;
-		return trigger;
-	}
-
-	// A usable level object at pos with the point the hero walks to in front of it.
-	public static T Usable<T>(string name, Transform parent, Vector3 pos) where T : ActiveObject {
-		T obj = Build.Add<T>(name, parent);
-		obj.transform.position = pos;
-		obj.typeOfObject = Type_activeObject.item;
-		obj.target_defaultMovement = new[] { Build.Obj(name + "Point", obj.transform).transform };
-		obj.target_defaultMovement[0].localPosition = new Vector3(0f, 0f, -1f);
-		return obj;
-	}
-
 	// Level 3: the skeleton king behind his trigger (which closes the door behind the hero), his guards' spawn place, and the
 	// exit (the last objective) shown only while the hero stands in its trigger, south of the spawn.
 	static void Level3Crypt(LevelManager lm, Transform sector) {
@@ -90,17 +70,17 @@ public static partial class Scenes {
 		king.spawnPlaces[0].position = BOSS_AT + new Vector3(1f, 0f, -1f);
 		king.guardPrefab = Engine.NewPrefab("skeletonGuard");
 		Enemy<Boss_03_skeletonGuard>(king.guardPrefab, Vector3.zero, 1f);
-		Level3_bossTrigger trigger = TriggerVolume<Level3_bossTrigger>("Level3_bossTrigger", sector, BOSS_TRIGGER, new Vector3(2f, 2f, 2f));
+		Level3_bossTrigger trigger = Trigger<Level3_bossTrigger>("Level3_bossTrigger", sector, BOSS_TRIGGER, new Vector3(2f, 2f, 2f));
 		trigger.bossObject = king.gameObject;
 		trigger.doorColliderToShow = Build.Obj("doorCollider", sector);
 		trigger.closeDoor = Build.Obj("bossDoor", sector);
 		trigger.closeDoor.transform.position = new Vector3(0f, 0f, 1.5f);
 		Build.Anim(trigger.closeDoor, Build.Clip("close-out", 2f));
 
-		ActiveObject_usableFinish exit = Usable<ActiveObject_usableFinish>("exit", sector, new Vector3(0f, 0f, -4f));
+		ActiveObject_usableFinish exit = Thing<ActiveObject_usableFinish>("exit", sector, Type_activeObject.item, new Vector3(0f, 0f, -4f), true);
 		exit.targetObjectiveID = LEVEL3_EXIT_QUEST;
 		exit.experienceToAdd = 20;
-		TriggerVolume<Level3_exitTrigger>("Level3_exitTrigger", sector, exit.transform.position, new Vector3(4f, 2f, 4f)).exitObject = exit.gameObject;
+		Trigger<Level3_exitTrigger>("Level3_exitTrigger", sector, exit.transform.position, new Vector3(4f, 2f, 4f)).exitObject = exit.gameObject;
 	}
 
 	// Level 4: the ten knights the kill counter counts (in a row far north, out of each other's sight), the commander that
@@ -110,7 +90,7 @@ public static partial class Scenes {
 		Boss_04_commander commander = Boss<Boss_04_commander>("commander", l4, 30f, new Vector3(0f, 0f, 8f), false);
 		commander.specialAttackPrefab = TapShield();
 		commander.specialAttackDuration = COMMANDER_SHIELD;
-		ActiveObject_usableFinish quest = Usable<ActiveObject_usableFinish>("commanderQuest", commander.transform, commander.transform.position);
+		ActiveObject_usableFinish quest = Thing<ActiveObject_usableFinish>("commanderQuest", commander.transform, Type_activeObject.item, commander.transform.position, true);
 		quest.targetObjectiveID = LEVEL4_COMMANDER_QUEST;
 		commander.target_activeObject = new ActiveObject[] { quest };
 		l4.bossSummon.summoningElements = new[] { commander.gameObject };
@@ -123,7 +103,7 @@ public static partial class Scenes {
 
 	// A level-4 door and its icon (named "<door>Icon") on the special canvas.
 	static T Door<T>(string name, LevelManager_level4 l4, Transform sector, Vector3 pos) where T : ActiveObject_usable {
-		T door = Usable<T>(name, sector, pos);
+		T door = Thing<T>(name, sector, Type_activeObject.item, pos, true);
 		ActiveDoors_Icon icon = Build.Ui(name + "Icon", l4.specialCanvas.transform).AddComponent<ActiveDoors_Icon>();
 		icon.activeObject = door;
 		typeof(T).GetField("signObject").SetValue(door, icon);

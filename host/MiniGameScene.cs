@@ -42,9 +42,7 @@ public static partial class Scenes {
 
 	// An object whose use opens the game (none: used at once), giving XP once.
 	static T Usable<T>(string name, Transform sector, Vector3 at, MiniGame_core game) where T : ActiveObject_usable {
-		T usable = Build.Add<T>(name, sector);
-		usable.transform.position = at;
-		usable.typeOfObject = Type_activeObject.item;
+		T usable = Thing<T>(name, sector, Type_activeObject.item, at, false);
 		usable.experienceToAdd = MINI_GAME_XP;
 		usable.activeGames = game ? new[] { game.gameObject } : new GameObject[0];
 		return usable;
