@@ -11,6 +11,9 @@ public static partial class Scenes {
 	public static void Start(string dataPath) {
 		Engine.Reset(dataPath);
 		Engine.sceneBuilder = BuildScene;
+		// The project's script execution order: the level manager wakes after the level's objects, so that the save it loads
+		// in Awake puts them in their saved state after their own Awake.
+		Engine.executionOrder[typeof(LevelManager)] = 1;
 		Engine.LoadLevelNow(BOOT);
 	}
 

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -18,6 +19,9 @@ namespace UnityEngine {
 		public static Action<int> sceneBuilder;
 		// The length of one frame, chosen by the host.
 		public static float frameStep = 1f / 30f;
+		// The project's script execution order (host settings): a script of a type here, or of a kind of it, wakes after those
+		// with a lower number in the same load; unlisted ones count 0.
+		public static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
 		// Script exceptions are logged as Unity does; tests may ask for them to be thrown instead.
 		public static bool rethrow;
 		public static readonly List<Exception> errors = new List<Exception>();
@@ -87,10 +91,16 @@ namespace UnityEngine {
 
 		static void FlushAwake() {
 			while (pendingAwake.Count > 0) {
-				Component[] list = pendingAwake.ToArray();
+				Component[] list = pendingAwake.OrderBy(c => Order(c.GetType())).ToArray();	// stable: the same order keeps creation order
 				pendingAwake.Clear();
 				foreach (Component c in list) Awaken(c);
 			}
+		}
+
+		static int Order(Type t) {
+			for (; t != null; t = t.BaseType)
+				if (executionOrder.TryGetValue(t, out int order)) return order;
+			return 0;
 		}
 
 		// Unity's loader fills a new script's serialized fields: plain [Serializable] classes get an instance, arrays and lists an empty one.
