@@ -14,6 +14,7 @@ public static partial class Scenes {
 	const int ICON_COUNT = 15;	// Translator.buttonWords: one radial icon and hint image per action id
 	const int RING_SLOTS = 9;	// centre slot 0 and eight around it (PlayerInterface.Listener_activeButtons)
 	const int MAX_DAGGERS = 3;	// dagger_Max tops out at 3 (skills, droppable loot)
+	const float HERO_DRAG = 40f;	// a halberd's or hammer's push carries the hero a few metres
 
 	public static Player BuildPlayer() {
 		GameObject container = Build.Obj("mainGameObjectsContainer");
@@ -44,7 +45,8 @@ public static partial class Scenes {
 		actions.playerAnimator = hero.AddComponent<Animator>();
 		actions.playerController = hero.AddComponent<NavMeshAgent>();
 		actions.playerRigidbody = hero.AddComponent<Rigidbody>();
-		actions.playerRigidbody.isKinematic = true;
+		actions.playerRigidbody.useGravity = false;	// his agent holds him on the ground; pushes and pulls move his body
+		actions.playerRigidbody.drag = HERO_DRAG;
 		BoxCollider box = hero.AddComponent<BoxCollider>();
 		box.size = new Vector3(0.2f, 1.8f, 0.2f);	// thin enough that a stone or dagger spawned 0.3 away never touches it
 		box.center = new Vector3(0f, 0.9f, 0f);

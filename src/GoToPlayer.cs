@@ -44,7 +44,8 @@ public class GoToPlayer : Action {
 	}
 	public override void OnEnd() { //One kind of use
 		activeObject.StopEnemy();
-		activeObject.isAttacking = false;
+		// A chase that ended in the fight leaves the enemy attacking.
+		activeObject.isAttacking = player.currentAttackGame != null;
 	}
 
 	public void PauseFunc(bool paused){

@@ -14,6 +14,8 @@ namespace UnityEngine {
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; } = true;
 		public RigidbodyConstraints constraints { get; set; }
+		// Host: how fast the velocity dies away, as Unity's drag (v / (1 + drag * dt) each step).
+		public float drag { get; set; }
 
 		// Only ForceMode.Acceleration is used: mass plays no part.
 		public void AddForce(Vector3 force, ForceMode mode) {
@@ -38,8 +40,7 @@ namespace UnityEngine {
 			Vector3 a = accel;
 			accel = Vector3.zero;
 			if (useGravity) a += Physics.gravity;
-			v += a * dt;
-			v = Free(v);
+			v = Free((v + a * dt) / (1f + drag * dt));
 			if (v == Vector3.zero) return;
 			Vector3 to = transform.position + v * dt;
 			Collider own = GetComponent<Collider>();
