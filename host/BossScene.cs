@@ -1,4 +1,4 @@
-// The levels' bosses with their triggers and special buttons, the hammer's armour, level 3's crypt and level 4's knights and doors.
+// The levels' bosses with their triggers and special buttons, the hammer's armour, level 3's crypt and skeleton, and level 4's knights and doors.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -60,8 +60,8 @@ public static partial class Scenes {
 		return boss;
 	}
 
-	// Level 3: the skeleton king behind his trigger (which closes the door behind the hero), his guards' spawn place, and the
-	// exit (the last objective) shown only while the hero stands in its trigger, south of the spawn.
+	// Level 3: the skeleton king behind his trigger (which closes the door behind the hero), his guards' spawn place, a plain
+	// skeleton, and the exit (the last objective) shown only while the hero stands in its trigger, south of the spawn.
 	static void Level3Crypt(LevelManager lm, Transform sector) {
 		Boss_03_skeletonKing king = Boss<Boss_03_skeletonKing>("skeletonKing", lm, 200f);
 		king.specialAttackPrefab = SwipeSpecial();
@@ -71,6 +71,7 @@ public static partial class Scenes {
 		king.guardPrefab = Engine.NewPrefab("skeletonGuard");
 		Enemy<Boss_03_skeletonGuard>(king.guardPrefab, Vector3.zero, 1f);
 		Level3_bossTrigger trigger = Trigger<Level3_bossTrigger>("Level3_bossTrigger", sector, BOSS_TRIGGER, new Vector3(2f, 2f, 2f));
+		trigger.gameObject.AddComponent<SaveElement_Level3Boss>();	// a save after the fight began leaves the trigger out
 		trigger.bossObject = king.gameObject;
 		trigger.doorColliderToShow = Build.Obj("doorCollider", sector);
 		trigger.closeDoor = Build.Obj("bossDoor", sector);
@@ -81,12 +82,14 @@ public static partial class Scenes {
 		exit.targetObjectiveID = LEVEL3_EXIT_QUEST;
 		exit.experienceToAdd = 20;
 		Trigger<Level3_exitTrigger>("Level3_exitTrigger", sector, exit.transform.position, new Vector3(4f, 2f, 4f)).exitObject = exit.gameObject;
+		// A plain skeleton east of the spawn, outside the king's fight.
+		Boss<Enemy_skeletonGrunt>("skeleton0", lm, LEVEL1_GUARD_HEALTH, new Vector3(8f, 0f, -2f)).gameObject.AddComponent<SaveElement_Enemy>();
 	}
 
 	// Level 4: the ten knights the kill counter counts (in a row far north, out of each other's sight), the commander that
 	// bossSummon brings within sight of the jump target (his kill marks his objective), and the finish and teleport doors with their icons beside the jump target.
 	static void Level4Knights(LevelManager_level4 l4, Transform sector) {
-		for (int i = 0; i < LEVEL4_KNIGHTS; i++) Boss<ActiveObject_enemy>("knight" + i, l4, 10f, new Vector3(8f * i - 36f, 0f, 20f));
+		for (int i = 0; i < LEVEL4_KNIGHTS; i++) Boss<ActiveObject_enemy>("knight" + i, l4, 10f, new Vector3(8f * i - 36f, 0f, 20f)).gameObject.AddComponent<SaveElement_Enemy>();
 		Boss_04_commander commander = Boss<Boss_04_commander>("commander", l4, 30f, new Vector3(0f, 0f, 8f), false);
 		commander.specialAttackPrefab = TapShield();
 		commander.specialAttackDuration = COMMANDER_SHIELD;
@@ -94,6 +97,7 @@ public static partial class Scenes {
 		quest.targetObjectiveID = LEVEL4_COMMANDER_QUEST;
 		commander.target_activeObject = new ActiveObject[] { quest };
 		l4.bossSummon.summoningElements = new[] { commander.gameObject };
+		Build.Add<SaveElement_Summoned>("commanderSave", sector).mySummonedObject = commander;	// on its own holder: a save finds only active elements
 
 		Door<ActiveObject_usableDoorFinish>("finishDoor", l4, sector, new Vector3(2f, 0f, 4f)).targetObjectiveID = LEVEL4_HOUSE_QUEST;
 		ActiveObject_usableDoorTeleport teleport = Door<ActiveObject_usableDoorTeleport>("teleportDoor", l4, sector, new Vector3(-2f, 0f, 4f));

@@ -1,5 +1,5 @@
 // The levels' enemies: a guard on layer 10 with what ActiveObject_enemy, EnemyStats and the fight games read, his behaviour tree of the
-// game's own tasks and his patrol points; level 1's patrolling guard and standing guard.
+// game's own tasks and his patrol points; level 1's patrolling guard, standing guard and halberdier.
 using BehaviorDesigner.Runtime;
 using UnityEngine;
 
@@ -10,6 +10,7 @@ public static partial class Scenes {
 	static readonly Vector3[] LEVEL1_PATROL = { new Vector3(0f, 0f, 12f), new Vector3(0f, 0f, 18f) };
 	static readonly Vector3 LEVEL1_PATROL_START = new Vector3(0f, 0f, 16.5f);
 	static readonly Vector3 LEVEL1_STANDING = new Vector3(10f, 0f, 13f);
+	static readonly Vector3 LEVEL1_HALBERDIER = new Vector3(14f, 0f, -6f);
 	const float LEVEL1_GUARD_HEALTH = 45f;
 	// A stone's noise: the guard waits there two seconds, turning once.
 	static readonly Vector2 NOISE_WAIT = new Vector2(2f, 2f), NOISE_TURN_TIME = new Vector2(1f, 1f), NOISE_TURN = new Vector2(90f, 90f);
@@ -25,7 +26,11 @@ public static partial class Scenes {
 		}
 		ActiveObject_enemy patrolling = Enemy<ActiveObject_enemy>(Build.Obj("guard0", sector), LEVEL1_PATROL_START, LEVEL1_GUARD_HEALTH, patrol);
 		ActiveObject_enemy standing = Enemy<ActiveObject_enemy>(Build.Obj("guard1", sector), LEVEL1_STANDING, LEVEL1_GUARD_HEALTH);
-		lm.enemiesContainer.enemies = Append(lm.enemiesContainer.enemies, patrolling, standing);
+		// The halberdier stands to the south-east facing west, out of sight of the spawn point and of the others' ways.
+		ActiveObject_enemy halberdier = Enemy<ActiveObject_enemyHalabard>(Build.Obj("halberdier", sector), LEVEL1_HALBERDIER, LEVEL1_GUARD_HEALTH);
+		halberdier.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
+		lm.enemiesContainer.enemies = Append(lm.enemiesContainer.enemies, patrolling, standing, halberdier);
+		foreach (ActiveObject_enemy e in new[] { patrolling, standing, halberdier }) e.gameObject.AddComponent<SaveElement_Enemy>();
 		// The tutorial's "Assassination" board points at the standing guard, whom the hero can walk up to unseen.
 		if (lm.GetComponent<Tutorial>() is Tutorial tutorial) ((TutorialBoard_AssassinateStart)tutorial.boards[2]).target = standing;
 	}
@@ -42,6 +47,7 @@ public static partial class Scenes {
 		go.layer = 10;
 		go.transform.position = at;
 		go.AddComponent<Animator>();
+		go.AddComponent<RandomAnimationOffset>();
 		go.AddComponent<NavMeshAgent>();
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.size = new Vector3(0.6f, 1.8f, 0.6f);
@@ -65,7 +71,7 @@ public static partial class Scenes {
 	}
 
 	// The guards' tree: the reference to the player first, then by priority: the player seen -> the chase (a fight where it ends);
-	// a noise heard -> there, a wait, the noise done; else the patrol from point to point with a wait and turn at each; with no
+	// a noise heard -> there, a wait, the noise done, the patrol taken up again at the closest point; else the patrol from point to point with a wait and turn at each; with no
 	// patrol, a stand in place (turning only if the tree's CalculateStayInPlace is given turn times). Sight and noise cut in.
 	static void EnemyTree(BehaviorTree tree, ActiveObject_enemy enemy) {
 		tree.SetVariable("activeObject_Object", new SharedObject { Value = enemy });
@@ -78,7 +84,7 @@ public static partial class Scenes {
 		noiseWait.rand_rotateTime = NOISE_TURN_TIME;
 		noiseWait.rand_rotateAngle = NOISE_TURN;
 		tree.AddBranch(true, tree.AddTask<IsNoiseAround>(), tree.AddTask<SetNoisePoint>(), tree.AddTask<GoToPoint>(), noiseWait,
-			tree.AddTask<WaitInPoint>(), tree.AddTask<EndNoise>());
+			tree.AddTask<WaitInPoint>(), tree.AddTask<EndNoise>(), tree.AddTask<ClearCurrentWaypoint>());
 		tree.AddBranch(false, tree.AddTask<ChooseWaypoint>(), tree.AddTask<GoToPoint>(), tree.AddTask<CalculateWaypointWaitTime>(),
 			tree.AddTask<WaitInPoint>());
 		tree.AddBranch(false, tree.AddTask<CalculateStayInPlace>(), tree.AddTask<WaitInPoint>());

@@ -233,6 +233,7 @@ public static partial class Scenes {
 		T npc = Build.Add<T>(name, parent);
 		npc.typeOfObject = Type_activeObject.npc;
 		npc.transform.position = position;
+		npc.gameObject.AddComponent<SaveElement_Npc>();
 		return npc;
 	}
 

@@ -103,9 +103,9 @@ public static partial class Scenes {
 		return prefab;
 	}
 
-	// The tutorial puzzle: nine pieces in a container, each on its holder, and the four arrows.
-	public static MiniGame_Puzzle_tutorialCore PuzzleGame() {
-		MiniGame_Puzzle_tutorialCore prefab = Game<MiniGame_Puzzle_tutorialCore>("puzzleGame");
+	// The sliding puzzle (or its tutorial variant, timed for its achievement): nine pieces in a container, each on its holder, and the four arrows.
+	public static T PuzzleGame<T>() where T : MiniGame_Puzzle_core {
+		T prefab = Game<T>("puzzleGame");
 		prefab.elementsInRow = 3;
 		prefab.puzzleContainer = Build.Obj("puzzleContainer", prefab.transform);
 		prefab.puzzlesGameObjects = new GameObject[9];

@@ -1,4 +1,4 @@
-// The levels' world objects (level 1, west of the spawn): doors and a key, usables, search, a hole, a trap and hazards, experience daggers, a checkpoint and a second sector with its switch, trigger and guard.
+// The levels' world objects (level 1, west of the spawn): doors and a key, usables, search, a hole, a trap and hazards, experience daggers, a checkpoint and a second sector with its switches, trigger and guard; a wall and a pit to the east.
 using UnityEngine;
 
 public static partial class Scenes {
@@ -6,8 +6,8 @@ public static partial class Scenes {
 
 	static partial void BuildWorld(int levelID, LevelManager lm, Transform sector) {
 		if (levelID != 1) return;
-		Door<ActiveObject_door>("door", sector, new Vector3(-6f, 1f, 4f));
-		ActiveObject_doorKey keyDoor = Door<ActiveObject_doorKey>("keyDoor", sector, new Vector3(-9f, 1f, 4f));
+		Door<ActiveObject_door, MiniGame_Puzzle_tutorialCore>("door", sector, new Vector3(-6f, 1f, 4f));
+		ActiveObject_doorKey keyDoor = Door<ActiveObject_doorKey, MiniGame_Puzzle_core>("keyDoor", sector, new Vector3(-9f, 1f, 4f));
 		keyDoor.messageBeforeKey = 39;	// "I need a key"
 		keyDoor.messageAfterKey = 40;	// "It's open"
 		// The key: a chest that, opened, unlocks the key door (no objective of its own).
@@ -146,12 +146,56 @@ public static partial class Scenes {
 		LevelEnemiesSwitch border = Trigger<LevelEnemiesSwitch>("enemiesBorder", sector, new Vector3(-19f, 0f, 0f), new Vector3(0.5f, 2f, 40f));
 		border.subLevelID = 0;
 		border.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+		// Last on the way back east (first on the way west, where the sector is still hidden): it hides the second sector again.
+		LevelSwitch back = Trigger<LevelSwitch>("levelSwitchBack", sector, new Vector3(-16.5f, 0f, 0f), new Vector3(0.5f, 2f, 20f));
+		back.levelManager = lm;
+		back.sectors_turnOn = new int[0];
+		back.sectors_turnOff = new[] { 1 };
+
+		// A wall to the east that stops a walk into it.
+		CollisionStopPlayer wall = Build.Add<CollisionStopPlayer>("wall", sector);
+		wall.transform.position = new Vector3(12f, 1f, 4f);
+		wall.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.4f, 2f, 2f);
+
+		// The pit south-east: a hole through the floor, the trigger over it that pulls the hero down (on the floor's layer, so that
+		// a tap there walks him in), and the abyss below, a floor whose top kills him.
+		Hole(sector.Find("Floor").gameObject, PIT, PIT_HOLE);
+		GameObject pit = Trigger<CollisionReactGravity>("pit", sector, PIT, new Vector3(PIT_HOLE - 1f, 2f, PIT_HOLE - 1f)).gameObject;
+		pit.layer = 8;
+		DeathReactGravity abyss = Build.Add<DeathReactGravity>("abyss", sector);
+		abyss.transform.position = PIT + new Vector3(0f, -6f, 0f);
+		abyss.gameObject.AddComponent<BoxCollider>().size = new Vector3(PIT_HOLE, 1f, PIT_HOLE);
+		BoxCollider deadly = abyss.gameObject.AddComponent<BoxCollider>();
+		deadly.center = new Vector3(0f, 1f, 0f);
+		deadly.size = new Vector3(PIT_HOLE, 1f, PIT_HOLE);
+		deadly.isTrigger = true;
 	}
 
-	// A door with the sliding puzzle as its lock, its model opening by its clip, and the collider that opens the way.
-	static T Door<T>(string name, Transform parent, Vector3 at) where T : ActiveObject_door {
+	static readonly Vector3 PIT = new Vector3(6f, 0f, -12f);
+	const float PIT_HOLE = 4f;
+
+	// A square hole of the given size through the floor: its box becomes the strips south and north of the hole, and two more
+	// boxes fill beside it.
+	static void Hole(GameObject floor, Vector3 at, float size) {
+		BoxCollider box = floor.GetComponent<BoxCollider>();
+		Bounds b = box.bounds;
+		float h = size / 2f;
+		float[][] pieces = {
+			new[] { b.min.x, b.max.x, b.min.z, at.z - h }, new[] { b.min.x, b.max.x, at.z + h, b.max.z },
+			new[] { b.min.x, at.x - h, at.z - h, at.z + h }, new[] { at.x + h, b.max.x, at.z - h, at.z + h },
+		};
+		foreach (float[] p in pieces) {
+			box = box ?? floor.AddComponent<BoxCollider>();
+			box.center = new Vector3((p[0] + p[1]) / 2f, b.center.y, (p[2] + p[3]) / 2f) - floor.transform.position;
+			box.size = new Vector3(p[1] - p[0], b.size.y, p[3] - p[2]);
+			box = null;
+		}
+	}
+
+	// A door with a sliding puzzle as its lock, its model opening by its clip, and the collider that opens the way.
+	static T Door<T, TLock>(string name, Transform parent, Vector3 at) where T : ActiveObject_door where TLock : MiniGame_Puzzle_core {
 		T door = Thing<T>(name, parent, Type_activeObject.item, at, true);
-		door.activeGames = new[] { PuzzleGame().gameObject };
+		door.activeGames = new[] { PuzzleGame<TLock>().gameObject };
 		door.type_material = Type_material.metal;
 		door.experienceToAdd = 5;
 		door.doorObject = Build.Obj(name + "Model", parent);

@@ -108,13 +108,6 @@ public class CombatTests : GameTest {
 		NoScriptErrors();
 	}
 
-	// One frame of good play: attack buttons and real shields tapped, red shields left to run out.
-	static void PlayWell() {
-		foreach (MiniGame_Attack_attackButton b in UnityEngine.Object.FindObjectsOfType<MiniGame_Attack_attackButton>()) b.AttackEnemy();
-		foreach (MiniGame_Attack_defenseButton d in UnityEngine.Object.FindObjectsOfType<MiniGame_Attack_defenseButton>())
-			if (d.GetType() == typeof(MiniGame_Attack_defenseButton)) d.MissPlayer();
-	}
-
 	// Level 1's two guards alerted (as the chase leaves them) in one fight; the second one's shields are all red.
 	MiniGame_Attack_core Fight(out ActiveObject_enemy first, out ActiveObject_enemy second) {
 		Level1();
@@ -192,6 +185,26 @@ public class CombatTests : GameTest {
 		Assert.True(game == null);
 		Run(1.5f);
 		Assert.True(player.playerMenu.windowDeath.activeSelf);
+	}
+
+	// The halberdier's hit, left to land, knocks the hero away from him and he walks up to him again; he dies like the others,
+	// giving the hero his walk back.
+	[Fact]
+	public void J31_Fight_HalberdierKnocksBack() {
+		Level1();
+		ActiveObject_enemy halberdier = GameObject.Find("halberdier").GetComponent<ActiveObject_enemy>();
+		Func<float> apart = () => Vector3.Distance(player.transform.position, halberdier.transform.position);
+		Walk(halberdier.transform.position + new Vector3(-4f, 0f, -1f));
+		Assert.True(RunUntil(() => player.currentAttackGame != null, 15f));
+		Assert.Same(halberdier, player.currentAttackGame.activeObject);
+		float close = apart();
+		Assert.True(RunUntil(() => apart() > close + 1f, 10f));
+		Assert.False(player.playerActions.playerController.enabled);
+		Assert.True(RunUntil(() => apart() < close + 0.3f, 5f));
+		Assert.True(RunUntil(() => { PlayWell(); return halberdier == null; }, 30f));
+		Assert.Null(player.currentAttackGame);
+		Assert.True(player.playerActions.playerController.enabled);
+		NoScriptErrors();
 	}
 
 	[Fact]

@@ -99,6 +99,13 @@ public abstract class GameTest : IDisposable {
 		return done();
 	}
 
+	// One frame of good play in a fight: attack buttons and real shields tapped, red shields left to run out.
+	protected static void PlayWell() {
+		foreach (MiniGame_Attack_attackButton b in UnityEngine.Object.FindObjectsOfType<MiniGame_Attack_attackButton>()) b.AttackEnemy();
+		foreach (MiniGame_Attack_defenseButton d in UnityEngine.Object.FindObjectsOfType<MiniGame_Attack_defenseButton>())
+			if (d.GetType() == typeof(MiniGame_Attack_defenseButton)) d.MissPlayer();
+	}
+
 	protected static string TextOf(string objectName) {
 		Text t = UnityEngine.Object.FindObjectsOfType<Text>().FirstOrDefault(x => x.name == objectName);
 		return t != null ? t.text : null;

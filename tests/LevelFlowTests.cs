@@ -156,9 +156,11 @@ public class LevelFlowTests : GameTest {
 		NoScriptErrors();
 	}
 
-	// Level 1 played up to its checkpoint: the chest opened, the bridge lever pulled and a dagger picked up before it, then the
-	// checkpoint crossed on the way south-west (it saves). Returns where the hero crossed it.
+	// Level 1 played up to its checkpoint: the standing guard assassinated, the chest opened, the bridge lever pulled and a
+	// dagger picked up before it, then the checkpoint crossed on the way south-west (it saves). Returns where the hero crossed it.
 	static Vector3 PlayToCheckpoint(Player player) {
+		Get<ActiveObject_enemy>("guard1").UseAttack();
+		Assert.True(RunUntil(() => { PlayWell(); return player.currentAttackGame == null; }, 5f));
 		Tap(Get<ActiveObject>("chest"));
 		Arrive(player);
 		Tap(Get<ActiveObject>("lever"));
@@ -170,16 +172,34 @@ public class LevelFlowTests : GameTest {
 		return player.transform.position;
 	}
 
-	// The saved objects' state on a loaded level: the chest used, the bridge's block in place, the dagger gone.
+	// The saved objects' state on a loaded level: the guard killed, the chest used, the bridge's block in place and its
+	// platforms shown, the dagger gone.
 	static void SavedObjectsKept() {
+		Assert.Null(GameObject.Find("guard1"));
+		Assert.NotNull(GameObject.Find("guard0"));
 		Assert.False(Get<ActiveObject_usable>("chest").isActive);
 		ActiveObject_usableBridge lever = Get<ActiveObject_usableBridge>("lever");
 		Assert.Equal(lever.targetMoveObject.position, lever.moveObject.transform.position);
+		Assert.True(lever.platforms.activeSelf);
 		Assert.Null(GameObject.Find("expDagger0"));
 		Assert.NotNull(GameObject.Find("expDagger1"));
 	}
 
 	string SaveFile(string name) { return Path.Combine(dataDir, name); }
+
+	// The pause menu's way back to the menu, which saves.
+	static MainMenu BackToMenu(Player player) {
+		player.PauseMenu_Button();
+		player.playerMenu.BackToMainMenu();
+		player.playerMenu.useQuestion_OK();
+		Run(4f);
+		return UnityEngine.Object.FindObjectOfType<MainMenu>();
+	}
+
+	static void SaveAndContinue(Player player) {
+		BackToMenu(player).ContinueGame();
+		Run(3f);
+	}
 
 	[Fact]
 	public void J13_SaveAndLoad() {
@@ -190,12 +210,8 @@ public class LevelFlowTests : GameTest {
 		int experience = player.levelManager.currentExperience;
 
 		// Back to the menu (saves), then Continue: the hero where he stood, his experience and the objects' state restored.
-		player.PauseMenu_Button();
-		player.playerMenu.BackToMainMenu();
-		player.playerMenu.useQuestion_OK();
+		MainMenu menu = BackToMenu(player);
 		Assert.True(File.Exists(SaveFile("sa_autosave.txt")));
-		Run(4f);
-		MainMenu menu = UnityEngine.Object.FindObjectOfType<MainMenu>();
 		Assert.True(menu.continueObject.activeSelf);
 		menu.ContinueGame();
 		Run(3f);
@@ -209,6 +225,64 @@ public class LevelFlowTests : GameTest {
 		Assert.False(player.isTutorialEnabled);
 		Run(1.1f);
 		Assert.Equal("Find the treasure hidden in the chamber of pain", player.playerInterface.messageText.text);
+		NoScriptErrors();
+	}
+
+	// Level 3: a save after the king's fight began leaves his trigger out, so after Continue it does not start the fight again.
+	[Fact]
+	public void J13_SaveAndLoad_Level3BossTrigger() {
+		Player player = StartLevel(3);
+		player.playerMenu.useQuestionImage_BACK();
+		Vector3 trigger = GameObject.Find("Level3_bossTrigger").transform.position;
+		player.playerActions.MoveCharacter(trigger);
+		Run(3f);
+		player.currentAttackGame.hitEnemy(0, 1000f, false);	// the blow that ends the fight (J32 plays it)
+		Run(3f);
+		SaveAndContinue(player);
+		Assert.Null(GameObject.Find("Level3_bossTrigger"));
+		player.playerActions.MoveCharacter(trigger + new Vector3(0f, 0f, -2f));
+		Run(2f);
+		player.playerActions.MoveCharacter(trigger);
+		Run(2f);
+		Assert.Null(player.currentAttackGame);
+		NoScriptErrors();
+	}
+
+	// Level 4: the commander, once summoned, back where he stood and the kills counted; a villager who told the truth stays answered.
+	[Fact]
+	public void J13_SaveAndLoad_Level4SummonedAndNpc() {
+		Player player = StartLevel(4);
+		player.playerMenu.useQuestionImage_BACK();
+		Run(9f);	// the intro
+		for (int i = 0; i < 10; i++) Get<ActiveObject_enemy>("knight" + i).enemyStats.hitMe(100f);	// kills (J30/J31 give them)
+		Run(1.6f);
+		((LevelManager_level4)Level()).specialCanvas.CloseBoss_Tutorial();
+		GameObject commander = GameObject.Find("commander");
+		Vector3 stood = commander.transform.position;
+		BackToMenu(player).ContinueGame();
+		Assert.True(RunUntil(() => (commander = GameObject.Find("commander")) != null));	// as the level is built, before he moves
+		Assert.Equal(0f, Vector3.Distance(stood, commander.transform.position), 2);
+		Run(3f);
+		LevelManager_level4 level = (LevelManager_level4)Level();
+		Assert.True(level.usedSavePoint);
+		Assert.True(level.objectives.objectives[0].isDone);
+		Assert.Null(GameObject.Find("knight0"));
+
+		// The commander killed, the second villager tells the truth (his talk game won); after the next Continue, still told.
+		commander.GetComponent<ActiveObject_enemy>().enemyStats.hitMe(100f);
+		Run(0.1f);
+		Assert.True(RunUntil(() => player.CanMakeAction(false), 5f));
+		ActiveObject_npcFinish_Level4 teller = (ActiveObject_npcFinish_Level4)level.npcs[1];
+		Program.Tap(teller.gameObject);
+		Run(4f);
+		UnityEngine.Object.FindObjectOfType<MiniGame_core>().SkipGame();
+		Assert.True(level.objectives.objectives[2].isDone);
+		level.specialCanvas.CloseImage();
+		SaveAndContinue(player);
+		level = (LevelManager_level4)Level();
+		Assert.True(level.objectives.objectives[2].isDone);
+		Assert.True(((ActiveObject_npcFinish_Level4)level.npcs[1]).cedrikHouse.activeSelf);
+		Assert.Null(GameObject.Find("commander"));
 		NoScriptErrors();
 	}
 

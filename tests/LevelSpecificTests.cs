@@ -244,6 +244,13 @@ public class LevelSpecificTests : GameTest {
 		Assert.Equal(p.transform, light.transform.parent);
 		Assert.Equal(1.5f, light.transform.localPosition.y);
 
+		// A plain skeleton outside the king's fight, assassinated: his own death effects.
+		Enemy_skeletonGrunt grunt = GameObject.Find("skeleton0").GetComponent<Enemy_skeletonGrunt>();
+		grunt.UseAttack();
+		Assert.True(RunUntil(() => { PlayWell(); return grunt.enemyStats.isDead; }, 5f));
+		Assert.Equal("Phantom 2", DarkTonic.MasterAudio.MasterAudio.LastSoundName);
+		Assert.True(RunUntil(() => p.currentAttackGame == null, 3f));
+
 		// The crypt: the king behind the boss trigger, the exit (the last objective) shown by its trigger.
 		Level3_bossTrigger bossTrigger = GameObject.Find("Level3_bossTrigger").GetComponent<Level3_bossTrigger>();
 		ActiveObject_usableFinish exit = GameObject.Find("Level3_exitTrigger").GetComponent<Level3_exitTrigger>().exitObject.GetComponent<ActiveObject_usableFinish>();

@@ -44,10 +44,22 @@ public class MiniGameTests : GameTest {
 
 	[Fact]
 	public void J34_SlidingPuzzle() {
-		// Level 1's door, whose lock is the sliding puzzle.
+		// Level 1's key door, its key found: its lock is the plain sliding puzzle, solved by swipes, won with no achievement.
 		Level1();
+		Get<ActiveObject>("keyChest").UseAction();
+		ActiveObject_doorKey keyDoor = Get<ActiveObject_doorKey>("keyDoor");
+		int xp = keyDoor.experienceToAdd;
+		keyDoor.UseAction();
+		MiniGame_Puzzle_core plain = Find<MiniGame_Puzzle_core>();
+		Assert.IsNotType<MiniGame_Puzzle_tutorialCore>(plain);
+		foreach (int move in Solve(Board(plain))) Swipe(move);
+		Run(1.5f);
+		AssertWon(0, xp);
+		Assert.False(player.playerAchievements.LookIfDone(2));
+
+		// The first door's lock is the tutorial puzzle, timed for its achievement.
 		ActiveObject_door door = Get<ActiveObject_door>("door");
-		int xp = door.experienceToAdd;
+		int before = player.levelManager.currentExperience;
 		door.UseAction();
 		MiniGame_Puzzle_tutorialCore game = Find<MiniGame_Puzzle_tutorialCore>();
 		Assert.Equal("Skip", game.skipText.text);
@@ -63,7 +75,7 @@ public class MiniGameTests : GameTest {
 		// Solved by swipes well within 60 s of the first move: won, with achievement 2.
 		foreach (int move in Solve(Board(game))) Swipe(move);
 		Run(1.5f);
-		AssertWon(0, xp);
+		AssertWon(before, xp);
 		Assert.True(player.playerAchievements.LookIfDone(2));
 		NoScriptErrors();
 	}

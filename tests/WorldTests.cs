@@ -107,6 +107,12 @@ public class WorldTests : GameTest {
 		start = stats.stamina_Current;
 		Run(1f);
 		Assert.True(running < (stats.stamina_Current - start) / 2f);
+
+		// A walk into the wall to the east stops at it.
+		Vector3 wall = Ground("wall");
+		Walk(wall + new Vector3(2f, 0f, 0f));
+		Assert.True(RunUntil(() => !p.playerActions.isMoving, 10f));
+		Assert.InRange(wall.x - p.transform.position.x, 0f, 0.5f);
 		NoScriptErrors();
 	}
 
@@ -226,7 +232,7 @@ public class WorldTests : GameTest {
 		Player p = StartLevel1();
 		Action<int> host = Engine.sceneBuilder;
 		Engine.sceneBuilder = n => {
-			Random.seed = 2;	// the loot bag's roll as the level is built: 2 experience
+			Random.seed = 1;	// the loot bag's roll as the level is built: 2 experience
 			host(n);
 		};
 		Restart(p);
@@ -385,6 +391,19 @@ public class WorldTests : GameTest {
 		NoScriptErrors();
 	}
 
+	// The pit: walked into, it pulls the hero down into the abyss, whose floor kills him and unlocks achievement 8, "Into the abyss".
+	[Fact]
+	public void J25_Abyss() {
+		Player p = StartLevel1();
+		Walk(Ground("pit"));
+		Assert.True(RunUntil(() => p.playerStats.isDead, 15f));
+		Assert.True(p.transform.position.y < -4f);
+		Assert.True(p.playerAchievements.LookIfDone(8));
+		Run(1.6f);
+		Assert.Equal("You're dead", p.playerMenu.deathTitle.text);
+		NoScriptErrors();
+	}
+
 	[Fact]
 	public void J26_Throws() {
 		Player p = StartLevel1();
@@ -514,6 +533,12 @@ public class WorldTests : GameTest {
 		// On his way he crosses the border into the first sector and becomes one of its enemies.
 		Assert.Equal(1, guard.subLevelID);
 		Assert.True(RunUntil(() => guard.subLevelID == 0));
+
+		// Back east, the second switch last on the way: the second sector hidden again, with its guard.
+		Walk(GameObject.Find("levelSwitchBack").transform.position + new Vector3(1f, 0f, 0f));
+		Arrive(p);
+		Assert.False(sector1.activeSelf);
+		Assert.False(guard.gameObject.activeInHierarchy);
 		NoScriptErrors();
 	}
 
