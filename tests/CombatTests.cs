@@ -67,6 +67,8 @@ public class CombatTests : GameTest {
 		Assert.True(RunUntil(() => Near(guard, stone, 0.6f), 5f));
 		Assert.True(RunUntil(() => !guard.isGoingToNoise, 4f));
 		Assert.True(Near(guard, stone, 0.6f));
+		// The patrol taken up again at the point closest to the noise (the one he stood at), not the one after it.
+		Assert.True(RunUntil(() => Near(guard, guard.waypoints[1].myPosition), 3f));
 
 		// The hero walks up to the patrol (a tap on its near point): the guard sees him and chases him, stands while enemies are
 		// paused, then reaches him and the fight starts, the guard marked red.
