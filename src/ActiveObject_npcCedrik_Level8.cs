@@ -9,6 +9,9 @@ public class ActiveObject_npcCedrik_Level8 : ActiveObject_npc
 	{
 		alreadyTalkCorrect = true;
 		alreadyTalk = true;
+		// A loaded save only marks the talk done: the answers are dealt after it loads.
+		if(!useFullScript)
+			return;
 		
 		((SpecialLevelCanvas_level8)specialCanvas).OpenCorrectAnswer(20);
 	}

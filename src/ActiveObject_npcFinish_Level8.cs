@@ -9,6 +9,9 @@ public class ActiveObject_npcFinish_Level8 : ActiveObject_npc
 	{
 		alreadyTalkCorrect = true;
 		alreadyTalk = true;
+		// A loaded save only marks the talk done: no reward again, and the answers are dealt after it loads.
+		if(!useFullScript)
+			return;
 		
 		PlayerGainExperience(true);
 		

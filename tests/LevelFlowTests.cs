@@ -286,6 +286,26 @@ public class LevelFlowTests : GameTest {
 		NoScriptErrors();
 	}
 
+	// Level 8: Cedrik, once he told (his talk game won), after Continue tells again at once, with no game.
+	[Fact]
+	public void J13_SaveAndLoad_Level8Npc() {
+		Player player = StartPlaying(8);
+		SpecialLevelCanvas_level8 canvas = UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level8>();
+		Program.Tap(canvas.cedrikNPC.gameObject);
+		Run(4f);
+		UnityEngine.Object.FindObjectOfType<MiniGame_core>().SkipGame();
+		canvas.CloseImage();
+		SaveAndContinue(player);
+		canvas = UnityEngine.Object.FindObjectOfType<SpecialLevelCanvas_level8>();
+		Assert.False(canvas.correctWindow.activeSelf);
+		Program.Tap(canvas.cedrikNPC.gameObject);
+		Run(4f);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<MiniGame_core>());
+		Assert.True(canvas.correctWindow.activeSelf);
+		Assert.StartsWith("I only wanted more gold.", canvas.correctText.text);
+		NoScriptErrors();
+	}
+
 	// The autosave timer, and the pause that saves only once 60 s have passed in the level.
 	[Fact]
 	public void J13_AutosaveAt300sPauseSavesOnlyAfter60s() {
