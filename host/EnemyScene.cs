@@ -71,8 +71,9 @@ public static partial class Scenes {
 	}
 
 	// The guards' tree: the reference to the player first, then by priority: the player seen -> the chase (a fight where it ends);
-	// a noise heard -> there, a wait, the noise done, the patrol taken up again at the closest point; else the patrol from point to point with a wait and turn at each; with no
-	// patrol, a stand in place (turning only if the tree's CalculateStayInPlace is given turn times). Sight and noise cut in.
+	// a noise heard -> there, a wait, the noise done, the patrol taken up again at the closest point; else the patrol from point
+	// to point with a wait and turn at each; with no patrol, a stand in place (turning only if the tree's CalculateStayInPlace is
+	// given turn times). Sight and noise cut in.
 	static void EnemyTree(BehaviorTree tree, ActiveObject_enemy enemy) {
 		tree.SetVariable("activeObject_Object", new SharedObject { Value = enemy });
 		tree.SetVariable("speedWalk", new SharedFloat { Value = 1.5f });

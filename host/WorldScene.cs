@@ -3,6 +3,8 @@ using UnityEngine;
 
 public static partial class Scenes {
 	const float SECTOR1_X = -25f;	// the second sector, far west
+	static readonly Vector3 PIT = new Vector3(6f, 0f, -12f);	// south-east, reached from the spawn in a straight walk
+	const float PIT_HOLE = 4f;	// the hole's side; the pulling trigger a metre narrower, the abyss's floor 6 m below
 
 	static partial void BuildWorld(int levelID, LevelManager lm, Transform sector) {
 		if (levelID != 1) return;
@@ -171,9 +173,6 @@ public static partial class Scenes {
 		deadly.isTrigger = true;
 	}
 
-	static readonly Vector3 PIT = new Vector3(6f, 0f, -12f);
-	const float PIT_HOLE = 4f;
-
 	// A square hole of the given size through the floor: its box becomes the strips south and north of the hole, and two more
 	// boxes fill beside it.
 	static void Hole(GameObject floor, Vector3 at, float size) {
@@ -184,11 +183,11 @@ public static partial class Scenes {
 			new[] { b.min.x, b.max.x, b.min.z, at.z - h }, new[] { b.min.x, b.max.x, at.z + h, b.max.z },
 			new[] { b.min.x, at.x - h, at.z - h, at.z + h }, new[] { at.x + h, b.max.x, at.z - h, at.z + h },
 		};
-		foreach (float[] p in pieces) {
-			box = box ?? floor.AddComponent<BoxCollider>();
-			box.center = new Vector3((p[0] + p[1]) / 2f, b.center.y, (p[2] + p[3]) / 2f) - floor.transform.position;
-			box.size = new Vector3(p[1] - p[0], b.size.y, p[3] - p[2]);
-			box = null;
+		for (int i = 0; i < pieces.Length; i++) {
+			float[] p = pieces[i];
+			BoxCollider piece = i == 0 ? box : floor.AddComponent<BoxCollider>();
+			piece.center = new Vector3((p[0] + p[1]) / 2f, b.center.y, (p[2] + p[3]) / 2f) - floor.transform.position;
+			piece.size = new Vector3(p[1] - p[0], b.size.y, p[3] - p[2]);
 		}
 	}
 
