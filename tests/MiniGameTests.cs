@@ -59,7 +59,7 @@ public class MiniGameTests : GameTest {
 
 		// The first door's lock is the tutorial puzzle, timed for its achievement.
 		ActiveObject_door door = Get<ActiveObject_door>("door");
-		int before = player.levelManager.currentExperience;
+		int before = player.levelManager.currentExperience, doorXp = door.experienceToAdd;
 		door.UseAction();
 		MiniGame_Puzzle_tutorialCore game = Find<MiniGame_Puzzle_tutorialCore>();
 		Assert.Equal("Skip", game.skipText.text);
@@ -75,7 +75,7 @@ public class MiniGameTests : GameTest {
 		// Solved by swipes well within 60 s of the first move: won, with achievement 2.
 		foreach (int move in Solve(Board(game))) Swipe(move);
 		Run(1.5f);
-		AssertWon(before, xp);
+		AssertWon(before, doorXp);
 		Assert.True(player.playerAchievements.LookIfDone(2));
 		NoScriptErrors();
 	}
