@@ -23,7 +23,7 @@ public static partial class Scenes {
 			Boss_02_prisonGuard guard = Boss<Boss_02_prisonGuard>("prisonGuard", lm, 30f);
 			guard.specialAttackPrefab = TapShield();
 			guard.specialAttackDuration = GUARD_SHIELD;
-			guard.target_activeObject = new ActiveObject[] { Thing<ActiveObject_doorKey>("cellDoor", sector, Type_activeObject.item, new Vector3(0f, 0f, 10f), true) };
+			guard.target_activeObject = new ActiveObject[] { Door<ActiveObject_doorKey>("cellDoor", sector, new Vector3(-6f, 0f, 0f)) };
 			guard.afterKillMessage = KEY_FOUND_MESSAGE;
 			guard.targetObjectiveID = LEVEL2_KEY_QUEST;
 			Trigger<Boss2_trigger>("Boss2_trigger", sector, BOSS_TRIGGER, new Vector3(2f, 2f, 2f));

@@ -18,11 +18,14 @@ public static partial class Scenes {
 		switch (lm) {
 		case LevelManager_level2:
 			// The safe's door is the hidden passage to the crypt.
-			Usable<ActiveObject_usableFinish>("safe", sector, new Vector3(6f, 0f, 0f), SafeGame()).targetObjectiveID = LEVEL2_PASSAGE_QUEST;
+			ActiveObject_usableFinish safe = Usable<ActiveObject_usableFinish>("safe", sector, new Vector3(6f, 0f, 0f), SafeGame());
+			safe.targetObjectiveID = LEVEL2_PASSAGE_QUEST;
+			safe.gameObject.AddComponent<SaveElement_Usable>();
 			for (int i = 0; i < SAFE_DIGITS; i++) {
 				ActiveObject_usableNote_level2 note = Usable<ActiveObject_usableNote_level2>("note" + i, sector, new Vector3(8f, 0f, 3f * i - 4.5f), null);
 				note.noteID = i;
 				note.targetObjectiveID = LEVEL2_NOTES_QUEST;
+				note.gameObject.AddComponent<SaveElement_Usable>();	// on a load the note is back in the inventory
 			}
 			return;
 		case LevelManager_level4 l4:

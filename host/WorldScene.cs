@@ -10,13 +10,12 @@ public static partial class Scenes {
 		if (levelID != 1) return;
 		Door<ActiveObject_door, MiniGame_Puzzle_tutorialCore>("door", sector, new Vector3(-6f, 1f, 4f));
 		ActiveObject_doorKey keyDoor = Door<ActiveObject_doorKey, MiniGame_Puzzle_core>("keyDoor", sector, new Vector3(-9f, 1f, 4f));
-		keyDoor.messageBeforeKey = 39;	// "I need a key"
-		keyDoor.messageAfterKey = 40;	// "It's open"
 		// The key: a chest that, opened, unlocks the key door (no objective of its own).
 		ActiveObject_usableKeyFinish key = Thing<ActiveObject_usableKeyFinish>("keyChest", sector, Type_activeObject.item, new Vector3(-12f, 0.5f, 4f), true);
 		key.targetObjectiveID = -1;
 		key.foundDescriptionID = 35;	// "I found the key"
 		key.target_activeObject = new ActiveObject[] { keyDoor };
+		key.gameObject.AddComponent<SaveElement_Usable>();	// on a load it hands the key to the door again
 
 		// A chest opened for a message, a sound and experience, kept by the save.
 		ActiveObject_usable chest = Thing<ActiveObject_usable>("chest", sector, Type_activeObject.item, new Vector3(-6f, 0.5f, -2f), true);
@@ -191,10 +190,22 @@ public static partial class Scenes {
 		}
 	}
 
-	// A door with a sliding puzzle as its lock, its model opening by its clip, and the collider that opens the way.
+	// A door with a sliding puzzle as its lock.
 	static T Door<T, TLock>(string name, Transform parent, Vector3 at) where T : ActiveObject_door where TLock : MiniGame_Puzzle_core {
-		T door = Thing<T>(name, parent, Type_activeObject.item, at, true);
+		T door = Door<T>(name, parent, at);
 		door.activeGames = new[] { PuzzleGame<TLock>().gameObject };
+		return door;
+	}
+
+	// A door (opened at once), its model opening by its clip, the collider that opens the way, and the save element that opens it again on a load.
+	public static T Door<T>(string name, Transform parent, Vector3 at) where T : ActiveObject_door {
+		T door = Thing<T>(name, parent, Type_activeObject.item, at, true);
+		door.activeGames = new GameObject[0];
+		door.gameObject.AddComponent<SaveElement>();
+		if (door is ActiveObject_doorKey key) {
+			key.messageBeforeKey = 39;	// "I need a key"
+			key.messageAfterKey = 40;	// "It's open"
+		}
 		door.type_material = Type_material.metal;
 		door.experienceToAdd = 5;
 		door.doorObject = Build.Obj(name + "Model", parent);

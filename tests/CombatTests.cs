@@ -299,6 +299,10 @@ public class CombatTests : GameTest {
 		Beat(guard);
 		Assert.True(GameObject.Find("cellDoor").GetComponent<ActiveObject_doorKey>().foundKey && player.levelManager.objectives.objectives[1].isDone);
 		Assert.Equal("I found the key", TextOf("searchText"));
+		Tap(GameObject.Find("cellDoor").transform);	// unlocked, it opens
+		Assert.True(RunUntil(() => GameObject.Find("cellDoor") == null));
+		Assert.Equal("It's open", TextOf("searchText"));
+		Assert.True(GameObject.Find("cellDoorOpened").activeSelf);
 
 		// Commander (level 4, after its intro, summoned as the kill counter does): the shield left alone strikes two and a half
 		// times; the kill marks his objective and turns the villagers' talk.

@@ -206,6 +206,13 @@ public class LevelFlowTests : GameTest {
 		Player player = StartLevel1();
 		PlayToCheckpoint(player);
 		Assert.True(File.Exists(SaveFile("sa_checkpoint.txt")));
+		// After the checkpoint: the key taken and the first door opened (its puzzle skipped).
+		Tap(Get<ActiveObject>("keyChest"));
+		Arrive(player);
+		Tap(Get<ActiveObject>("door"));
+		Arrive(player);
+		UnityEngine.Object.FindObjectOfType<MiniGame_core>().SkipGame();
+		Run(3f);
 		Vector3 playerAt = player.transform.position;
 		int experience = player.levelManager.currentExperience;
 
@@ -220,11 +227,42 @@ public class LevelFlowTests : GameTest {
 		Assert.Equal(0f, Vector3.Distance(playerAt, player.transform.position), 2);
 		Assert.Equal(experience, player.levelManager.currentExperience);
 		SavedObjectsKept();
+		Assert.Null(GameObject.Find("door"));
+		Assert.True(GameObject.Find("doorOpened").activeSelf);
+		Assert.True(Get<ActiveObject_doorKey>("keyDoor").foundKey);
 		// A loaded save skips level 1's tutorial: the first quest shows.
 		Assert.Null(UnityEngine.Object.FindObjectOfType<Tutorial>());
 		Assert.False(player.isTutorialEnabled);
 		Run(1.1f);
 		Assert.Equal("Find the treasure hidden in the chamber of pain", player.playerInterface.messageText.text);
+		NoScriptErrors();
+	}
+
+	// Level 2: two notes read and the safe opened; after Continue the notes are in the inventory and the safe stays open.
+	[Fact]
+	public void J13_SaveAndLoad_Level2NotesAndSafe() {
+		Player player = StartPlaying(2);
+		Run(2.5f);
+		foreach (string note in new[] { "note3", "note2" }) {
+			Tap(Get<ActiveObject>(note));
+			Arrive(player);
+			player.playerMenu.ResumeGame();
+		}
+		Tap(Get<ActiveObject>("safe"));
+		Arrive(player);
+		UnityEngine.Object.FindObjectOfType<MiniGame_core>().SkipGame();
+		Run(3f);
+		SaveAndContinue(player);
+		Assert.True(Level().objectives.objectives[2].isDone);
+		Tap(Get<ActiveObject>("note1"));
+		Arrive(player);
+		InventoryContainer_level2 notes = (InventoryContainer_level2)Level().inventory;
+		Assert.True(notes.gameObject.activeInHierarchy);
+		Assert.Equal(new[] { false, true, true, true }, Array.ConvertAll(notes.notesObjects, n => n.activeSelf));
+		player.playerMenu.ResumeGame();
+		Tap(Get<ActiveObject>("safe"));
+		Arrive(player);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<MiniGame_core>());
 		NoScriptErrors();
 	}
 
