@@ -198,7 +198,7 @@ public static partial class Scenes {
 	}
 
 	// A door (opened at once), its model opening by its clip, the collider that opens the way, and the save element that opens it again on a load.
-	public static T Door<T>(string name, Transform parent, Vector3 at) where T : ActiveObject_door {
+	static T Door<T>(string name, Transform parent, Vector3 at) where T : ActiveObject_door {
 		T door = Thing<T>(name, parent, Type_activeObject.item, at, true);
 		door.activeGames = new GameObject[0];
 		door.gameObject.AddComponent<SaveElement>();
