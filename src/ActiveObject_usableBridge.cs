@@ -52,8 +52,10 @@ public class ActiveObject_usableBridge : ActiveObject_usable
 
 			identifierSearchMessage = afterFoundDescriptionID;
 			
+			// With the full script the object outlives the one-second move, so the tween's oncomplete
+			// still reaches moveBlockAfter.
 			if(destroyAfter)
-				Destroy(gameObject);
+				Destroy(gameObject, useFullScript ? 2f : 0f);
 		}
 		else if(useFullScript && identifierSearchMessage > 0)
 			player.SendSearchMessage(player.translator.searchWords[identifierSearchMessage], Vector3.zero);

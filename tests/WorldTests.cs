@@ -188,6 +188,23 @@ public class WorldTests : GameTest {
 		NoScriptErrors();
 	}
 
+	// A bridge lever set to go once used: the block still slides, the platforms show and the rubble clears before it goes.
+	[Fact]
+	public void J22_BridgeDestroyedAfter() {
+		StartLevel1();
+		ActiveObject_usableBridge lever = Get<ActiveObject_usableBridge>("lever");
+		GameObject platforms = lever.platforms, rubble = lever.destroyableObjects[0];
+		lever.destroyAfter = true;
+		lever.UseAction();
+		Run(1.2f);
+		Assert.Equal(lever.targetMoveObject.position, lever.moveObject.transform.position);
+		Assert.True(platforms.activeSelf);
+		Assert.True(rubble == null);
+		Run(1f);
+		Assert.True(lever == null);
+		NoScriptErrors();
+	}
+
 	[Fact]
 	public void J22_DoorIcons() {
 		Player p = Level4();
