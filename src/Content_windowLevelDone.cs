@@ -117,8 +117,8 @@ public class Content_windowLevelDone
 			
 			float newValue = rateSlider.value + SLIDER_ANIMATION_SPEED * Time.deltaTime;
 			
-			// Second star at half the rating.
-			if(!secondStar && newValue >= 0.5f)
+			// Second star at half the rating, not at a frame's step past a target below it.
+			if(!secondStar && Mathf.Min(newValue, targetValue) >= 0.5f)
 			{
 				secondStar = true;
 				lastStarsCount = 2;
@@ -237,7 +237,8 @@ public class Content_windowLevelDone
 		
 		experienceValue.text = (lastCurrentExperienceAdded + player.levelManager.currentAdsExperience).ToString("0");
 		
-		int currentLevel = player.playerExperience.currentLevel;
+		// At the last table entry the span below it stands in, so the slider shows full.
+		int currentLevel = Mathf.Min(player.playerExperience.currentLevel, player.playerExperience.playerLevel_experience.Length-2);
 		float currentLevelExperience = player.playerExperience.experience_Current - player.playerExperience.playerLevel_experience[currentLevel];
 		float maxLevelExperience = player.playerExperience.playerLevel_experience[currentLevel + 1] - player.playerExperience.playerLevel_experience[currentLevel];
 				

@@ -423,6 +423,27 @@ public class LevelFlowTests : GameTest {
 		NoScriptErrors();
 	}
 
+	// The bonus experience taken at the experience table's last level: the level slider shows full.
+	[Fact]
+	public void J15_BonusAtLastLevel() {
+		Player player = StartLevel(1);
+		player.playerExperience.AddExperience(34000);
+		LevelManager level = Level();
+		level.GainExperience(level.maxExperience, false);
+		level.doneObjective(0);
+		Run(4f);
+		Content_windowLevelDone content = player.playerMenu.content_windowLevelDone;
+		Assert.True(content.buttonExtraXp.activeSelf);
+		int xp = player.playerExperience.experience_Current;
+		player.playerMenu.levelDone_startExtraExperience();
+		player.playerMenu.useQuestion_OK();
+		Run(0.5f);
+		Assert.Equal(xp + level.maxExperience / 4, player.playerExperience.experience_Current);
+		Assert.Equal(1f, content.levelSlider.value);
+		Assert.False(content.buttonExtraXp.activeSelf);
+		NoScriptErrors();
+	}
+
 	// Finishes the level from the level-done window (no experience, no skill points).
 	static void FinishLevel(Player player) {
 		player.levelManager.EndLevel();
