@@ -61,6 +61,7 @@ public class EnemyStats {
     }
 
     public void onDead() {
+        ActiveObject.TryToFindPlayer();
         isDead = true;
         health_percent = 0;
         
