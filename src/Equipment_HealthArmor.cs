@@ -20,12 +20,12 @@ public class Equipment_HealthArmor : EquipmentItem
     }
     
     /// <summary>
-    /// Subtracts a percent of the already raised maximum, so 110 becomes 99, not 100; add and
-    /// remove are not exact inverses.
+    /// Takes back what AddItemBonus added, out of the already raised maximum: 110 with 0.1 gives
+    /// 100.
     /// </summary>
     public override void RemoveItemBonus()
     {
-        float addHealth = playerEquipment.player.playerStats.health_Max * healthPercent;
+        float addHealth = playerEquipment.player.playerStats.health_Max * healthPercent / (1f + healthPercent);
         
         playerEquipment.player.playerStats.health_Max -= addHealth;
     }
