@@ -41,7 +41,7 @@ public class Level3_bossTrigger : MonoBehaviour
 
 			StartCoroutine(this.bossFunc());
 		}
-		else if(other.gameObject.tag == "PlayerShadow")
+		else if(this.isUsed == false && other.gameObject.tag == "PlayerShadow")
 		{
 			this.isUsed = true;
 			
