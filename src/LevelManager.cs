@@ -171,7 +171,7 @@ public class LevelManager : MonoBehaviour {
 	//If we used the Loading Scene
 	public virtual void OnAwakeLevelWithLoadingState()
 	{
-		if(!PlayerPrefs.HasKey("SA_LevelStartTime") || PlayerPrefsElite.VerifyFloat("SA_LevelStartTime",0))
+		if(PlayerPrefs.HasKey("SA_LevelStartTime") && PlayerPrefsElite.VerifyFloat("SA_LevelStartTime",0))
 		{
 			LEVEL_STARTED_TIME = PlayerPrefs.GetFloat("SA_LevelStartTime",Time.realtimeSinceStartup);
 		}

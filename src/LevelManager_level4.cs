@@ -90,7 +90,7 @@ public class LevelManager_level4 : LevelManager
     public override void OnAwakeLevelWithLoadingState()
     {
         //Check if there is a start level
-        if (!PlayerPrefs.HasKey("SA_LevelStartTime") || PlayerPrefsElite.VerifyFloat("SA_LevelStartTime", 0))
+        if (PlayerPrefs.HasKey("SA_LevelStartTime") && PlayerPrefsElite.VerifyFloat("SA_LevelStartTime", 0))
         {
             LEVEL_STARTED_TIME = PlayerPrefs.GetFloat("SA_LevelStartTime", Time.realtimeSinceStartup);
         }
