@@ -102,10 +102,10 @@ public class ChooseWaypoint : Conditional {
 				}
 			}
 			
-			// The float-free int Range excludes the max, giving 0..n-2. Shifting up past lastPoint
-			// skips the point just left. For example, with n=3 and lastPoint=1, the rolls 0 and 1
-			// give 0 and 2.
-			int idNextPoint = Random.Range(0,current.connected.Length-1);
+			// The float-free int Range excludes the max, giving 0..n-2 when a point was just left (all
+			// n otherwise). Shifting up past lastPoint skips the point just left. For example, with
+			// n=3 and lastPoint=1, the rolls 0 and 1 give 0 and 2.
+			int idNextPoint = Random.Range(0,current.connected.Length-(lastPoint == int.MaxValue ? 0 : 1));
 			if(idNextPoint>=lastPoint){
 				idNextPoint++;
 			}
