@@ -130,8 +130,8 @@ public class PlayerAds {
 	}
 	
 	/// <summary>
-	/// Both the result callback and the code after the loop can deliver the reward. showEndFunc
-	/// lets only one of them act: a callback that fires clears it, and then the tail is skipped.
+	/// The result callback delivers the reward; after Show the loop waits for it, and the callback
+	/// clears showEndFunc, so the tail is skipped.
 	/// </summary>
 	public IEnumerator TrySkipGame(){
 		int tryCount = 0;
@@ -168,6 +168,7 @@ public class PlayerAds {
 					}
 				};
 				Advertisement.Show(null,options);
+				while (showEndFunc) yield return 0;
 				
 			} else {
 				tryCount++;
@@ -175,8 +176,8 @@ public class PlayerAds {
 			}
 		}
 		
-		// Reached when no callback has fired by the time the loop ends. advertismentSend is set
-		// only inside the callback, so here it stays false and error 3 is shown.
+		// Reached when no ad got ready before the tries ran out. advertismentSend is set only
+		// inside the callback, so here it stays false and error 3 is shown.
 		if (showEndFunc) {
 			if(advertismentSend){
 		        int drataVelReklama = PlayerPrefs.GetInt("SA_DrataVelReklama",0);
@@ -259,6 +260,7 @@ public class PlayerAds {
 					}
 				};
 				Advertisement.Show(null,options);
+				while (showEndFunc) yield return 0;
 				
 			} else {
 				tryCount++;
@@ -341,6 +343,7 @@ public class PlayerAds {
 					}
 				};
 				Advertisement.Show(null,options);
+				while (showEndFunc) yield return 0;
 				
 			} else {
 				tryCount++;
