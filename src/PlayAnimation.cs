@@ -61,8 +61,10 @@ public class PlayAnimation : MonoBehaviour {
 				CurrentTimer = AnimationList[CurentAnimListIndex].ComboAnimList[CurrentComboIndex].Length;
 			}
 		}
+		else
+			return;
 
-		// set combo animation
+		// set combo animation, once as its step starts
 		foreach(Animator anim in AnimatorList) {
 			if(BlendCombosSmooth) {
 				anim.CrossFade(AnimationList[CurentAnimListIndex].ComboAnimList[CurrentComboIndex].AnimName, 0.15f);

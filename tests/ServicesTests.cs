@@ -109,6 +109,11 @@ public class ServicesTests : GameTest {
 		Assert.All(models, m => Assert.Equal("Stab", m.currentState));
 		Program.Command("gui Play: Idle");
 		Assert.All(models, m => Assert.Equal("Idle", m.currentState));
+		// At speed 5 Slash's step ends 0.1 s after the press and Stab, begun once then, plays its 5 s through in 1 s.
+		Object.FindObjectOfType<PlayAnimation>().PlayBackSpeed = 5f;
+		Program.Command("gui Play: Slash");
+		Run(0.9f);
+		Assert.All(models, m => Assert.Null(m.currentState));
 		Run(4f);
 		Assert.Equal(1 + LevelManager.LOADING_LEVEL_OFFSET, Application.loadedLevel);
 		Player player = Object.FindObjectOfType<Player>();
