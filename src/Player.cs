@@ -166,10 +166,10 @@ public class Player : MonoBehaviour {
 		if(levelIsLoading==false){
 			if(levelManager) levelManager.OnLevelDestroy();
 			if(!mainGameObjectsContainer.activeSelf) mainGameObjectsContainer.SetActive(true);
-			// Time scale is forced to 1 before unpausing, otherwise a paused game would stall the
-			// WaitForSeconds in LoadLevel_Func forever.
+			// Time scale is forced to 1 and the unpause keeps it, otherwise a paused game would stall
+			// the WaitForSeconds in LoadLevel_Func forever, or a slowed one run the load and level slow.
 			Time.timeScale=1;
-			if(isPaused) PauseMenu_Button(false);
+			if(isPaused) PauseMenu_Button(true);
 			playerInterface.turnOffInterface();
 			StopEnemies();
 			

@@ -33,6 +33,20 @@ public class LevelFlowTests : GameTest {
 		Run(0.5f);
 		Assert.Equal(4, Application.loadedLevel);
 		Assert.Equal(2, Level().levelID);
+
+		// Paused while a guard's menu slows time, the finger lifted in the pause menu: the load and the next level run at normal speed.
+		player.playerMenu.useQuestionImage_BACK();
+		((LevelManager_level2)Level()).SkipRotateTip();
+		ActiveObject guard = Get<ActiveObject>("prisonGuard");
+		Input.mousePosition = Camera.main.WorldToScreenPoint(guard.transform.position);
+		guard.SendMessage("OnMouseDown");
+		Engine.Step();
+		Assert.True(Time.timeScale < 1f);
+		player.PauseMenu_Button();
+		guard.SendMessage("OnMouseUp");
+		Load(player, 1);
+		Assert.Equal(LEVEL1_SCENE, Application.loadedLevel);
+		Assert.Equal(1f, Time.timeScale);
 		NoScriptErrors();
 	}
 
