@@ -289,11 +289,12 @@ public class PlayerActions
 	protected void Update_jumpChatacter()
 	{
 		// While jumping, the player is pinned to the jump point's moving event point; if that is
-		// gone, the jump state clears.
+		// gone, the jump state clears and the agent walks again.
 		if(jumpPoint_start)
 			playerTransform.position = jumpPoint_start._tEventPoint.position;
 		else
 		{
+			playerController.enabled = true;
 			isJumping = false;
 			playerAnimator.SetBool("isJumping",false);
 		}

@@ -312,6 +312,19 @@ public class WorldTests : GameTest {
 		hole.JumpAcross();
 		Assert.Equal(p.translator.systemWords[9], p.playerInterface.searchText.text);
 		Assert.False(actions.isJumping);
+
+		// The jump point gone mid-jump: the jump ends where he is and a tap on the floor walks him again.
+		p.playerStats.changeStamina(p.playerStats.stamina_Max);
+		hole.JumpAcross();
+		Assert.True(actions.isJumping);
+		Engine.Step();
+		Object.Destroy(GameObject.Find("jumpFar"));
+		Run(0.2f);
+		Assert.False(actions.isJumping);
+		Vector3 target = p.transform.position + new Vector3(0f, 0f, -2f);
+		Walk(target);
+		Arrive(p);
+		Assert.Equal(0f, Flat(p.transform.position, target), 1);
 		NoScriptErrors();
 	}
 
