@@ -758,6 +758,8 @@ public class PlayerInterface {
 				actionStart_cursorEnd_floor.SetActive(false);
 				break;
 			default:
+				// A new order takes the end cursor back from an enemy it followed.
+				_tActionStart_cursorEnd_floor.SetParent(_tActionStart_Container);
 				// Icon 8 on an object flagged searchFromDistance searches in place; otherwise it
 				// falls through to movement like the other unlisted icons.
 				if(activeButtonAction_Identifier == 8 && activeObject.searchFromDistance) {

@@ -113,6 +113,15 @@ public class WorldTests : GameTest {
 		Walk(wall + new Vector3(2f, 0f, 0f));
 		Assert.True(RunUntil(() => !p.playerActions.isMoving, 10f));
 		Assert.InRange(wall.x - p.transform.position.x, 0f, 0.5f);
+
+		// Sent after the patrolling guard, then to the floor: the end cursor stays where the floor was tapped as the guard walks on.
+		Transform guard = GameObject.Find("guard0").transform, cursor = p.playerInterface._tActionStart_cursorEnd_floor;
+		Tap(guard.GetComponent<ActiveObject>());
+		Walk(target);
+		Vector3 mark = cursor.position, guardAt = guard.position;
+		Run(0.5f);
+		Assert.True(Flat(guardAt, guard.position) > 0.3f);
+		Assert.Equal(0f, Vector3.Distance(mark, cursor.position), 2);
 		NoScriptErrors();
 	}
 
