@@ -915,7 +915,7 @@ public class PlayerInterface {
 		activeButtons[activeButton_Identifier].color = color_activeButton_hover;
 		
 		//Mark new active button
-		activeButtons_images[activeButtons_imagesPointers[activeButton_Identifier]].color = player.color_unactiveButton;
+		activeButtons_images[activeButtons_imagesPointers[activeButton_Identifier]].color = player.color_activeSetButton;
 		
 		TurnOnActive_info(activeButtons_imagesPointers[activeButton_Identifier]);
 	}
