@@ -49,8 +49,6 @@ public class ShadowPlayer : MonoBehaviour
 		}
 		
 		float moveSpeed = myNavMesh.velocity.magnitude / myNavMesh.speed;
-		
-		currentLifeTime += Time.deltaTime;
 
 		// After a short grace time, a stopped agent, or contact with one object for a second, ends
 		// the strike without an attack so it cannot stay stuck.
