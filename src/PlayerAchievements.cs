@@ -148,7 +148,10 @@ public class PlayerAchievements : MonoBehaviour {
 					// A completed server achievement is marked reported locally, so it is not sent
 					// again.
 					if(pair.Value==IDactive && achievementsDone[pair.Key]!=ACHIEVEMENT_DONE_AND_SEND){
-						if(unlock.completed) achievementsDone[pair.Key]=ACHIEVEMENT_DONE_AND_SEND;
+						if(unlock.completed) {
+							achievementsDone[pair.Key]=ACHIEVEMENT_DONE_AND_SEND;
+							PlayerPrefsElite.SetInt("SA_Achievement"+pair.Key, achievementsDone[pair.Key], 0);
+						}
 						break;
 					}
 				}
@@ -170,7 +173,7 @@ public class PlayerAchievements : MonoBehaviour {
 	/// Local state is saved first, so an unlock made while signed out is sent on the next sign in.
 	/// </summary>
 	public void UnlockAchievement(int achievID){
-		achievementsDone[achievID]=ACHIEVEMENT_DONE;
+		if(achievementsDone[achievID]!=ACHIEVEMENT_DONE_AND_SEND) achievementsDone[achievID]=ACHIEVEMENT_DONE;
 		PlayerPrefsElite.SetInt("SA_Achievement"+achievID, achievementsDone[achievID], 0);
 		
 		if(!userIsLogedIn) return;
