@@ -56,6 +56,7 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 	public Transform[] connected;															//B0 - polozenie z laczenia (dziateko laczenia) odwaznikow (relatywne co do zapadki) z lewym talerzem, a 1 - z odwaznikami z prawym odwaznikiem
 
 	[HideInInspector] public bool odwaznikLock;												//Czy wybrano jakis odwacznik
+	[HideInInspector] public bool mouseHeld;												//Czy odwaznik trzyma mysz (bez dotyku), do jej OnMouseUp na odwazniku
 	protected int activeOdwaznikID;															//ID wybranego odwaznika
 
 	public Transform[] waypoints;															//B0 - Polozenie docelowe po przeniesieniu na lewym talerzu, a 1 - na prawym talerzu.
@@ -203,9 +204,9 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 
 	void Update () {										//Sprawdza polozenie wagi, jesli wciskamy, albo przeniesienie jej, jesli zwalniamy
 		if (odwaznikLock) {
-			// The drop is resolved on the first frame with no touches, using the last recorded
-			// touch position.
-			if (Input.touches.Length == 0) {			//Zwolniono przycisk
+			// The drop is resolved on the first frame with no touches and no held mouse, using the
+			// last recorded pointer position.
+			if (Input.touches.Length == 0 && !mouseHeld) {			//Zwolniono przycisk
 				bool usedInGame = false;
 				for (int i = 0; i < _rTalerz.Length; i++) {			//Przeszukuje wszystkie talerze
 					// The first pan whose rect contains the drop point wins, because the rects can
@@ -331,6 +332,7 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 
 	public void StartUsingOdwaznik (int odwaznikID){				//Pozwolony wybrac do przeniesienia odwaznik, oraz znamy jego ID
 		odwaznikLock = true;
+		mouseHeld = Input.touches.Length == 0;					//Wcisnieto mysza, nie palcem
 		activeOdwaznikID = odwaznikID;
 	}
 

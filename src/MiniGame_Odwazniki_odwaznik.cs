@@ -49,6 +49,10 @@ public class MiniGame_Odwazniki_odwaznik : MonoBehaviour {		//Pojedynczy odwazni
 		}
 	}
 
+	void OnMouseUp () {														//Zwolnienie myszy nad odwaznikiem lub poza nim
+		coreScript.mouseHeld = false;										//Update w skrypcie "core" upusci odwaznik
+	}
+
 	public void DontUse (){													//Nie uzyto odwaznika, poniewaz zostal upuszczony poza obszarem talerzy
 		SetStartPosition ();												//Czyli wrocono go na miejsce. NIE zmieniono srodka zapadki
 	}

@@ -157,7 +157,13 @@ public class MiniGameTests : GameTest {
 		game = Find<MiniGame_Odwazniki_core>();
 		Assert.False(game.helpContainer.activeSelf);
 		int left = Pan(game, 0), right = Pan(game, 1);
-		PutWeight(game, 0, left + game.odwazniki[0].myWeight == right ? 1 : 0);
+		int side = left + game.odwazniki[0].myWeight == right ? 1 : 0;
+		// By the mouse (no finger on the screen) the weight follows the pointer until its OnMouseUp and lands on the pan.
+		MouseWeight(game, 0, side);
+		Assert.Equal(left + right + game.odwazniki[0].myWeight, Pan(game, 0) + Pan(game, 1));
+		game.ClearOdwazniki();
+		Run(1.5f);
+		PutWeight(game, 0, side);
 		Assert.NotEqual(left + right, Pan(game, 0) + Pan(game, 1));
 		game.ClearOdwazniki();
 		Run(1.5f);
@@ -459,6 +465,19 @@ public class MiniGameTests : GameTest {
 		Finger(OnScreen(game.weightText[side].transform));
 		Engine.Step();
 		Lift();
+		Run(1.5f);
+	}
+
+	// The same drag by the mouse: no finger on the screen, OnMouseDown and OnMouseUp on the weight.
+	void MouseWeight(MiniGame_Odwazniki_core game, int weight, int side) {
+		Component w = game.odwazniki[weight];
+		Input.mousePosition = OnScreen(w);
+		w.SendMessage("OnMouseDown");
+		Engine.Step();
+		Input.mousePosition = OnScreen(game.weightText[side].transform);
+		Engine.Step();
+		w.SendMessage("OnMouseUp");
+		Engine.Step();
 		Run(1.5f);
 	}
 
