@@ -189,10 +189,10 @@ public class MiniGame_Attack_boss03Button : MonoBehaviour
         else
         {
             iTween.ScaleTo(swipeContainers[currentSwipeIndex], iTween.Hash("scale", Vector3.zero, "time", 0.3f,
-                "oncompletetarget", swipeContainers[currentSwipeIndex], "oncomplete", "AfterScaleContainer", "onupdateparams", currentSwipeIndex));
+                "oncompletetarget", myGO, "oncomplete", "AfterScaleContainer", "oncompleteparams", currentSwipeIndex));
 
             // The index goes up after the tween is started, so the tween callback gets the old
-            // index through onupdateparams.
+            // index through oncompleteparams.
             currentSwipeIndex++;
         }
     }
@@ -202,7 +202,7 @@ public class MiniGame_Attack_boss03Button : MonoBehaviour
         // Punches the container for the next swipe, since currentSwipeIndex has already moved on;
         // the old container is hidden through thatSwipeIndex.
         iTween.PunchScale(swipeContainers[currentSwipeIndex], iTween.Hash("amount", new Vector3(1.5f, 1.5f, 1.5f), "time", 1f,
-            "oncompletetarget", swipeContainers[currentSwipeIndex], "oncomplete", "DisableContainer", "onupdateparams", thatSwipeIndex));
+            "oncompletetarget", myGO, "oncomplete", "DisableContainer", "oncompleteparams", thatSwipeIndex));
     }
 
     protected void DisableContainer(int thatSwipeIndex)

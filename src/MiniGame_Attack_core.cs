@@ -157,8 +157,8 @@ using DarkTonic.MasterAudio;
                 StartCoroutine(attackPlayer(activeObject_enemy.Count - 1));
         }
 
-        if (activeObject_enemy.Count > maxEnemyListSize)
-            maxEnemyListSize = activeObject_enemy.Count;
+        if (activeObject_enemyAlive.Count > maxEnemyListSize)
+            maxEnemyListSize = activeObject_enemyAlive.Count;
     }
 
     protected void GetCanvasSize()
