@@ -46,4 +46,9 @@ public class MiniGame_Suwnica_block : MonoBehaviour {
 			coreScript.SetActiveBlock(this);
 		}
 	}
+
+	void OnMouseUp () {
+		//Mouse released - the core lets the block go
+		coreScript.mouseHeld = false;
+	}
 }

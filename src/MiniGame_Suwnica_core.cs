@@ -13,6 +13,9 @@ public class MiniGame_Suwnica_core : MiniGame_core {
 	//Block that is moved now
 	[HideInInspector]
 	public MiniGame_Suwnica_block activeBlock;
+	//Block is held by the mouse (no touch) until its OnMouseUp
+	[HideInInspector]
+	public bool mouseHeld;
 	
 	//How long was the touch
 	protected Vector2 startVector = new Vector2(0.0f, 0.0f); 
@@ -40,7 +43,7 @@ public class MiniGame_Suwnica_core : MiniGame_core {
 		//Change active block if necessary
 		if(activeBlock){
 			//If player try move this block
-			if(Input.touches.Length > 0){
+			if(Input.touches.Length > 0 || mouseHeld){
 				// Only the block's free axis gets velocity; the other stays 0.
 				if(activeBlock.isHorizontal){
 					//Change velocity for horizontal block
@@ -113,6 +116,8 @@ public class MiniGame_Suwnica_core : MiniGame_core {
 		activeBlock = block;
 		//Set block as dynamic
 		activeBlock.myBody.isKinematic = false;
+		//Pressed by the mouse, not a finger
+		mouseHeld = Input.touches.Length == 0;
 		//Set a first touch
 		startVector.Set(Input.mousePosition.x, Input.mousePosition.y);
 	}

@@ -114,7 +114,9 @@ public class MiniGameTests : GameTest {
 		MiniGame_Suwnica_block block = game.transform.Find("block").GetComponent<MiniGame_Suwnica_block>();
 		MiniGame_Suwnica_block key = game.GetComponentInChildren<MiniGame_Suwnica_key>();
 
-		// The key block dragged right stops at the upright block in its way.
+		// The key block dragged right stops at the upright block in its way; by the mouse (no finger on the screen) as by a finger.
+		MouseSlide(key, Vector2.right, 12);
+		Assert.InRange(key.transform.localPosition.x, 0.9f, 1.05f);
 		Press(key);
 		Slide(Vector2.right, 12);
 		Assert.InRange(key.transform.localPosition.x, 0.9f, 1.05f);
@@ -377,6 +379,18 @@ public class MiniGameTests : GameTest {
 			Engine.Step();
 		}
 		Lift();
+	}
+
+	// The same slide by the mouse: no finger on the screen, OnMouseDown on the piece, the pointer moved, OnMouseUp.
+	void MouseSlide(Component piece, Vector2 direction, int frames) {
+		Input.mousePosition = OnScreen(piece);
+		piece.SendMessage("OnMouseDown");
+		for (int i = 0; i < frames; i++) {
+			Input.mousePosition += (Vector3)(direction * 20f);
+			Engine.Step();
+		}
+		piece.SendMessage("OnMouseUp");
+		Engine.Step();
 	}
 
 	// A finger around centre c, 150 px out: a frame at angle 0, then step degrees a frame (negative turns clockwise).
