@@ -250,7 +250,7 @@ public class ActiveObject_enemy : ActiveObject {
 			{
 				// An enemy that is already fighting yells and joins the current attack game; if
 				// that game is an assassination, it is lost.
-				Mathematica.MakeNoiseCenter(enemyTransform.transform.position, YELL_DISTANCE);
+				Mathematica.MakeNoiseCenter(enemyTransform.position, YELL_DISTANCE);
 				bool shouldHavePlayerMiniGame = false;
 				// A new attack minigame is made only when none is running.
 				if(player.currentAttackGame == null)
@@ -431,16 +431,16 @@ public class ActiveObject_enemy : ActiveObject {
 		}
 		if (shouldInstantiateNormalDefense)
 		{
-			GameObject tempButton = ((GameObject) Instantiate(coreScript.normalDefenseObject, Vector3.zero, Quaternion.identity));
-			Transform buttonTransform = tempButton.transform;
+			GameObject defenseButton = (GameObject) Instantiate(coreScript.normalDefenseObject, Vector3.zero, Quaternion.identity);
+			Transform buttonTransform = defenseButton.transform;
 			buttonTransform.SetParent(coreScript._tGameCanvas);
 			// Placed as first sibling, so it is drawn beneath the canvas elements already there.
 			buttonTransform.SetAsFirstSibling();
-			MiniGame_Attack_defenseButton scriptClass = tempButton.GetComponent<MiniGame_Attack_defenseButton>();
+			MiniGame_Attack_defenseButton buttonScript = defenseButton.GetComponent<MiniGame_Attack_defenseButton>();
 			// The button's lifetime is the enemy attack duration range multiplied by the player's
 			// defense multiplier; for example 1 to 2 seconds with a multiplier of 1.5 gives 1.5 to
 			// 3.
-			scriptClass.PrepareButton(coreScript, fight_enemyID, 
+			buttonScript.PrepareButton(coreScript, fight_enemyID, 
 						Random.Range (coreScript._rCanvasSize.x, coreScript._rCanvasSize.width), 
 						Random.Range (coreScript._rCanvasSize.height, coreScript._rCanvasSize.y), 
 						Random.Range (enemyStats.attackDuration.min * player.playerStats.defense_DurationMultiplier, enemyStats.attackDuration.max * player.playerStats.defense_DurationMultiplier));
@@ -448,12 +448,12 @@ public class ActiveObject_enemy : ActiveObject {
 		}
 		else
 		{
-			GameObject tempButton = ((GameObject) Instantiate(coreScript.fakeDefenseObject, Vector3.zero, Quaternion.identity));
-			Transform buttonTransform = tempButton.transform;
+			GameObject defenseButton = (GameObject) Instantiate(coreScript.fakeDefenseObject, Vector3.zero, Quaternion.identity);
+			Transform buttonTransform = defenseButton.transform;
 			buttonTransform.SetParent(coreScript._tGameCanvas);
 			buttonTransform.SetAsFirstSibling();
-			MiniGame_Attack_fakeDefenseButton scriptClass = tempButton.GetComponent<MiniGame_Attack_fakeDefenseButton>();
-			scriptClass.PrepareButton(coreScript, fight_enemyID, 
+			MiniGame_Attack_fakeDefenseButton buttonScript = defenseButton.GetComponent<MiniGame_Attack_fakeDefenseButton>();
+			buttonScript.PrepareButton(coreScript, fight_enemyID, 
 		         Random.Range (coreScript._rCanvasSize.x, coreScript._rCanvasSize.width), 
 		         Random.Range (coreScript._rCanvasSize.height, coreScript._rCanvasSize.y), 
 		         Random.Range (enemyStats.attackDuration.min * player.playerStats.defense_DurationMultiplier, enemyStats.attackDuration.max * player.playerStats.defense_DurationMultiplier));
