@@ -42,10 +42,9 @@ public class ActiveObject_enemyHalabard : ActiveObject_enemy {
 			
 			iTween.PunchRotation(player.mainCamera_GO, iTween.Hash("x", 60f, "time", 0.15f));
 			// All attack buttons on the screen are cleared while the player is knocked back.
-			GameObject[] gOs = GameObject.FindGameObjectsWithTag("AttackButton");
-			for(int i = 0; i < gOs.Length; i++)
-				Destroy(gOs[i]);
-			gOs = null;
+			GameObject[] attackButtons = GameObject.FindGameObjectsWithTag("AttackButton");
+			for(int i = 0; i < attackButtons.Length; i++)
+				Destroy(attackButtons[i]);
 			MasterAudio.PlaySound("Male Voice A 1 (attack)", 0.7f);
 		}
 	}
@@ -88,8 +87,7 @@ public class ActiveObject_enemyHalabard : ActiveObject_enemy {
 		{
 			// Speed is divided by 3, the agent speed set above, to give an animator value of about
 			// 0 to 1.
-			float value = enemyMeshAgent.velocity.magnitude / 3;
-			enemyAnimator.SetFloat("speed", value);
+			enemyAnimator.SetFloat("speed", enemyMeshAgent.velocity.magnitude / 3);
 		}
 	}
 

@@ -65,12 +65,11 @@ public class Boss_05_hammer : ActiveObject_enemy
 			iTween.PunchRotation(ActiveObject.player.mainCamera_GO, iTween.Hash("x", 60f, "time", 0.15f));
 			
 			//stop buttons
-			GameObject[] butonArray = GameObject.FindGameObjectsWithTag("AttackButton");
-			for(int i = 0; i < butonArray.Length; i++)
+			GameObject[] buttonArray = GameObject.FindGameObjectsWithTag("AttackButton");
+			for(int i = 0; i < buttonArray.Length; i++)
 			{
-				Destroy(butonArray[i]);
+				Destroy(buttonArray[i]);
 			}
-			butonArray = null;
 			
 			MasterAudio.PlaySound("Male Voice A 1 (attack)", 0.7f);
 		}
@@ -112,8 +111,7 @@ public class Boss_05_hammer : ActiveObject_enemy
 		if(isGoingToPlayer)
 		{
 			// Normalised by the agent speed of 3, so the animator gets 0 to about 1.
-			float temp = enemyMeshAgent.velocity.magnitude / 3f;
-			enemyAnimator.SetFloat("speed", temp);
+			enemyAnimator.SetFloat("speed", enemyMeshAgent.velocity.magnitude / 3f);
 		}
 	}
 	
