@@ -36,7 +36,7 @@ public class Boss_07_cedric : ActiveObject_enemy
 	public override void UseAttack(bool useAssassinationAnyway)
 	{
 		// First stun comes at 60% of max health, e.g. 100 max gives 60.
-		nextHealthValue = (int)((float)enemyStats.health_Max * 0.6f);
+		nextHealthValue = (int)(enemyStats.health_Max * 0.6f);
 		hasSpecialAfterHit = true;
 		
 		if(ActiveObject.player == null)
@@ -60,7 +60,7 @@ public class Boss_07_cedric : ActiveObject_enemy
 			ActiveObject.player.gameCamera.gameObject.SetActive(true);
 			ActiveObject.player.gameCamera.enabled = true;
 			
-			Mathematica.MakeNoiseCenter(enemyTransform.transform.position, 3f);
+			Mathematica.MakeNoiseCenter(enemyTransform.position, YELL_DISTANCE);
 			
 			bool createNewGame = false;
 			if(ActiveObject.player.currentAttackGame == null)
@@ -117,7 +117,7 @@ public class Boss_07_cedric : ActiveObject_enemy
 	{
 		// Each later stun is 40% of max lower: 60, 20, then -20 for 100 max, so after two stuns no
 		// further stun can come.
-		nextHealthValue -= (int)((float)enemyStats.health_Max * 0.4f);
+		nextHealthValue -= (int)(enemyStats.health_Max * 0.4f);
 		isStunned = false;
 		ActiveObject.player.currentAttackGame.activeObject_enemy[fight_enemyID].canBeAttacked = true;
 	}
@@ -132,12 +132,11 @@ public class Boss_07_cedric : ActiveObject_enemy
 			ActiveObject.player.currentAttackGame.activeObject_enemy[fight_enemyID].canBeAttacked = false;
 			
 			//stop buttons
-			GameObject[] butonArray = GameObject.FindGameObjectsWithTag("AttackButton");
-			for(int i = 0; i < butonArray.Length; i++)
+			GameObject[] buttonArray = GameObject.FindGameObjectsWithTag("AttackButton");
+			for(int i = 0; i < buttonArray.Length; i++)
 			{
-				Destroy(butonArray[i]);
+				Destroy(buttonArray[i]);
 			}
-			butonArray = null;
 			
 			GameObject attackButtonG = (GameObject)Instantiate(specialAttackPrefab, Vector3.zero, Quaternion.identity);
 			Transform buttonT = attackButtonG.transform;
