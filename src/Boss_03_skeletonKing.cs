@@ -73,7 +73,6 @@ public class Boss_03_skeletonKing : ActiveObject_enemy
 		{
 			Destroy(buttonArray[i]);
 		}
-		buttonArray = null;
 		
 		GameObject attackButtonG = (GameObject)Instantiate(specialAttackPrefab, Vector3.zero, Quaternion.identity);
 		Transform buttonT = attackButtonG.transform;
@@ -142,7 +141,7 @@ public class Boss_03_skeletonKing : ActiveObject_enemy
 	
 	public override void PlayFullAttackAnimation(MiniGame_Attack_core coreScript)
 	{
-		int animationIndex = UnityEngine.Random.Range(0, attackAnimationStates.Length);
+		int animationIndex = Random.Range(0, attackAnimationStates.Length);
 		PlaySingleAnimation(attackAnimationStates[animationIndex], 0.4f);
 		
 		switch(animationIndex)
@@ -198,14 +197,12 @@ public class Boss_03_skeletonKing : ActiveObject_enemy
 		currentGuardCount = 0;
 		for(int i = 0; i < guardCount; i++)
 		{
-			GameObject contentInstance = (GameObject)Instantiate(guardPrefab, 
-			                                                     spawnPlaces[i].position, 
-			                                                     spawnPlaces[i].rotation);
+			GameObject guardInstance = (GameObject)Instantiate(guardPrefab, 
+			                                                   spawnPlaces[i].position, 
+			                                                   spawnPlaces[i].rotation);
 			
-			Boss_03_skeletonGuard bossScript = contentInstance.GetComponent<Boss_03_skeletonGuard>();
-			bossScript.kingScript = this;
-			bossScript = null;
-			contentInstance = null;
+			Boss_03_skeletonGuard guardScript = guardInstance.GetComponent<Boss_03_skeletonGuard>();
+			guardScript.kingScript = this;
 			
 			currentGuardCount++;
 		}
