@@ -25,8 +25,6 @@ public class EnemiesContainer : MonoBehaviour {
             // must be filled when Awake runs.
             enemiesActiveObjects[i] = enemiesGO[i].GetComponent<ActiveObject_enemy>();
         }
-
-        var t_manager = BehaviorDesigner.Runtime.BehaviorManager.instance;
 	}
 
     // ---------------------------- COMBAT START----------------------------

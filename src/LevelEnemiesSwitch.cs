@@ -13,7 +13,6 @@ public class LevelEnemiesSwitch : MonoBehaviour {
 		if(newEnemy !=null)
 		{
 			newEnemy.subLevelID = subLevelID;
-			newEnemy = null;
 		}
 	}
 }
