@@ -25,9 +25,8 @@ public class GoToPlayer : Action {
 	protected Vector3 lastPosition = Vector3.zero;
 
 	public override void OnAwake() {
-		GameObject myGO = gameObject;
-		myAnimator = myGO.GetComponent<Animator>();
-		myMeshAgent = myGO.GetComponent<NavMeshAgent>();
+		myAnimator = gameObject.GetComponent<Animator>();
+		myMeshAgent = gameObject.GetComponent<NavMeshAgent>();
 		activeObject = (ActiveObject_enemy)activeObject_Object.Value;
 	}
 

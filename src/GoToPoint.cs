@@ -30,9 +30,8 @@ public class GoToPoint : Action {
 	public bool shouldRun;
 	
 	public override void OnAwake() {
-		GameObject myGO = gameObject;
-		myAnimator = myGO.GetComponent<Animator>();
-		myMeshAgent = myGO.GetComponent<NavMeshAgent>();
+		myAnimator = gameObject.GetComponent<Animator>();
+		myMeshAgent = gameObject.GetComponent<NavMeshAgent>();
 		activeObject = (ActiveObject_enemy)activeObject_Object.Value;
 		player = (Player)playerObject.Value;
 	}
