@@ -39,7 +39,7 @@ public class Level3_bossTrigger : MonoBehaviour
 			
 			this.skeletonKingScript.StartBossFight();
 
-			StartCoroutine(this.bossFunc());
+			StartCoroutine(this.CloseDoorAfterDelay());
 		}
 		else if(this.isUsed == false && other.gameObject.tag == "PlayerShadow")
 		{
@@ -51,7 +51,7 @@ public class Level3_bossTrigger : MonoBehaviour
 			
 			this.skeletonKingScript.StartBossFight();
 			
-			StartCoroutine(this.bossFunc());
+			StartCoroutine(this.CloseDoorAfterDelay());
 		}
 	}
 
@@ -61,7 +61,7 @@ public class Level3_bossTrigger : MonoBehaviour
 		Destroy(this.gameObject);
 	}
 
-	protected IEnumerator bossFunc()
+	protected IEnumerator CloseDoorAfterDelay()
 	{
 		// The door closes one second after the fight starts, and this trigger is removed at the
 		// same moment.
