@@ -11,7 +11,7 @@ public class DeathReactGravity : MonoBehaviour {
         t_player.playerAchievements.UnlockAchievement(8);
 
         // int.MaxValue ensures the damage exceeds any health.
-        t_player.playerStats.MakeDamage(2147483647);
+        t_player.playerStats.MakeDamage(int.MaxValue);
         
         // A running attack game is also lost so it does not stay open after death.
         if (t_player.currentAttackGame != null) {
