@@ -52,13 +52,13 @@ public class ActiveObject_npc : ActiveObject
 			if(player == null)
 				TryToFindPlayer();
 			
-			Vector3 delta = player.mainCamera.WorldToScreenPoint(myTransform.position + new Vector3(0, 1.25f, 0));
+			Vector3 position = player.mainCamera.WorldToScreenPoint(myTransform.position + new Vector3(0, 1.25f, 0));
 			
 			// Converts screen pixels to canvas units, e.g. x 960 on a 1920 wide screen with a 1280
 			// wide canvas gives 640.
-			delta.Set(delta.x / Screen.width * specialCanvas.canvasSizeDelta.x, delta.y / Screen.height * specialCanvas.canvasSizeDelta.y, 0);
+			position.Set(position.x / Screen.width * specialCanvas.canvasSizeDelta.x, position.y / Screen.height * specialCanvas.canvasSizeDelta.y, 0);
 			
-			signObject.myTransform.position = delta;
+			signObject.myTransform.position = position;
 		}
 		else if(signObject != null && signObject.myGO.activeSelf)
 			signObject.myGO.SetActive(false);

@@ -31,12 +31,12 @@ public class ActiveObject_usableDoorFinish : ActiveObject_usableFinish
 				if(player == null)
 					TryToFindPlayer();
 				
-				Vector3 delta = player.mainCamera.WorldToScreenPoint(myTransform.position + new Vector3(0, 1.25f, 0));
+				Vector3 position = player.mainCamera.WorldToScreenPoint(myTransform.position + new Vector3(0, 1.25f, 0));
 				
 				// Same pixel-to-canvas scaling as the NPC talk sign.
-				delta.Set(delta.x / Screen.width * specialCanvas.canvasSizeDelta.x, delta.y / Screen.height * specialCanvas.canvasSizeDelta.y, 0);
+				position.Set(position.x / Screen.width * specialCanvas.canvasSizeDelta.x, position.y / Screen.height * specialCanvas.canvasSizeDelta.y, 0);
 				
-				signObject.myTransform.position = delta;
+				signObject.myTransform.position = position;
 			}
 			else if(signObject.myGO.activeSelf)
 				signObject.myGO.SetActive(false);
