@@ -61,14 +61,14 @@ public class ActiveObject_hole : ActiveObject
 				}
 			}
 			
-			JumpPoint script = target_defaultMovement[index].gameObject.GetComponent<JumpPoint>();
+			JumpPoint jumpPoint = target_defaultMovement[index].gameObject.GetComponent<JumpPoint>();
 			// The stamina is already spent even if the nearest point has no JumpPoint and no jump
 			// happens.
-			if(script)
+			if(jumpPoint)
 			{
 				ActiveObject.player.playerInterface.actionStart_cursorEnd_floor.SetActive(true);
-				ActiveObject.player.playerInterface._tActionStart_cursorEnd_floor.position = script.targetPoint.position;
-				ActiveObject.player.playerActions.JumpCharacter(script);
+				ActiveObject.player.playerInterface._tActionStart_cursorEnd_floor.position = jumpPoint.targetPoint.position;
+				ActiveObject.player.playerActions.JumpCharacter(jumpPoint);
 			}
 		}
 		else
