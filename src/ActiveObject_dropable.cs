@@ -17,14 +17,14 @@ public class ActiveObject_dropable : ActiveObject {
 	{
 		// Roll 0 to 99: 95 to 99 gives a dagger (5%), 82 to 94 gives 3 experience (13%), 68 to 81
 		// gives 2 (14%), 55 to 67 gives 1 (13%), and 0 to 54 leaves it empty (55%).
-		int i = Random.Range(0,100);
-		if(i >= 95)
+		int roll = Random.Range(0,100);
+		if(roll >= 95)
 			choosenElement = 4;
-		else if(i >= 82)
+		else if(roll >= 82)
 			choosenElement = 3;
-		else if(i >= 68)
+		else if(roll >= 68)
 			choosenElement = 2;
-		else if(i >= 55)
+		else if(roll >= 55)
 			choosenElement = 1;
 		else
 			isActive = false; 
