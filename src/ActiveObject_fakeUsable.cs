@@ -9,36 +9,36 @@ public class ActiveObject_fakeUsable : ActiveObject
 	
 	void OnMouseDown()
 	{
-		if(ActiveObject.player == null)
+		if(player == null)
 		{
-			ActiveObject.player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+			player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
 		}
 		
-		if(ActiveObject.player.CanMakeAction())
+		if(player.CanMakeAction())
 		{
-			if (ActiveObject.player.playerInterface.activeObject != null)
+			if (player.playerInterface.activeObject != null)
 			{
-				ActiveObject.player.playerInterface.ClearActiveObject();
+				player.playerInterface.ClearActiveObject();
 			}
 			
-			ActiveObject.player.playerInterface.SetActiveObject(this);
+			player.playerInterface.SetActiveObject(this);
 		}
 	}
 	
 	void OnMouseUp()
 	{
-		// ActiveObject.player is assumed set here by the OnMouseDown that came before.
-		if(ActiveObject.player.CanMakeAction())
+		// player is assumed set here by the OnMouseDown that came before.
+		if(player.CanMakeAction())
 		{
-			ActiveObject.player.playerInterface.FinishActiveObject();
+			player.playerInterface.FinishActiveObject();
 		}
 	}
 	
 	public override void UseAction()
 	{
-		if(ActiveObject.player == null)
+		if(player == null)
 		{
-			ActiveObject.player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+			player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
 		}
 		
 		if(showSearchMessage)
@@ -46,18 +46,18 @@ public class ActiveObject_fakeUsable : ActiveObject
 			// 0 and below fall back to the shared identifierSearchMessage text.
 			if(fakeDescriptionIdentifier > 0)
 			{
-				ActiveObject.player.SendSearchMessage(ActiveObject.player.translator.searchWords[fakeDescriptionIdentifier], Vector3.zero);
+				player.SendSearchMessage(player.translator.searchWords[fakeDescriptionIdentifier], Vector3.zero);
 			}
 			else
 			{
-				ActiveObject.player.SendSearchMessage(ActiveObject.player.translator.searchWords[identifierSearchMessage], Vector3.zero);
+				player.SendSearchMessage(player.translator.searchWords[identifierSearchMessage], Vector3.zero);
 			}
 			
 			UnlockSearchObject();
 		}
 		else
 		{
-			ActiveObject.player.SendSearchMessage(ActiveObject.player.translator.systemWords[5], Vector3.zero);
+			player.SendSearchMessage(player.translator.systemWords[5], Vector3.zero);
 		}
 	}
 }

@@ -7,44 +7,44 @@ public class ActiveObject_hole : ActiveObject
 {
 	void OnMouseDown()
 	{
-		if(ActiveObject.player == null)
+		if(player == null)
 		{
-			ActiveObject.player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+			player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
 		}
 		
-		if(ActiveObject.player.CanMakeAction())
+		if(player.CanMakeAction())
 		{
-			if (ActiveObject.player.playerInterface.activeObject != null)
+			if (player.playerInterface.activeObject != null)
 			{
-				ActiveObject.player.playerInterface.ClearActiveObject();
+				player.playerInterface.ClearActiveObject();
 			}
 			
-			ActiveObject.player.playerInterface.SetActiveObject(this);
+			player.playerInterface.SetActiveObject(this);
 		}
 	}
 		
 	void OnMouseUp()
 	{
-		if(ActiveObject.player.CanMakeAction())
+		if(player.CanMakeAction())
 		{
-			ActiveObject.player.playerInterface.FinishActiveObject();
+			player.playerInterface.FinishActiveObject();
 		}
 	}
 	
 	public override void JumpAcross()
 	{
-		if(ActiveObject.player == null)
+		if(player == null)
 		{
-			ActiveObject.player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+			player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
 		}
 		
 		// Stamina is only spent when changeStamina returns true; otherwise the jump is refused.
-		if(ActiveObject.player.playerStats.changeStamina(ActiveObject.player.playerStats.stamina_perJump))
+		if(player.playerStats.changeStamina(player.playerStats.stamina_perJump))
 		{	
 			int index = 0;
 			// Distance is measured on the ground plane only, so height differences are ignored.
-			Vector2 playerPosition = new Vector2(ActiveObject.player.playerActions.playerTransform.position.x,
-			                                    ActiveObject.player.playerActions.playerTransform.position.z);
+			Vector2 playerPosition = new Vector2(player.playerActions.playerTransform.position.x,
+			                                    player.playerActions.playerTransform.position.z);
 			float minDistance = float.MaxValue;
 			
 			// With no targets, index stays 0 and the lookup below throws.
@@ -66,20 +66,20 @@ public class ActiveObject_hole : ActiveObject
 			// happens.
 			if(jumpPoint)
 			{
-				ActiveObject.player.playerInterface.actionStart_cursorEnd_floor.SetActive(true);
-				ActiveObject.player.playerInterface._tActionStart_cursorEnd_floor.position = jumpPoint.targetPoint.position;
-				ActiveObject.player.playerActions.JumpCharacter(jumpPoint);
+				player.playerInterface.actionStart_cursorEnd_floor.SetActive(true);
+				player.playerInterface._tActionStart_cursorEnd_floor.position = jumpPoint.targetPoint.position;
+				player.playerActions.JumpCharacter(jumpPoint);
 			}
 		}
 		else
 		{
-			ActiveObject.player.SendSearchMessage(ActiveObject.player.translator.systemWords[9], Vector3.zero);
+			player.SendSearchMessage(player.translator.systemWords[9], Vector3.zero);
 			
-			if(ActiveObject.player.levelManager.tutorial)
+			if(player.levelManager.tutorial)
 			{
 				Debug.Log("WYKONYWANIE " + Time.time);
 				// Steps the tutorial back one board after a failed jump.
-				ActiveObject.player.levelManager.tutorial.SetTutorialBoard(ActiveObject.player.levelManager.tutorial.actualBoard - 1);
+				player.levelManager.tutorial.SetTutorialBoard(player.levelManager.tutorial.actualBoard - 1);
 			}
 		}
 	}
