@@ -154,13 +154,4 @@ namespace BehaviorDesigner.Runtime {
 			current = -1;
 		}
 	}
-
-	// The scene's tree manager; the host adds one when a scene needs it.
-	public class BehaviorManager : MonoBehaviour {
-		public static BehaviorManager instance;
-
-		void Awake() {
-			instance = this;
-		}
-	}
 }
