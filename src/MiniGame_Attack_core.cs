@@ -278,16 +278,16 @@ using DarkTonic.MasterAudio;
                     Random.Range(player.playerStats.attack_duration.min, player.playerStats.attack_duration.max));
 
                 // Enrage (special 0) halves the delay between player attack buttons.
-                if (specialActivated[0])
-                    yield return new WaitForSeconds(Random.Range(player.playerStats.attack_speed.min, player.playerStats.attack_speed.max) * 0.5f);
+                if (specialActivated[SpecialSkill.SPECIAL_ID_ENRAGE])
+                    yield return new WaitForSeconds(Random.Range(player.playerStats.attack_speed.min, player.playerStats.attack_speed.max) * SpecialSkill.ENRAGE_VALUE);
                 else
                     yield return new WaitForSeconds(Random.Range(player.playerStats.attack_speed.min, player.playerStats.attack_speed.max));
 
             }
             else
             {
-                if (specialActivated[0])
-                    yield return new WaitForSeconds(Random.Range(player.playerStats.attack_speed.min, player.playerStats.attack_speed.max) * 0.5f);
+                if (specialActivated[SpecialSkill.SPECIAL_ID_ENRAGE])
+                    yield return new WaitForSeconds(Random.Range(player.playerStats.attack_speed.min, player.playerStats.attack_speed.max) * SpecialSkill.ENRAGE_VALUE);
                 else
                     yield return new WaitForSeconds(Random.Range(player.playerStats.attack_speed.min, player.playerStats.attack_speed.max));
             }
@@ -319,7 +319,7 @@ using DarkTonic.MasterAudio;
         float neededStaminaPoints = player.playerStats.stamina_perAttack;
 
         // Enrage cuts stamina cost to 10%, e.g. 20 stamina per attack becomes 2.
-        if (specialActivated[0])
+        if (specialActivated[SpecialSkill.SPECIAL_ID_ENRAGE])
             neededStaminaPoints *= 0.1f;
 
         // Boss buttons pass useStamina false and always hit; otherwise a failed stamina spend
@@ -407,7 +407,7 @@ using DarkTonic.MasterAudio;
             }
 
             // Terror (special 1) stops enemies from creating attack buttons while it lasts.
-            if (!specialActivated[1])
+            if (!specialActivated[SpecialSkill.SPECIAL_ID_TERROR])
             {
                 activeObject_enemy[choosenEnemyID].TryInstantiateAttackButton(this, choosenEnemyID, Random.Range(_rCanvasSize.x, _rCanvasSize.width), Random.Range(_rCanvasSize.height, _rCanvasSize.y));
             }
@@ -664,9 +664,9 @@ using DarkTonic.MasterAudio;
     /// </summary>
     public IEnumerator EnrageCounter()
     {
-        yield return new WaitForSeconds(5f);
+        yield return new WaitForSeconds(SpecialSkill.ENRAGE_DURATION);
 
-        specialActivated[0] = false;
+        specialActivated[SpecialSkill.SPECIAL_ID_ENRAGE] = false;
 
         anySpecialActivated = false;
     }
@@ -675,7 +675,7 @@ using DarkTonic.MasterAudio;
     {
         yield return new WaitForSeconds(SpecialSkill.TERROR_DURATION);
 
-        specialActivated[1] = false;
+        specialActivated[SpecialSkill.SPECIAL_ID_TERROR] = false;
 
         anySpecialActivated = false;
     }

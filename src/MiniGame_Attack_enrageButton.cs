@@ -14,12 +14,12 @@ public class MiniGame_Attack_enrageButton : MiniGame_Attack_specialButton
     {
         coreScript.anySpecialActivated = true;
         // Index 0 of specialActivated and of specialSkillCounters belongs to enrage.
-        coreScript.specialActivated[0] = true;
+        coreScript.specialActivated[SpecialSkill.SPECIAL_ID_ENRAGE] = true;
         // The coroutine runs on the core script, so it keeps going after this button is destroyed.
         coreScript.StartCoroutine(coreScript.EnrageCounter());
 
         Player player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
-        GameObject specialCounter = (GameObject)Instantiate(player.playerStats.specialSkillCounters[0], Vector3.zero, Quaternion.identity);
+        GameObject specialCounter = (GameObject)Instantiate(player.playerStats.specialSkillCounters[SpecialSkill.SPECIAL_ID_ENRAGE], Vector3.zero, Quaternion.identity);
         Transform ts_counter = specialCounter.transform;
         ts_counter.SetParent(player.currentAttackGame._tGameCanvas);
         ts_counter.SetAsLastSibling();

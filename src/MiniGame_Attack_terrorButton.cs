@@ -14,11 +14,11 @@ public class MiniGame_Attack_terrorButton : MiniGame_Attack_specialButton
     {
         coreScript.anySpecialActivated = true;
         // Index 1 of specialActivated and of specialSkillCounters belongs to terror.
-        coreScript.specialActivated[1] = true;
+        coreScript.specialActivated[SpecialSkill.SPECIAL_ID_TERROR] = true;
         coreScript.StartCoroutine(coreScript.TerrorCounter());
 
         Player player = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
-        GameObject specialCounter = (GameObject)Instantiate(player.playerStats.specialSkillCounters[1], Vector3.zero, Quaternion.identity);
+        GameObject specialCounter = (GameObject)Instantiate(player.playerStats.specialSkillCounters[SpecialSkill.SPECIAL_ID_TERROR], Vector3.zero, Quaternion.identity);
         Transform ts_counter = specialCounter.transform;
         ts_counter.SetParent(player.currentAttackGame._tGameCanvas);
         ts_counter.SetAsLastSibling();
