@@ -50,7 +50,7 @@ public class MiniGame_Assasination_core : MiniGame_Attack_core
 		
 		if(useCameraAnimation == true)
 		{
-			iTween.MoveBy(this.player.mainCamera_GO, new Vector3(0f, 0f, 3f), 2f);
+			iTween.MoveBy(this.player.mainCamera_GO, new Vector3(0f, 0f, CAMERA_MOVE_DISTANCE), CAMERA_MOVE_SPEED);
 		}
 
 		this.player.ShowWeapons();
@@ -198,10 +198,10 @@ public class MiniGame_Assasination_core : MiniGame_Attack_core
 		{
 			this.player.playerInterface.systemInterface.SetActive(true);
 			
-			iTween.MoveBy(this.player.mainCamera_GO, iTween.Hash("z", -3f, "time", 2f, "oncompletetarget", this.player.playerGameObject, "oncomplete", "HideWeapons"));
+			iTween.MoveBy(this.player.mainCamera_GO, iTween.Hash("z", -CAMERA_MOVE_DISTANCE, "time", CAMERA_MOVE_SPEED, "oncompletetarget", this.player.playerGameObject, "oncomplete", "HideWeapons"));
 			if(this.player.isTutorialEnabled == true)
 			{
-				this.player.levelManager.tutorial.Invoke("ResumeCurrentBoard", 1f);
+				this.player.levelManager.tutorial.Invoke("ResumeCurrentBoard", TUTORIAL_SHOWTIME_WHEN_CAMERA_MOVING);
 			}
 		}
 
