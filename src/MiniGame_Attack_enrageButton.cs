@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Enrage special: switches on the enrage effect in the core and shows its countdown under the game
@@ -26,7 +25,6 @@ public class MiniGame_Attack_enrageButton : MiniGame_Attack_specialButton
         
 
         RectTransform myRect = specialCounter.GetComponent<RectTransform>();
-        Image myImage = specialCounter.GetComponent<Image>();
         // Places the counter below the canvas anchor by one and a quarter of its own height, for
         // example 125 units for a counter 100 units tall.
         myRect.anchoredPosition = new Vector2(0, -myRect.sizeDelta.y * 1.25f);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Terror special: switches on the terror effect, shows its countdown, and removes every defence
@@ -25,7 +24,6 @@ public class MiniGame_Attack_terrorButton : MiniGame_Attack_specialButton
 
 
         RectTransform myRect = specialCounter.GetComponent<RectTransform>();
-        Image myImage = specialCounter.GetComponent<Image>();
         // Places the counter below the canvas anchor by one and a quarter of its own height.
         myRect.anchoredPosition = new Vector2(0, -myRect.sizeDelta.y * 1.25f);
         myRect.localScale = new Vector3(1f, 1f, 1f);
