@@ -35,14 +35,14 @@ public class MiniGame_Attack_defenseButton : MonoBehaviour
 		{
 			this.coreScript.hitPlayer(this.enemyID, 0f);
 			
-			GameObject newObject = Instantiate(this.bloodPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-			Transform myButtonTransform = newObject.transform;
-			myButtonTransform.SetParent(this.coreScript.myGameObject.transform);
-			myButtonTransform.SetAsFirstSibling();
+			GameObject bloodObject = Instantiate(this.bloodPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+			Transform bloodTransform = bloodObject.transform;
+			bloodTransform.SetParent(this.coreScript.myGameObject.transform);
+			bloodTransform.SetAsFirstSibling();
 
-			RectTransform _tButtonTransform = newObject.GetComponent<RectTransform>();
-			_tButtonTransform.anchoredPosition = new Vector2(this.position.x, this.position.y);
-			_tButtonTransform.localScale = new Vector3(1, 1, 1);
+			RectTransform bloodRect = bloodObject.GetComponent<RectTransform>();
+			bloodRect.anchoredPosition = new Vector2(this.position.x, this.position.y);
+			bloodRect.localScale = new Vector3(1, 1, 1);
 		}
 		this.DestroyThisButton();
 	}
