@@ -154,7 +154,7 @@ public class MiniGame_Attack_boss05Button_Correct : MonoBehaviour
                     {
                         if (delta <= -MIN_DELTA_SWIPE)
                         {
-                            if ((int)swipeDirection == 0)
+                            if (swipeDirection == Direction.left)
                                 MissPlayer();
                             else
                                 AttackPlayer();
@@ -207,14 +207,14 @@ public class MiniGame_Attack_boss05Button_Correct : MonoBehaviour
             hammerBoss.isUsingSpecialAbility = true;
             coreScript.hitPlayer(enemyID, 1.5f);
             //blood animation
-            GameObject tBlood = Instantiate(bloodPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject bloodObject = Instantiate(bloodPrefab, Vector3.zero, Quaternion.identity) as GameObject;
             // The blood is parented to the core game object and sent to the back so it draws
             // behind the other attack UI.
-            tBlood.transform.SetParent(coreScript.myGameObject.transform);
-            tBlood.transform.SetAsFirstSibling();
-            RectTransform rBlood = tBlood.GetComponent<RectTransform>();
-            rBlood.anchoredPosition = new Vector2(position.x, position.y);
-            rBlood.localScale = new Vector3(1f, 1f, 1f);
+            bloodObject.transform.SetParent(coreScript.myGameObject.transform);
+            bloodObject.transform.SetAsFirstSibling();
+            RectTransform bloodRect = bloodObject.GetComponent<RectTransform>();
+            bloodRect.anchoredPosition = new Vector2(position.x, position.y);
+            bloodRect.localScale = new Vector3(1f, 1f, 1f);
         }
         DestroyThisButton();
     }

@@ -146,7 +146,7 @@ public class MiniGame_Attack_boss05Button_Fake : MonoBehaviour
                     {
                         if (delta <= -MIN_DELTA_SWIPE)
                         {
-                            if ((int)swipeDirection == 0)
+                            if (swipeDirection == Direction.left)
                                 MissPlayer();
                             else
                                 AttackPlayer();
@@ -200,14 +200,14 @@ public class MiniGame_Attack_boss05Button_Fake : MonoBehaviour
             coreScript.hitPlayer(enemyID, 1.5f);
 
             //blood animation
-            GameObject tBlood = Instantiate(bloodPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject bloodObject = Instantiate(bloodPrefab, Vector3.zero, Quaternion.identity) as GameObject;
             // The blood is parented under the core object and sent to the back, behind the attack
             // UI.
-            tBlood.transform.SetParent(coreScript.myGameObject.transform);
-            tBlood.transform.SetAsFirstSibling();
-            RectTransform rBlood = tBlood.GetComponent<RectTransform>();
-            rBlood.anchoredPosition = new Vector2(position.x, position.y);
-            rBlood.localScale = new Vector3(1f, 1f, 1f);
+            bloodObject.transform.SetParent(coreScript.myGameObject.transform);
+            bloodObject.transform.SetAsFirstSibling();
+            RectTransform bloodRect = bloodObject.GetComponent<RectTransform>();
+            bloodRect.anchoredPosition = new Vector2(position.x, position.y);
+            bloodRect.localScale = new Vector3(1f, 1f, 1f);
         }
         
         DestroyThisButton();
