@@ -95,22 +95,22 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 		// The rects start empty and get their real size in ChangeRotation_Instant, which runs
 		// before any input.
 		_rTalerz = new Rect[2];
-		_rTalerz [0] = new Rect (0f, 0f, 0f, 0f);
-		_rTalerz [1] = new Rect (0f, 0f, 0f, 0f);
+		_rTalerz [LEFT_SIDE] = new Rect (0f, 0f, 0f, 0f);
+		_rTalerz [RIGHT_SIDE] = new Rect (0f, 0f, 0f, 0f);
 
 		weightToTarget = new int[2];
-		weightToTarget [0] = Random.Range (MIN_TARGET, MAX_TARGET);				//Minimalna waga na lewym taleru
+		weightToTarget [LEFT_SIDE] = Random.Range (MIN_TARGET, MAX_TARGET);				//Minimalna waga na lewym taleru
 		// The two targets must differ, otherwise the game would already be balanced at the start.
-		weightToTarget [1] = Random.Range (MIN_TARGET, MAX_TARGET);				//Prawy talez musi miec inna wygenerowana wage
-		while (weightToTarget [0] == weightToTarget [1]) {							//Prawy talerz mial taka sama wage, wygenerowano ja ponownie
-			weightToTarget [1] = Random.Range (MIN_TARGET, MAX_TARGET);
+		weightToTarget [RIGHT_SIDE] = Random.Range (MIN_TARGET, MAX_TARGET);				//Prawy talez musi miec inna wygenerowana wage
+		while (weightToTarget [LEFT_SIDE] == weightToTarget [RIGHT_SIDE]) {							//Prawy talerz mial taka sama wage, wygenerowano ja ponownie
+			weightToTarget [RIGHT_SIDE] = Random.Range (MIN_TARGET, MAX_TARGET);
 		}
 
 		currentWeight = new int[2];
 		// Each pan starts at its own target value, so the game is won when the added weights make
 		// the two totals equal.
-		ChangeTalerzWeight (0, weightToTarget [0]);								//Ustawienie wymaganej wagi
-		ChangeTalerzWeight (1, weightToTarget [1]);
+		ChangeTalerzWeight (LEFT_SIDE, weightToTarget [LEFT_SIDE]);								//Ustawienie wymaganej wagi
+		ChangeTalerzWeight (RIGHT_SIDE, weightToTarget [RIGHT_SIDE]);
 
 		for (int i = 0; i < connectors.Length; i++) {								//Ustawienie polaczen talerzy z zapadka
 			connected [i].position = connectors [i].position;
@@ -137,7 +137,7 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 
 		// This difference is what the solving weights must cover. They may go on the lighter pan,
 		// or some may go on the heavier one.
-		int tempNeededWeight = weightToTarget [0] - weightToTarget [1];			//Roznica miedzy wagami, ktora trzeba wyrownac odwaznikami
+		int tempNeededWeight = weightToTarget [LEFT_SIDE] - weightToTarget [RIGHT_SIDE];			//Roznica miedzy wagami, ktora trzeba wyrownac odwaznikami
 		for (int i = 0; i < realWeights - 1; i++) {								//Ograniczamy liczbe wag, aby ostatecznie samemu dopisac ja na sam koniec, a nie czekac az sama sie wypelni
 			// Weights are drawn up to 1.75 times the remaining difference and then clamped to it.
 			// For a difference of 4 the maximum is 7, the draw is 1 to 6, and it is clamped to 4.
@@ -246,7 +246,7 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 		// A larger left pan turns the platform the other way. With left 10 and right 5 the angle
 		// is 270 - 20 * 0.5 = 260. A zero left weight would divide by zero, but targets start at 5
 		// and only grow.
-		float currentRotation = START_ZAPADKA_ROTATION - ROTATION_DELTA * (1f - (float)currentWeight [1] / (float)currentWeight [0]);		//Nowa rotacja, gdy jeden talerz jest ciezszy i trzeba obrocic zapadke
+		float currentRotation = START_ZAPADKA_ROTATION - ROTATION_DELTA * (1f - (float)currentWeight [RIGHT_SIDE] / (float)currentWeight [LEFT_SIDE]);		//Nowa rotacja, gdy jeden talerz jest ciezszy i trzeba obrocic zapadke
 		if (currentRotation > 310f) {				//Ograniczenie maksymalnego obrotu
 			currentRotation = 310f;
 		} else if (currentRotation < 230f) {		//Ograniczenie minimalnego obrotu
@@ -316,7 +316,7 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 				zapadkaIsRotated = false;
 				// Equal totals win the game even if they differ from the targets, because only the
 				// pans are compared.
-				if (currentWeight [0] == currentWeight [1]) {					//Wygranie minigry
+				if (currentWeight [LEFT_SIDE] == currentWeight [RIGHT_SIDE]) {					//Wygranie minigry
 					WinGame ();
 				}
 				break;
@@ -347,8 +347,8 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 	public void ClearOdwazniki (){									//Przywrocenie wszystkich odwaznikow do pozycji poczatkowej
 		// A reset is ignored while the platform is turning.
 		if (!zapadkaIsRotated) {
-			ChangeTalerzWeight (0, weightToTarget [0]);								//Zmiana wartosci talerza
-			ChangeTalerzWeight (1, weightToTarget [1]);								//Zmiana wartosci talerza
+			ChangeTalerzWeight (LEFT_SIDE, weightToTarget [LEFT_SIDE]);								//Zmiana wartosci talerza
+			ChangeTalerzWeight (RIGHT_SIDE, weightToTarget [RIGHT_SIDE]);								//Zmiana wartosci talerza
 			ChangeRotation_Start (false);							//Obrot zapadki zaczyna sie od razu
 			for (int i = 0; i < odwazniki.Length; i++) {			//Wszystkie odwazniki wracaja ne miejsce
 				if (odwazniki [i].isUsed) {
