@@ -122,10 +122,10 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 		for (int i = 0; i < odwazniki.Length; i++) {
 			idList.Add (i);
 		}
-		int[] randomedID = new int[odwazniki.Length];											//Przetasowana lista losowych odwaznikow (ich ID)
+		int[] shuffledIDs = new int[odwazniki.Length];											//Przetasowana lista losowych odwaznikow (ich ID)
 		for (int i = 0; i < odwazniki.Length; i++) {
 			int index = Random.Range (0, idList.Count);
-			randomedID [i] = idList[index];														//ID odwaznika
+			shuffledIDs [i] = idList[index];														//ID odwaznika
 			idList.RemoveAt (index);															//Odwaznik zostaje usuniety z listy, aby nie zostal wylosowany ponownie
 		}
 		idList = null;
@@ -137,44 +137,44 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 
 		// This difference is what the solving weights must cover. They may go on the lighter pan,
 		// or some may go on the heavier one.
-		int tempNeededWeight = weightToTarget [LEFT_SIDE] - weightToTarget [RIGHT_SIDE];			//Roznica miedzy wagami, ktora trzeba wyrownac odwaznikami
+		int weightDifference = weightToTarget [LEFT_SIDE] - weightToTarget [RIGHT_SIDE];			//Roznica miedzy wagami, ktora trzeba wyrownac odwaznikami
 		for (int i = 0; i < realWeights - 1; i++) {								//Ograniczamy liczbe wag, aby ostatecznie samemu dopisac ja na sam koniec, a nie czekac az sama sie wypelni
 			// Weights are drawn up to 1.75 times the remaining difference and then clamped to it.
 			// For a difference of 4 the maximum is 7, the draw is 1 to 6, and it is clamped to 4.
-			int maximumForRandom = Mathf.Abs ((int)(tempNeededWeight * 1.75f));	//Maksymalna waga losowania
+			int maximumForRandom = Mathf.Abs ((int)(weightDifference * 1.75f));	//Maksymalna waga losowania
 			// Random.Range(1, 1) would always return 1, so a floor of 2 keeps the range valid.
 			if (maximumForRandom < 2) {											//Najmniejsza dopuszczalna granica losowania to 2
 				maximumForRandom = 2;
 			}
 			int randomWeight = Random.Range (1, maximumForRandom);				//Losowanie wagi odwaznika
-			if (Mathf.Abs (tempNeededWeight) < randomWeight) {					//Gdyby waga wylosowana byla wieksza niz roznica w wagach
-				randomWeight = Mathf.Abs (tempNeededWeight);
+			if (Mathf.Abs (weightDifference) < randomWeight) {					//Gdyby waga wylosowana byla wieksza niz roznica w wagach
+				randomWeight = Mathf.Abs (weightDifference);
 			}
-			odwazniki [randomedID [usedWeights]].SetWeight (randomWeight);		//Ustawienie wagi odwaznika
+			odwazniki [shuffledIDs [usedWeights]].SetWeight (randomWeight);		//Ustawienie wagi odwaznika
 			usedWeights++;
-			if (tempNeededWeight > 0) {												//Pomoc w poprawnym liczeniu bardziej ogolnym. Roznica w wagach
-				tempNeededWeight -= randomWeight;
+			if (weightDifference > 0) {												//Pomoc w poprawnym liczeniu bardziej ogolnym. Roznica w wagach
+				weightDifference -= randomWeight;
 			} else {
-				tempNeededWeight += randomWeight;
+				weightDifference += randomWeight;
 			}
 			// The loop stops early when the difference is covered, so fewer weights than
 			// realWeights can be used.
-			if (tempNeededWeight == 0) {										//Roznica zostala juz wyrownana
+			if (weightDifference == 0) {										//Roznica zostala juz wyrownana
 				break;
 			}
 		}
 
-		tempNeededWeight = Mathf.Abs (tempNeededWeight);						//Ujemna waga zostaje obrucona
+		weightDifference = Mathf.Abs (weightDifference);						//Ujemna waga zostaje obrucona
 		// The last solving weight takes whatever difference is left, so the puzzle always has an
 		// exact solution.
-		if (tempNeededWeight > 0) {												//Zostala jeszcze roznica do wyrownania
-			odwazniki [randomedID [usedWeights]].SetWeight (tempNeededWeight);	//Kolejny odwaznik zostaje ustawiony tak, aby wyrownal pozostala roznice
+		if (weightDifference > 0) {												//Zostala jeszcze roznica do wyrownania
+			odwazniki [shuffledIDs [usedWeights]].SetWeight (weightDifference);	//Kolejny odwaznik zostaje ustawiony tak, aby wyrownal pozostala roznice
 			usedWeights++;
 		}
 		// The remaining weights get random values from 1 to 14. They may also form other valid
 		// solutions.
-		for (int i = usedWeights; i < randomedID.Length; i++) {					//Reszta odwaznikow, ktore potencjalnie sa niepotrzebne
-			odwazniki [randomedID [i]].SetWeight (Random.Range (1, MAX_TARGET));	//Odwaznik z losowa waga
+		for (int i = usedWeights; i < shuffledIDs.Length; i++) {					//Reszta odwaznikow, ktore potencjalnie sa niepotrzebne
+			odwazniki [shuffledIDs [i]].SetWeight (Random.Range (1, MAX_TARGET));	//Odwaznik z losowa waga
 		}
 
 		// The pan rects depend on the platform rotation, so they are calculated here before the
@@ -226,12 +226,12 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 
 				// Depth 13 sets the plane in front of the camera on which the dragged weight
 				// moves.
-				Vector3 tempTransformPos = player.gameCamera.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 13f));				//Zamiana polozenia ze sceny na pozycje dla obiektu
+				Vector3 pointerWorldPosition = player.gameCamera.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 13f));				//Zamiana polozenia ze sceny na pozycje dla obiektu
 				// A dragged weight can never go lower than its resting height.
-				if (tempTransformPos.y < odwazniki [activeOdwaznikID].myStartPosition.y) {		//Odwaznik chcial zjechac ponizej swojej pozycji poczatkowej
-					tempTransformPos.y = odwazniki [activeOdwaznikID].myStartPosition.y;
+				if (pointerWorldPosition.y < odwazniki [activeOdwaznikID].myStartPosition.y) {		//Odwaznik chcial zjechac ponizej swojej pozycji poczatkowej
+					pointerWorldPosition.y = odwazniki [activeOdwaznikID].myStartPosition.y;
 				}
-				odwazniki [activeOdwaznikID].myTransform.position = new Vector3 (tempTransformPos.x, tempTransformPos.y, odwazniki [activeOdwaznikID].myTransform.position.z);	//Przeniesienie odwaznika wraz z palcem, mysza itd.
+				odwazniki [activeOdwaznikID].myTransform.position = new Vector3 (pointerWorldPosition.x, pointerWorldPosition.y, odwazniki [activeOdwaznikID].myTransform.position.z);	//Przeniesienie odwaznika wraz z palcem, mysza itd.
 			}
 		}
 	}
@@ -256,15 +256,15 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 	}
 
 	protected void CalculateTalerzTriggers (){				//Sprawdzenie wymiarow obszarow na talerzach, w ktore mozna celowac odwaznikami
-		Vector3 tempPosition;
+		Vector3 textScreenPosition;
 		// Each pan's drop area is a square half the screen width wide, centred on that pan's
 		// weight text. On a 1080-wide screen it is 540 px.
-		float diamater = Screen.width * 0.5f;				//Talerze sa zawsze takiej samej wielkosci, wiec nie ma problemu z tym, aby podac dwie zmienne
-		float halfDiamater = diamater * 0.5f;
+		float diameter = Screen.width * 0.5f;				//Talerze sa zawsze takiej samej wielkosci, wiec nie ma problemu z tym, aby podac dwie zmienne
+		float halfDiameter = diameter * 0.5f;
 
 		for (int i = 0; i < _rTalerz.Length; i++) {
-			tempPosition = player.gameCamera.WorldToScreenPoint (_tWeightText [i].position);
-			_rTalerz [i].Set (tempPosition.x - halfDiamater, tempPosition.y - halfDiamater, diamater, diamater);
+			textScreenPosition = player.gameCamera.WorldToScreenPoint (_tWeightText [i].position);
+			_rTalerz [i].Set (textScreenPosition.x - halfDiameter, textScreenPosition.y - halfDiameter, diameter, diameter);
 		}
 	}
 
