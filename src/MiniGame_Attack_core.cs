@@ -608,7 +608,7 @@ using DarkTonic.MasterAudio;
                 MasterAudio.PlaySound("Sword 1", 0.7f);
 
                 int i = 0;
-                float enemyIDListCorrectedDuringHits = (float)activeObject_enemyAlive.Count;
+                float enemyIDListCorrectedDuringHits = activeObject_enemyAlive.Count;
 
                 if (enemyIDListCorrectedDuringHits < 1f)
                     enemyIDListCorrectedDuringHits = 1f;

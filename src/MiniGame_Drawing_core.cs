@@ -289,7 +289,7 @@ public class MiniGame_Drawing_core : MiniGame_core
     {
         currentPoints++;
         // The share of points collected: for example, 3 of 8 points gives 0.375.
-        currentPercent = (float)currentPoints / (float)points.Length;
+        currentPercent = (float)currentPoints / points.Length;
         recalculatePercentShow();
     }
 

@@ -246,7 +246,7 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 		// A larger left pan turns the platform the other way. With left 10 and right 5 the angle
 		// is 270 - 20 * 0.5 = 260. A zero left weight would divide by zero, but targets start at 5
 		// and only grow.
-		float currentRotation = START_ZAPADKA_ROTATION - ROTATION_DELTA * (1f - (float)currentWeight [RIGHT_SIDE] / (float)currentWeight [LEFT_SIDE]);		//Nowa rotacja, gdy jeden talerz jest ciezszy i trzeba obrocic zapadke
+		float currentRotation = START_ZAPADKA_ROTATION - ROTATION_DELTA * (1f - (float)currentWeight [RIGHT_SIDE] / currentWeight [LEFT_SIDE]);		//Nowa rotacja, gdy jeden talerz jest ciezszy i trzeba obrocic zapadke
 		if (currentRotation > 310f) {				//Ograniczenie maksymalnego obrotu
 			currentRotation = 310f;
 		} else if (currentRotation < 230f) {		//Ograniczenie minimalnego obrotu
@@ -270,7 +270,7 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 
 	protected void ChangeRotation_Instant (){				//Podczas przygotowywania minigry nie chcemy, aby zapadka obracala sie w czasie ustawiania odwaznikow, wag itd.
 		float newRotation = CalculateRotation ();
-		_tZapadka.transform.rotation = Quaternion.Euler (new Vector3 (newRotation, 90f, 0f));			//Obrot zapadki wokol osi X
+		_tZapadka.rotation = Quaternion.Euler (new Vector3 (newRotation, 90f, 0f));			//Obrot zapadki wokol osi X
 		// The pans are reattached to their mounting points after the turn so they do not drift.
 		for (int i = 0; i < connectors.Length; i++) {						//Kazdy odwacznik, ktory jest dzieckiem zapadki, ale nie jest dzieckiem talerzy dziedziczy polozenie relatywne wzgledem zapadki, co oznacza, ze skoczy on do innego miejsca pomimo braku zmiany pozycji. Dlatego nalezy ustawic ponownie relatywne odwazniki, aby na stale polaczyly sie z zapadka.
 			connected [i].position = connectors [i].position;
@@ -304,7 +304,7 @@ public class MiniGame_Odwazniki_core : MiniGame_core {										//Skrypt steruja
 			}
 			float scalableTime = (ROTATION_TIME - timeToEnd) / ROTATION_TIME;	//Lerpowanie wymaga zmiany czasu rzeczywistego 0.25 na podzialke [0;1]. Sprawdza, ile jestesmy od zakonczenia animacji (wiec zawsze od 0 to 1).
 			float newRot = Mathf.Lerp (lastZapadkaRot, targetRot, scalableTime);
-			_tZapadka.transform.rotation = Quaternion.Euler (new Vector3 (newRot, 90f, 0f));
+			_tZapadka.rotation = Quaternion.Euler (new Vector3 (newRot, 90f, 0f));
 			for (int i = 0; i < connectors.Length; i++) {						//Kazdy odwacznik, ktory jest dzieckiem zapadki, ale nie jest dzieckiem talerzy dziedziczy polozenie relatywne wzgledem zapadki, co oznacza, ze skoczy on do innego miejsca pomimo braku zmiany pozycji. Dlatego nalezy ustawic ponownie relatywne odwazniki, aby na stale polaczyly sie z zapadka.
 				connected [i].position = connectors [i].position;
 			}
