@@ -212,15 +212,15 @@ public class MiniGame_Drawing_core : MiniGame_core
                 //Sprawdzamy czy klikamy
                 if (!mouseDown)
                 {
-                    LeanFinger tFinger = null;
-                    if (LeanTouch.Fingers.Count > 0) tFinger = LeanTouch.Fingers[0];
-                    if (tFinger != null)
+                    LeanFinger finger = null;
+                    if (LeanTouch.Fingers.Count > 0) finger = LeanTouch.Fingers[0];
+                    if (finger != null)
                     {
-                        GameObject tempRenderer = (GameObject)GameObject.Instantiate(lineRendererPrefab);
-                        tempRenderer.transform.SetParent(_tMainImage);
+                        GameObject lineObject = (GameObject)GameObject.Instantiate(lineRendererPrefab);
+                        lineObject.transform.SetParent(_tMainImage);
                         // The stroke lines are placed on layer 9.
-                        tempRenderer.layer = 9;
-                        lineRenderers.Add(tempRenderer.GetComponent<LineRenderer>());
+                        lineObject.layer = 9;
+                        lineRenderers.Add(lineObject.GetComponent<LineRenderer>());
                         currentLineRendererID = lineRenderers.Count - 1;
                         mouseDown = true;
 
@@ -236,24 +236,24 @@ public class MiniGame_Drawing_core : MiniGame_core
                 {
                     if (currentLineRendererID >= 0)
                     {
-                        LeanFinger tFinger = null;
-                        if (LeanTouch.Fingers.Count > 0) tFinger = LeanTouch.Fingers[0];
+                        LeanFinger finger = null;
+                        if (LeanTouch.Fingers.Count > 0) finger = LeanTouch.Fingers[0];
                         // If the snapshot count drops, the finger has lifted or a new one has
                         // started, so the stroke is closed.
-                        if (tFinger != null && tFinger.Snapshots.Count >= lastSnapshotCount)
+                        if (finger != null && finger.Snapshots.Count >= lastSnapshotCount)
                         {
-                            lastSnapshotCount = tFinger.Snapshots.Count;
+                            lastSnapshotCount = finger.Snapshots.Count;
                             lineRenderers[currentLineRendererID].SetVertexCount(lastSnapshotCount);
                             for (int i = 0; i < lastSnapshotCount; i++)
                             {
-                                if (tFinger.Snapshots[i] != null)
+                                if (finger.Snapshots[i] != null)
                                 {
                                     // Snapshots are projected 6 units in front of the game camera.
                                     // The drawing collider follows the last snapshot, which is
                                     // where point triggers fire.
-                                    Vector3 tempPos = tFinger.Snapshots[i].GetWorldPosition(6.0f, player.gameCamera);
-                                    lineRenderers[currentLineRendererID].SetPosition(i, tempPos);
-                                    _tDrawingCollider.position = new Vector3(tempPos.x, tempPos.y, _tDrawingCollider.position.z);
+                                    Vector3 snapshotPosition = finger.Snapshots[i].GetWorldPosition(6.0f, player.gameCamera);
+                                    lineRenderers[currentLineRendererID].SetPosition(i, snapshotPosition);
+                                    _tDrawingCollider.position = new Vector3(snapshotPosition.x, snapshotPosition.y, _tDrawingCollider.position.z);
                                 }
                             }
                         }
