@@ -103,7 +103,7 @@ public class MiniGame_Puzzle_core : MiniGame_core {
 		_tPuzzles_actual = new Transform[puzzlesGameObjects.Length];
 
 		//Create a helper - to mix our puzzle
-		List<int> tmpListIdentifiers = new List<int>(puzzlesGameObjects.Length);
+		List<int> unplacedIdentifiers = new List<int>(puzzlesGameObjects.Length);
 
 		//------ CREATING MIXED PUZZLES
 		for(int i = 0; i < puzzlesGameObjects.Length; i++){
@@ -112,7 +112,7 @@ public class MiniGame_Puzzle_core : MiniGame_core {
 			//Set container positions based on current start position of puzzles ( We will mix them ) 
 			containersPositions[i] = _tPuzzles_actual[i].position;
 			//Set identifier in our helpers
-			tmpListIdentifiers.Add(i);
+			unplacedIdentifiers.Add(i);
 		}
 		//Set blank puzzle
 		blankPuzzleIdentifier = 8;
@@ -120,12 +120,12 @@ public class MiniGame_Puzzle_core : MiniGame_core {
 		puzzlesGameObjects[blankPuzzleIdentifier].GetComponent<MeshRenderer>().enabled = false;
 
 		//Load blank puzzle transform
-		Transform tmp_blank = puzzlesGameObjects[blankPuzzleIdentifier].transform;
+		Transform blankTransform = puzzlesGameObjects[blankPuzzleIdentifier].transform;
 		//Set all nawigation arrows on blank puzzle ( different parent ) and disable them
 		for(int i = 0; i < nawigationArrows.Length; i++){
 			// Reparenting makes the arrows move with the blank piece, so localPosition below is
 			// relative to the blank.
-			nawigationArrows[i].transform.parent = tmp_blank;
+			nawigationArrows[i].transform.parent = blankTransform;
 			// Arrows start hidden; changeNawigationArrows later turns on only those the blank's
 			// position allows.
 			nawigationArrows[i].SetActive(false);
@@ -143,61 +143,61 @@ public class MiniGame_Puzzle_core : MiniGame_core {
 		int actual_position = 0;
 
 		//Trying to mixed a puzzle
-		while(tmpListIdentifiers.Count > 0){
+		while(unplacedIdentifiers.Count > 0){
 			//Find random number in helpers - index is open now
-			int randNumber = UnityEngine.Random.Range(0, tmpListIdentifiers.Count);
+			int randomIndex = UnityEngine.Random.Range(0, unplacedIdentifiers.Count);
 			//We try to not have the same position as previous - first and second time is 0 position after this loop we have 1
-			if(randNumber == actual_position)
+			if(randomIndex == actual_position)
 				//Move position of the next puzzle randomly
-				randNumber = (randNumber + 1) % tmpListIdentifiers.Count;
+				randomIndex = (randomIndex + 1) % unplacedIdentifiers.Count;
 			//Load identifier of puzzle on random position from helper
-			int tmpId = tmpListIdentifiers[randNumber];
+			int pieceIdentifier = unplacedIdentifiers[randomIndex];
 			//Load puzzle to our puzzle's instances - sequentially from 0 to total count
-			puzzlesPieces[actual_position] = puzzlesGameObjects[tmpId].GetComponent<MiniGame_Puzzle_piece>();
+			puzzlesPieces[actual_position] = puzzlesGameObjects[pieceIdentifier].GetComponent<MiniGame_Puzzle_piece>();
 			//Set identifier for this puzzle - targeted position in [3:3] game
-			puzzlesPieces[actual_position].identifier = tmpId;
+			puzzlesPieces[actual_position].identifier = pieceIdentifier;
 			//Load a current puzzle transform
-			_tPuzzles_actual[tmpId].position = containersPositions[actual_position];
+			_tPuzzles_actual[pieceIdentifier].position = containersPositions[actual_position];
 			//If is it a blank puzzle we need his position to swap
-			if(tmpId == blankPuzzleIdentifier)
+			if(pieceIdentifier == blankPuzzleIdentifier)
 				//Load blank puzzle position
 				blankPuzzlePosition = actual_position;
 			//Remove from the helpers list
-			tmpListIdentifiers.RemoveAt(randNumber);
+			unplacedIdentifiers.RemoveAt(randomIndex);
 			//Increase postion
 			actual_position++;
 		}
 		//Checking if the game is solvable
 		if(!isSolvable()){
 			//If is not solvable - reverse positions of two cells
-			int tIndex1 =  0;
+			int firstSwapIndex =  0;
 			// Swapping two non-blank pieces flips the inversion parity, which makes an unsolvable
 			// shuffle solvable.
-			int tIndex2 = 1;
+			int secondSwapIndex = 1;
 			//If blank puzzle is on 0 or 1 position we need to swap a puzzles on bottom corner
 			if(blankPuzzlePosition <= 1){
 				//Load a place in holders grid - the last second position in big array ( is sequentially )
-				tIndex1 = puzzlesGameObjects.Length - 2;
+				firstSwapIndex = puzzlesGameObjects.Length - 2;
 				//Load a next place sequentially
-				tIndex2 = puzzlesGameObjects.Length - 1;
+				secondSwapIndex = puzzlesGameObjects.Length - 1;
 			}
 			//Disable nawigation arrows
 			for(int i = 0; i < nawigationArrows.Length; i++)
 				nawigationArrows[i].SetActive(false);
 			//Load MiniGame_Puzzle_piece for this puzzle from memory
-			MiniGame_Puzzle_piece tmpP = puzzlesPieces[tIndex1];
+			MiniGame_Puzzle_piece swappedPiece = puzzlesPieces[firstSwapIndex];
 			//Change puzzles in places
-			puzzlesPieces[tIndex1] = puzzlesPieces[tIndex2];
+			puzzlesPieces[firstSwapIndex] = puzzlesPieces[secondSwapIndex];
 			// Only the piece slots and their transforms swap; blankPuzzlePosition stays valid
 			// because the blank is never one of the two swapped cells.
-			puzzlesPieces[tIndex2] = tmpP;
+			puzzlesPieces[secondSwapIndex] = swappedPiece;
 			//Clear memory
-			tmpP = null;
+			swappedPiece = null;
 			//Move new instances to the other holders
-			_tPuzzles_actual[puzzlesPieces[tIndex1].identifier].position =  containersPositions[tIndex1];
+			_tPuzzles_actual[puzzlesPieces[firstSwapIndex].identifier].position =  containersPositions[firstSwapIndex];
 			// Each piece is found by its identifier, since _tPuzzles_actual stays indexed by
 			// identifier, not by holder.
-			_tPuzzles_actual[puzzlesPieces[tIndex2].identifier].position =  containersPositions[tIndex2];
+			_tPuzzles_actual[puzzlesPieces[secondSwapIndex].identifier].position =  containersPositions[secondSwapIndex];
 		}
 		//Finally find blank position and set arrow nawigation  
 		changeNawigationArrows();
@@ -288,22 +288,22 @@ public class MiniGame_Puzzle_core : MiniGame_core {
 			}else{
 				//Touch is down - check if is it greater then our defined min looking for horizontal or vertical swab
 				//Looking our position
-				float tmpAxisResult = Input.mousePosition.x - startVector.x;
+				float swipeDelta = Input.mousePosition.x - startVector.x;
 				//Find wich gesture we have - horizontal do we need move right or left
-				if(tmpAxisResult > MIN_SWIPE_DELTA  && nawigationArrows[0].activeSelf){
+				if(swipeDelta > MIN_SWIPE_DELTA  && nawigationArrows[0].activeSelf){
 					//Swap right
 					swapPuzzles(1);
-				}else if(tmpAxisResult < -MIN_SWIPE_DELTA  && nawigationArrows[2].activeSelf){
+				}else if(swipeDelta < -MIN_SWIPE_DELTA  && nawigationArrows[2].activeSelf){
 					//Swap left
 					swapPuzzles(-1);
 				}else{
 					//If we didn't make it find top - bottom gesture
-					tmpAxisResult = Input.mousePosition.y - startVector.y;
+					swipeDelta = Input.mousePosition.y - startVector.y;
 					//Find wich gesture we have - vertical do we need move top or down
-					if(tmpAxisResult > MIN_SWIPE_DELTA  && nawigationArrows[3].activeSelf){
+					if(swipeDelta > MIN_SWIPE_DELTA  && nawigationArrows[3].activeSelf){
 						//Swap up
 						swapPuzzles(-elementsInRow);
-					}else if(tmpAxisResult < -MIN_SWIPE_DELTA  && nawigationArrows[1].activeSelf){
+					}else if(swipeDelta < -MIN_SWIPE_DELTA  && nawigationArrows[1].activeSelf){
 						//Swap down
 						swapPuzzles(elementsInRow);
 					}
@@ -330,14 +330,14 @@ public class MiniGame_Puzzle_core : MiniGame_core {
 		//Find a position in our holders [9]
 		int newPosition = blankPuzzlePosition + blankIndexChange;
 		//Change places between number and blank puzzle
-		MiniGame_Puzzle_piece tmpP = puzzlesPieces[newPosition];
+		MiniGame_Puzzle_piece swappedPiece = puzzlesPieces[newPosition];
 		// The piece next to the blank and the blank trade places in the grid array.
 		puzzlesPieces[newPosition] = puzzlesPieces[blankPuzzlePosition];
 		// After the swap the moved piece's slot is blankPuzzlePosition and the blank's slot is
 		// newPosition.
-		puzzlesPieces[blankPuzzlePosition] = tmpP;
+		puzzlesPieces[blankPuzzlePosition] = swappedPiece;
 		//Clear memory
-		tmpP = null;
+		swappedPiece = null;
 		//Change transforms between puzzle and blank space
 		_tPuzzles_actual[puzzlesPieces[newPosition].identifier].position = _tPuzzles_actual[puzzlesPieces[blankPuzzlePosition].identifier].position;
 		//Blocking smashing on puzzle while animation is working
