@@ -54,19 +54,19 @@ public class MiniGame_Disarm_core : MiniGame_core
 
         // The pointer speed is the background width in world units times forceValue, so it crosses
         // the bar at the same relative rate at any scale.
-        float tempteForce = (backgroundField.sizeDelta.x * backgroundField.lossyScale.x) * forceValue;
+        float pointerForce = (backgroundField.sizeDelta.x * backgroundField.lossyScale.x) * forceValue;
         player.playerInterface.ClearActiveObject();
         player.playerInterface.searchText_GO.SetActive(false);
 
         activeObject_trap = (ActiveObject_trap)activeObject;
         // The fields push in opposite directions: the left one sends the pointer right, the right
         // one sends it left.
-        leftField.forceValue.Set(tempteForce, 0.0f);
-        rightField.forceValue.Set(-tempteForce, 0.0f);
+        leftField.forceValue.Set(pointerForce, 0.0f);
+        rightField.forceValue.Set(-pointerForce, 0.0f);
         wskaznikObject.GetComponent<Rigidbody2D>().mass = wskaznikMass;
-        Image tempImage = activeField.GetComponent<Image>();
+        Image fieldImage = activeField.GetComponent<Image>();
         // fieldSize is the fraction of the bar covered by the active field, between 0 and 1.
-        tempImage.fillAmount = fieldSize;
+        fieldImage.fillAmount = fieldSize;
 
         RectTransform rectField = activeField.GetComponent<RectTransform>();
         float maxSize = rectField.sizeDelta.y;
@@ -95,7 +95,7 @@ public class MiniGame_Disarm_core : MiniGame_core
 
         // The initial velocity equals the push from the left field, so the pointer starts moving
         // right straight away.
-        wskaznikObject.GetComponent<Rigidbody2D>().velocity = new Vector2(tempteForce, 0);
+        wskaznikObject.GetComponent<Rigidbody2D>().velocity = new Vector2(pointerForce, 0);
     }
 
     public override void AfterCloseTutorial()
