@@ -48,9 +48,9 @@ public class MiniGame_Sejf_wybierajlo : MonoBehaviour {
 		//Load a transform of this object
 		myTransform = this.gameObject.transform;
 		//Find a middle point for our mini game button in 2D world for terms of simplicity
-		Vector3 tmpPoint = coreScript.player.gameCamera.WorldToScreenPoint(myTransform.position);
+		Vector3 screenPoint = coreScript.player.gameCamera.WorldToScreenPoint(myTransform.position);
 		// Only x and y are kept because drags are measured in screen space.
-		screenMiddle.Set(tmpPoint.x, tmpPoint.y);
+		screenMiddle.Set(screenPoint.x, screenPoint.y);
 	}
 
 	/// <summary>
@@ -89,15 +89,15 @@ public class MiniGame_Sejf_wybierajlo : MonoBehaviour {
 							wheelRotation = -wheelRotation;
 						}
 						//Fix Rotation for terms of framerate
-						float tmpFixRotation = Time.deltaTime*360.0f;
+						float maxFrameRotation = Time.deltaTime*360.0f;
 						// Limits turning to 360 degrees per second; at 60 fps that is 6 degrees a
 						// frame.
-						if(wheelRotation > tmpFixRotation){
+						if(wheelRotation > maxFrameRotation){
 							// Large jumps are cut to the per-frame limit.
-							wheelRotation = tmpFixRotation;
-						}else if(wheelRotation < -tmpFixRotation){
+							wheelRotation = maxFrameRotation;
+						}else if(wheelRotation < -maxFrameRotation){
 							// The same limit is applied in the negative direction.
-							wheelRotation = -tmpFixRotation;
+							wheelRotation = -maxFrameRotation;
 						}
 						//Rotate wheel
 						myTransform.localRotation = Quaternion.Euler(270.0f, myTransform.localRotation.eulerAngles.y - wheelRotation, 0.0f);
