@@ -9,9 +9,9 @@ public class MiniGame_GyroscopeBall_win : MonoBehaviour {			//Pojemnik, za pomoc
 	public MiniGame_GyroscopeBall_core mainGameScript;				//Skrypt sterujacy minigra
 
 	private void OnCollisionEnter(Collision collision) {			//Sprawdza, czy bila wpadla w pudelko
-		MiniGame_GyroscopeBall_zapadka _tempZapadkaScript = collision.gameObject.GetComponent<MiniGame_GyroscopeBall_zapadka> ();
-		if (_tempZapadkaScript) {															
-			mainGameScript.onWin (_tempZapadkaScript);
+		MiniGame_GyroscopeBall_zapadka zapadka = collision.gameObject.GetComponent<MiniGame_GyroscopeBall_zapadka> ();
+		if (zapadka) {															
+			mainGameScript.onWin (zapadka);
 		}
 	}
 }
