@@ -70,23 +70,23 @@ public class MiniGame_Attack_boss07Special : MonoBehaviour
         // Each entry holds the number shown on the matching button. If there are more than six
         // buttons, the extra entries stay 0, so those buttons can never match.
         buttonOrder = new int[buttonTexts.Length];
-        List<int> tLIST = new List<int>(6);
+        List<int> numberPool = new List<int>(6);
 
         for (int i = 1; i <= 6; i++)
         {
-            tLIST.Add(i);
+            numberPool.Add(i);
         }
 
         // Shuffle without repeats: each pick removes the number from the pool, so no two buttons
         // share a number.
-        for (int i = 0; tLIST.Count > 0 && i < buttonTexts.Length; i++)
+        for (int i = 0; numberPool.Count > 0 && i < buttonTexts.Length; i++)
         {
-            int index = Random.Range(0, tLIST.Count);
-            buttonOrder[i] = tLIST[index];
-            buttonTexts[i].text = tLIST[index].ToString("0");
-            tLIST.RemoveAt(index);
+            int index = Random.Range(0, numberPool.Count);
+            buttonOrder[i] = numberPool[index];
+            buttonTexts[i].text = numberPool[index].ToString("0");
+            numberPool.RemoveAt(index);
         }
-        tLIST = null;
+        numberPool = null;
     }
 
     /// <summary>
