@@ -63,14 +63,14 @@ public class MiniGame_Attack_boss03Button : MonoBehaviour
         // set text
         swipeText.text = coreScript.player.translator.systemWords[20];
 
-        Direction tmpDir;
+        Direction randomDirection;
         // Directions may repeat; the enum values 0..3 are assumed to cover exactly left, top,
         // right and bottom.
         for (int i = 0; i < 4; i++)
         {
-            tmpDir = (Direction)Random.Range(0, 4);
-            swipeDirections[i] = tmpDir;
-            switch (tmpDir)
+            randomDirection = (Direction)Random.Range(0, 4);
+            swipeDirections[i] = randomDirection;
+            switch (randomDirection)
             {
                 case Direction.left:
                     swipeArrows[i].localRotation = Quaternion.Euler(0f, 0f, 180f);
