@@ -27,7 +27,7 @@ public class SpecialSkill
 	{
 		// The prefab must carry a MiniGame_Attack_specialButton component, or PrepareButton below
 		// fails.
-		GameObject buttonObject = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject buttonObject = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
 		Transform buttonTransform = buttonObject.transform;
 		buttonTransform.SetParent(player.currentAttackGame._tGameCanvas);
 		// Placed first so later canvas children draw over this button.
@@ -40,10 +40,5 @@ public class SpecialSkill
 			Random.Range(_rCanvasSize.x, _rCanvasSize.width),
 			Random.Range(_rCanvasSize.height, _rCanvasSize.y),
 			Random.Range(player.playerStats.attack_duration.min, player.playerStats.attack_duration.max));
-	}
-
-	private static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-	{
-		return Object.Instantiate(original, position, rotation);
 	}
 }
