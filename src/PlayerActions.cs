@@ -234,7 +234,7 @@ public class PlayerActions
                     // 0.5 every 0.675 s.
                     if(currentSpeed > 0.15f && soundMoveDelay > MAX_SOUND_MOVE_DELAY * (2f-currentSpeed))
                     {
-                        MasterAudio.PlaySound("Step 9 (stone)", MAX_SOUND_MOVE_DELAY);
+                        MasterAudio.PlaySound("Step 9 (stone)", 0.45f);
                         soundMoveDelay = 0f;
                     }
                     
@@ -278,7 +278,7 @@ public class PlayerActions
                     soundMoveDelay += Time.deltaTime;
                     if(currentSpeed > 0.15f && soundMoveDelay > MAX_SOUND_MOVE_DELAY * (2f-currentSpeed))
                     {
-                        MasterAudio.PlaySound("Step 9 (stone)", MAX_SOUND_MOVE_DELAY);
+                        MasterAudio.PlaySound("Step 9 (stone)", 0.45f);
                         soundMoveDelay = 0f;
                     }
                 }
@@ -517,8 +517,7 @@ public class PlayerActions
 				}
 				else
 				{
-					// Index 14 is used as a message index here, through the action id constant.
-					player.SendSearchMessage(player.translator.systemWords[ACTION_ID_SHADOWSTRIKE], Vector3.zero);
+					player.SendSearchMessage(player.translator.systemWords[14], Vector3.zero);
 				}
 			}
 		}
