@@ -150,7 +150,7 @@ public class PlayerStats
 		
 		// Higher dexterity lowers both bounds; dexterity 40 gives min 1.75 - 0.3 = 1.45 and max
 		// 2.75 - 0.3 = 2.45.
-		attack_speed.min = SPECIAL_ATTACK_MODIFIER - (0.0075f * dexterity);
+		attack_speed.min = 1.75f - (0.0075f * dexterity);
 		attack_speed.max = 2.75f - (0.0075f * dexterity);
 		
 		attack_duration.min = 1.2f + (0.0015f * dexterity) + (0.001f * strength);	
