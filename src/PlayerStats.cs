@@ -133,11 +133,11 @@ public class PlayerStats
 		// ---------------------------------------------------
 		
 		// Base stats
-		strength = 20 + player.playerExperience.currentLevel + player.playerExperience.skillTrees_points[0];
+		strength = 20 + player.playerExperience.currentLevel + player.playerExperience.skillTrees_points[PlayerExperience.SKILLTREE_ID_COMBAT];
 		// Each base stat is 20 plus the level plus that tree's points. For example level 4 with 3
 		// points in tree 1 gives dexterity 27.
-		dexterity = 20 + player.playerExperience.currentLevel + player.playerExperience.skillTrees_points[1];
-		endurance = 20 + player.playerExperience.currentLevel + player.playerExperience.skillTrees_points[2];
+		dexterity = 20 + player.playerExperience.currentLevel + player.playerExperience.skillTrees_points[PlayerExperience.SKILLTREE_ID_ASSASSINATIONS];
+		endurance = 20 + player.playerExperience.currentLevel + player.playerExperience.skillTrees_points[PlayerExperience.SKILLTREE_ID_ENDURANCE];
 		
 		
 		// From base stats, calculate mana, stamina, armor, attack, attack speed and so on		    
@@ -159,7 +159,7 @@ public class PlayerStats
 		attack_assassinationMultiplier = 3; 
 		attack_revengeMultiplier = 0.5f; 
 		specialAttack_Chance = 0.045f; 
-		movementSpeed = 2; 
+		movementSpeed = BASE_PLAYER_MOVEMENT_SPEED; 
 		
 		dagger_power.min = strength * 1 + dexterity * 2;	
 		dagger_power.max = strength * 1 + dexterity * 4;
