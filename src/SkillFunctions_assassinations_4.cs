@@ -21,7 +21,7 @@ public class SkillFunctions_assassinations_4 : SkillFunctions
 		if(newValue > 0)
 		{
 			// Gives a fixed buff_Max of 150 and unlocks the strike.
-			player.playerStats.buff_Max = 150f;
+			player.playerStats.buff_Max = PlayerStats.MAX_BUFF_POWER;
 			player.playerStats.shadowStrikeUnlocked = true;
 
             // Prefabs are loaded from Resources once and kept for later calls.
