@@ -253,7 +253,7 @@ public class PlayerMenu : MonoBehaviour {
 		// be within all of them.
 		windowSkillTree[actualSkillTree].SetActive(true);
 		if(player.playerExperience.skillPoints_left > 0
-		   && player.playerExperience.skillTrees_points[actualSkillTree] < 11) {
+		   && player.playerExperience.skillTrees_points[actualSkillTree] < PlayerExperience.MAX_TREE_SKILLPOINTS) {
 			menuSkillTree[actualSkillTree].skillTree_addButtons.SetActive(true);
 		} else {
 			menuSkillTree[actualSkillTree].skillTree_addButtons.SetActive(false);
