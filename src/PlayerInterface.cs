@@ -727,33 +727,33 @@ public class PlayerInterface {
 			activeButtonAction_Identifier = activeButtons_imagesPointers[activeButton_Identifier];
 			
 			switch(activeButtonAction_Identifier) {
-			case 2: //Throw dagger
+			case PlayerActions.ACTION_ID_DAGGER: //Throw dagger
 				if(activeObject) {
 					player.playerActions.ThrowDagger(activeObject.gameObject.transform.position);
 					actionStart_cursorEnd_floor.SetActive(false);
 				}
 				break;
-			case 4: //Throw stone
+			case PlayerActions.ACTION_ID_STONE: //Throw stone
 				player.playerActions.ThrowStone(startingPosition_worldSpace);
 				actionStart_cursorEnd_floor.SetActive(false);
 				break;
-			case 9: //Character window
+			case PlayerActions.ACTION_ID_CHARACTER: //Character window
 				player.playerMenu.OpenWindow_Character();
 				actionStart_cursorEnd_floor.SetActive(false);
 				break;
-			case 10: //Inventory window
+			case PlayerActions.ACTION_ID_INVENTORY: //Inventory window
 				player.playerMenu.OpenWindow_Inventory();
 				actionStart_cursorEnd_floor.SetActive(false);
 				break;
-			case 11: //Quest window
+			case PlayerActions.ACTION_ID_QUEST: //Quest window
 				player.playerMenu.OpenWindow_Quest();
 				actionStart_cursorEnd_floor.SetActive(false);
 				break;
-			case 12: //Skills window
+			case PlayerActions.ACTION_ID_SKILL: //Skills window
 				player.playerMenu.OpenWindow_Skills();
 				actionStart_cursorEnd_floor.SetActive(false);
 				break;
-			case 14: //Shadow Strike
+			case PlayerActions.ACTION_ID_SHADOWSTRIKE: //Shadow Strike
 				player.playerActions.ShadowStrike();
 				actionStart_cursorEnd_floor.SetActive(false);
 				break;
@@ -762,7 +762,7 @@ public class PlayerInterface {
 				_tActionStart_cursorEnd_floor.SetParent(_tActionStart_Container);
 				// Icon 8 on an object flagged searchFromDistance searches in place; otherwise it
 				// falls through to movement like the other unlisted icons.
-				if(activeButtonAction_Identifier == 8 && activeObject.searchFromDistance) {
+				if(activeButtonAction_Identifier == PlayerActions.ACTION_ID_SEARCH && activeObject.searchFromDistance) {
 					activeObject.SearchAction();
 					actionStart_cursorEnd_floor.SetActive(false);
 				} else if (activeObject && activeObject.target_defaultMovement.Length > 0) {
