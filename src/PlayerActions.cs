@@ -212,7 +212,7 @@ public class PlayerActions
                     // or more ends the move.
                     if(durationMoving >= 1f)
                     {
-                        if(currentSpeed <= 0.010f || collisionTimer >= 1f)
+                        if(currentSpeed <= 0.010f || collisionTimer >= Player.MIN_COLLISION_TIME_TO_STAY)
                         {
                             StopMove();
                             return;
@@ -260,7 +260,7 @@ public class PlayerActions
 
                     if(durationMoving >= 1f)
                     {
-                        if(currentSpeed <= 0.010f || collisionTimer >= 1f)
+                        if(currentSpeed <= 0.010f || collisionTimer >= Player.MIN_COLLISION_TIME_TO_STAY)
                         {
                             StopMove();
                             return;

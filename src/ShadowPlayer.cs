@@ -54,7 +54,7 @@ public class ShadowPlayer : MonoBehaviour
 		// the strike without an attack so it cannot stay stuck.
 		if(currentLifeTime >= 1)
 		{
-			if(moveSpeed <= 0.01f || collisionTimer >= 1f)
+			if(moveSpeed <= 0.01f || collisionTimer >= Player.MIN_COLLISION_TIME_TO_STAY)
 			{
 				DestroyShadow(false);
 				return;
