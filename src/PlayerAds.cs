@@ -147,11 +147,9 @@ public class PlayerAds {
 					case "Finished":
 						// The counter advances on every finished ad, whatever the language. This
 						// keeps the one-in-six cadence counted over all offers.
-						if (true) {
-					        int drataVelReklama = PlayerPrefs.GetInt("SA_DrataVelReklama",0);
-					        drataVelReklama = (drataVelReklama+1)%6;
-					        PlayerPrefs.SetInt("SA_DrataVelReklama",drataVelReklama);
-						}
+						int drataVelReklama = PlayerPrefs.GetInt("SA_DrataVelReklama",0);
+						drataVelReklama = (drataVelReklama+1)%6;
+						PlayerPrefs.SetInt("SA_DrataVelReklama",drataVelReklama);
 						advertismentSend = true;
 						player.playerMenu.ResumeGame();
 						player.actualMiniGame.SkipGame();
@@ -239,11 +237,9 @@ public class PlayerAds {
 					showEndFunc = false;
 					switch(result.ToString()) {
 					case "Finished":
-						if (true) {
-					        int drataVelReklama = PlayerPrefs.GetInt("SA_DrataVelReklama",0);
-					        drataVelReklama = (drataVelReklama+1)%6;
-					        PlayerPrefs.SetInt("SA_DrataVelReklama",drataVelReklama);
-						}
+						int drataVelReklama = PlayerPrefs.GetInt("SA_DrataVelReklama",0);
+						drataVelReklama = (drataVelReklama+1)%6;
+						PlayerPrefs.SetInt("SA_DrataVelReklama",drataVelReklama);
 						advertismentSend = true;
 						player.playerMenu.ResumeGame();
 						player.levelManager.AddBonusToLevel();
@@ -323,11 +319,9 @@ public class PlayerAds {
 					showEndFunc = false;
 					switch(result.ToString()) {
 					case "Finished":
-						if (true) {
-					        int drataVelReklama = PlayerPrefs.GetInt("SA_DrataVelReklama",0);
-					        drataVelReklama = (drataVelReklama+1)%6;
-					        PlayerPrefs.SetInt("SA_DrataVelReklama",drataVelReklama);
-						}
+						int drataVelReklama = PlayerPrefs.GetInt("SA_DrataVelReklama",0);
+						drataVelReklama = (drataVelReklama+1)%6;
+						PlayerPrefs.SetInt("SA_DrataVelReklama",drataVelReklama);
 						advertismentSend = true;
 						player.playerMenu.content_windowLevelDone.AddAdsExperience();
 						break;
