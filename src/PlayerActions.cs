@@ -553,7 +553,7 @@ public class PlayerActions
 				if(resultPath && path.status == NavMeshPathStatus.PathComplete)
 				{
 					playerController.enabled = false;
-					player.playerStats.changeBuff((-player.playerStats.buff_Max));
+					player.playerStats.changeBuff(-player.playerStats.buff_Max);
 
 					isShadowStrikeActive = true;
 					GameObject shadowObject = Object.Instantiate(playerShadowPrefab, playerTransform.position, playerTransform.rotation) as GameObject;

@@ -785,8 +785,8 @@ public class PlayerInterface {
 					player.playerActions.MoveCharacter (activeObject.target_defaultMovement[positionID].position); //Move to objective
 					actionStart_cursorEnd_floor.SetActive(true);
 					_tActionStart_cursorEnd_floor.position = activeObject.target_defaultMovement[positionID].position;
-				} else if ((activeObject && activeObject.typeOfObject == Type_activeObject.enemy)) {
-					player.playerActions.MoveCharacter ((activeObject.gameObject.transform)); //Attack enemy
+				} else if (activeObject && activeObject.typeOfObject == Type_activeObject.enemy) {
+					player.playerActions.MoveCharacter (activeObject.gameObject.transform); //Attack enemy
 					actionStart_cursorEnd_floor.SetActive(true);
 					// The end cursor is parented to the enemy so it follows it, at 0.5 below its
 					// pivot.
@@ -800,7 +800,7 @@ public class PlayerInterface {
 					_tActionStart_cursorEnd_floor.position = _tActionStart_cursorStart_floor.position;
 				}
 				break;
-			};
+			}
 			// Stored before ClearActiveObject, which sets activeObject to null.
 			activeObject_lastFinish = activeObject;
 			ClearActiveObject();
@@ -954,7 +954,7 @@ public class PlayerInterface {
 				MasterAudio.PauseAllPlaylists();
 				MasterAudio.StartPlaylist("PlaylistController_combat", "Combat Music");
 				break;
-			};
+			}
 		}
 	}
 	
