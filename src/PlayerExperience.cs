@@ -145,11 +145,11 @@ public class PlayerExperience{
 		
 		int levelNew = getLevel(experience_Current);
 		// For example, going from level 3 to level 5 in one call grants 2 points.
-		int magicLevelPTS = levelNew - currentLevel;
+		int levelsGained = levelNew - currentLevel;
 		currentLevel = levelNew;
 		
-		if(magicLevelPTS > 0){
-			skillPoints_left += magicLevelPTS;
+		if(levelsGained > 0){
+			skillPoints_left += levelsGained;
 			player.playerStats.RecalculateStats(false);
 		}
 		
@@ -163,7 +163,7 @@ public class PlayerExperience{
 	public int getLevel(int experience){
 		for(int i=currentLevel; i<playerLevel_experience.Length; i++){
 			if(playerLevel_experience[i] > experience){
-				experience_Percent = (float)(experience_Current - playerLevel_experience[i-1]) / (float)(playerLevel_experience[i] - playerLevel_experience[i-1]);
+				experience_Percent = (float)(experience_Current - playerLevel_experience[i-1]) / (playerLevel_experience[i] - playerLevel_experience[i-1]);
 				return i-1;
 			}
 		}
