@@ -293,24 +293,24 @@ public class Player : MonoBehaviour {
 	}
 	
 	public bool CanMakeAction(bool clearButtons=true){
-		bool val=true;
+		bool canAct=true;
 		
 		// Any of these states blocks input; the menu button rectangle is checked so a tap on it
 		// never also acts in the world.
 		if(isTutorialEnabled==true || playerStats.isDead==true || playerActions.isJumping || playerActions.isShadowStrikeActive || gameCamera.enabled==true || isPaused==true || levelDone || levelIsLoading || _rButtonMenu.Contains(Input.mousePosition) || levelManager.ExtraCanMakeAction()){
-			val=false;
+			canAct=false;
 		}
 		else {
-			if(playerInterface.activeObject==null && playerInterface.rotatingCamera==true) val=false;
+			if(playerInterface.activeObject==null && playerInterface.rotatingCamera==true) canAct=false;
 		}
 		
 		// On refusal the selected action is cleared so it does not fire later, except during the
 		// tutorial, which drives its own selection.
-		if(val==false){
+		if(canAct==false){
 			if(clearButtons && !isTutorialEnabled) playerInterface.ClearActiveObject();
 		}
 		
-		return val;
+		return canAct;
 	}
 	
 	public void PauseMenu_Button(bool backTimeAnyway=false){
