@@ -173,8 +173,8 @@ public class PlayerActions
 		// The camera only follows while no attack game is running.
 		if(player.currentAttackGame == null)
 		{
-			Vector3 distance = playerTransform.position + cameraOffsetVector;
-			if(player._tMainCamera.position != distance)
+			Vector3 cameraTarget = playerTransform.position + cameraOffsetVector;
+			if(player._tMainCamera.position != cameraTarget)
 			{
 				// SmoothDamp with 0.15 s smoothing; currentCameraVelocity carries its state
 				// between frames, so it must persist across calls.
