@@ -9,7 +9,7 @@ public class SpecialSkill
 	public const float ENRAGE_VALUE = 0.5f;
 
 	/// <summary>
-	/// Not const because Endurance_3 overwrites it per run.
+	/// Not const because SkillFunctions_endurance_3 overwrites it per run.
 	/// </summary>
 	public static float TERROR_DURATION = 2f;
 
