@@ -839,8 +839,7 @@ public class PlayerMenu : MonoBehaviour {
 
 		// The image is attached only if the file was written. Otherwise only the subject, title
 		// and text are sent.
-		var exists = fileObject.Call<bool>("exists");
-		if(exists)
+		if(fileObject.Call<bool>("exists"))
 			intentObject.Call("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 
 		AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
