@@ -86,7 +86,7 @@ public class ProgressionTests : GameTest {
 
 		// Every base stat is 20 + 33 + 11 = 64.
 		Assert.Equal(32f * 1.15f, stats.attack_power.min, 3);
-		Assert.Equal((PlayerStats.SPECIAL_ATTACK_MODIFIER - 0.0075f * 64) * 0.85f, stats.attack_speed.min, 3);
+		Assert.Equal((1.75f - 0.0075f * 64) * 0.85f, stats.attack_speed.min, 3);
 		Assert.Equal((1 + 64 * 0.002f) * 1.1f, stats.defense_DurationMultiplier, 3);
 		Assert.Equal(0.095f, stats.specialAttack_Chance, 3);
 		Assert.Equal(0.15f, stats.revenge_Chance, 3);
