@@ -685,13 +685,13 @@ public class LevelManager : MonoBehaviour {
 			// SA_SAVETYPE tells LoadLevel which file to read.
 			DeleteSave(true);
 			saveFile = "sa_checkpoint.txt";
-			PlayerPrefs.SetInt("SA_SAVETYPE", 0);
+			PlayerPrefs.SetInt("SA_SAVETYPE", SAVETYPE_CHECKPOINT);
 		}
 		else
 		{
 			DeleteSave(false);
 			saveFile = "sa_autosave.txt";
-			PlayerPrefs.SetInt("SA_SAVETYPE", 1);
+			PlayerPrefs.SetInt("SA_SAVETYPE", SAVETYPE_AUTOSAVE);
 		}
 
 		// A dead player is not saved, but the old files have already been deleted above.
@@ -741,16 +741,16 @@ public class LevelManager : MonoBehaviour {
 	public void LoadLevel()
 	{
 		string saveFile = string.Empty;
-		switch(PlayerPrefs.GetInt("SA_SAVETYPE", 0))
+		switch(PlayerPrefs.GetInt("SA_SAVETYPE", SAVETYPE_CHECKPOINT))
 		{
-		case 0:
+		case SAVETYPE_CHECKPOINT:
 			saveFile = "sa_checkpoint.txt";
 			break;
-		case 1:
+		case SAVETYPE_AUTOSAVE:
 			saveFile = "sa_autosave.txt";
 			// An autosave is read only once. After that the save type falls back to the
 			// checkpoint.
-			PlayerPrefs.SetInt("SA_SAVETYPE", 0);
+			PlayerPrefs.SetInt("SA_SAVETYPE", SAVETYPE_CHECKPOINT);
 			break;
 		default:
 			saveFile = "sa_checkpoint.txt";
@@ -820,7 +820,7 @@ public class LevelManager : MonoBehaviour {
 			ES2.Delete("sa_autosave.txt");
 		}
 		
-		PlayerPrefs.SetInt("SA_SAVETYPE", 0);
+		PlayerPrefs.SetInt("SA_SAVETYPE", SAVETYPE_CHECKPOINT);
 		PlayerPrefsElite.SetInt("SA_level_saved",0,0);
 	}
 

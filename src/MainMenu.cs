@@ -231,11 +231,11 @@ public class MainMenu : MonoBehaviour {
 	/// </summary>
 	protected bool FindSavedGame() {
 		string saveFileName = string.Empty;
-		switch (PlayerPrefs.GetInt("SA_SAVETYPE", 0)) {
-		case 0:
+		switch (PlayerPrefs.GetInt("SA_SAVETYPE", LevelManager.SAVETYPE_CHECKPOINT)) {
+		case LevelManager.SAVETYPE_CHECKPOINT:
 			saveFileName = "sa_checkpoint.txt";
 			break;
-		case 1:
+		case LevelManager.SAVETYPE_AUTOSAVE:
 			saveFileName = "sa_autosave.txt";
 			break;
 		default:
