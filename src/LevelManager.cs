@@ -341,13 +341,13 @@ public class LevelManager : MonoBehaviour {
 		{
 		// Each bonus uses its own text: armor uses word 62, stamina 64 and knife 63. Word 61 is
 		// the shared title.
-		case 0:
+		case BONUS_LEVEL_ARMOR:
 			player.playerMenu.OpenQuestionImageWindow(player.translator.menuWords[61],player.translator.menuWords[62],player.playerAds.AddLevelBonus_OK,ResumeGame_withExtraFunc,player.playerAds.bonusLevelSprites[currentLevelBonus_Type]);
 			break;
-		case 1:
+		case BONUS_LEVEL_STAMINA:
 			player.playerMenu.OpenQuestionImageWindow(player.translator.menuWords[61],player.translator.menuWords[64],player.playerAds.AddLevelBonus_OK,ResumeGame_withExtraFunc,player.playerAds.bonusLevelSprites[currentLevelBonus_Type]);
 			break;
-		case 2:
+		case BONUS_LEVEL_KNIFE:
 			player.playerMenu.OpenQuestionImageWindow(player.translator.menuWords[61],player.translator.menuWords[63],player.playerAds.AddLevelBonus_OK,ResumeGame_withExtraFunc,player.playerAds.bonusLevelSprites[currentLevelBonus_Type]);
 			break;
 		}
@@ -364,13 +364,13 @@ public class LevelManager : MonoBehaviour {
 			currentLevelBonus_isActive = true;
 			switch(currentLevelBonus_Type)
 			{
-			case 0:
+			case BONUS_LEVEL_ARMOR:
 				player.playerStats.AddMaxArmor(10);
 				break;
-			case 1:
+			case BONUS_LEVEL_STAMINA:
 				player.playerStats.AddMaxStamina(25);
 				break;
-			case 2:
+			case BONUS_LEVEL_KNIFE:
 				// The re-check keeps the dagger count from going past 3.
 				if(player.playerStats.dagger_Max < 3)
 				{
