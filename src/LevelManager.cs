@@ -521,7 +521,7 @@ public class LevelManager : MonoBehaviour {
 		if(levelID <=3)
 		{
 			//FIREWORKS
-			if(!player.playerAchievements.LookIfDone(0))
+			if(!player.playerAchievements.LookIfDone(PlayerAchievements.AID_0_PREDATOR))
 			{
 				ActiveObject_enemy[] allEnemies = GameObject.FindObjectsOfType<ActiveObject_enemy>();
 				if(allEnemies.Length == 0)
@@ -569,14 +569,14 @@ public class LevelManager : MonoBehaviour {
 						}
 						if(newFireworksLevel >= 7)
 						{
-							player.playerAchievements.UnlockAchievement(0);
+							player.playerAchievements.UnlockAchievement(PlayerAchievements.AID_0_PREDATOR);
 						}
 					}
 				}
 			}
 			
 			//EXPERIENCED
-			if(!player.playerAchievements.LookIfDone(3))
+			if(!player.playerAchievements.LookIfDone(PlayerAchievements.AID_3_SHADOW_ASSASSIN))
 			{
 				// The current level counts as full experience. Each other level must have a stored
 				// best of at least its threshold.
@@ -601,13 +601,13 @@ public class LevelManager : MonoBehaviour {
 					}
 					if(levelBeated)
 					{
-						player.playerAchievements.UnlockAchievement(3);
+						player.playerAchievements.UnlockAchievement(PlayerAchievements.AID_3_SHADOW_ASSASSIN);
 					}
 				}
 			}
 			
 			//UNTOUCHABLE
-			if(!player.playerAchievements.LookIfDone(4))
+			if(!player.playerAchievements.LookIfDone(PlayerAchievements.AID_4_MISSION_IMPOSSIBLE))
 			{
 				if(!player.playerStats.getHurtInLevel)
 				{
@@ -652,7 +652,7 @@ public class LevelManager : MonoBehaviour {
 						
 						if(newUntouchableLevel >= 7)
 						{
-							player.playerAchievements.UnlockAchievement(4);
+							player.playerAchievements.UnlockAchievement(PlayerAchievements.AID_4_MISSION_IMPOSSIBLE);
 						}
 					}
 				}
@@ -660,7 +660,7 @@ public class LevelManager : MonoBehaviour {
 		}
 		else if(levelID == 6)
 		{
-			if(!player.playerAchievements.LookIfDone(9))
+			if(!player.playerAchievements.LookIfDone(PlayerAchievements.AID_9_SPEEDY_GONZALES))
 			{
 				// The limit is 420 s, which is 7 minutes of real time measured from
 				// LEVEL_STARTED_TIME. A non-positive span, such as a start time stored from an
@@ -668,7 +668,7 @@ public class LevelManager : MonoBehaviour {
 				float timePassed = Time.realtimeSinceStartup - LEVEL_STARTED_TIME;
 				if(timePassed > 0 && timePassed <= 420)
 				{
-					player.playerAchievements.UnlockAchievement(9);
+					player.playerAchievements.UnlockAchievement(PlayerAchievements.AID_9_SPEEDY_GONZALES);
 				}
 			}
 		}

@@ -223,7 +223,7 @@ public class SpecialLevelCanvas_level8 : SpecialLevelCanvas
 
 	protected IEnumerator EndSequence_1_2()
 	{
-		this.player.playerAchievements.UnlockAchievement(10);
+		this.player.playerAchievements.UnlockAchievement(PlayerAchievements.AID_10_ANGEL_OF_MERCY);
 		
 		// The main camera is enabled again only after the walk has finished.
 		while(this.player.playerActions.isMoving == true)
@@ -283,7 +283,7 @@ public class SpecialLevelCanvas_level8 : SpecialLevelCanvas
 			this.player.weapons[i].SetActive(false);
 		}
 
-		this.player.playerAchievements.UnlockAchievement(11);
+		this.player.playerAchievements.UnlockAchievement(PlayerAchievements.AID_11_ANGEL_OF_DEATH);
 		
 		while(this.player.playerActions.isMoving == true)
 		{
