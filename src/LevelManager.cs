@@ -411,11 +411,11 @@ public class LevelManager : MonoBehaviour {
 		// Only the gain over the best value recorded for this level is granted. For example, a
 		// stored 100 and a current 130 add 30 and store 130. A lower run adds nothing and keeps
 		// the stored value.
-		int diferencia = currentExperience - lastExperience;//SECURITY
-		if(diferencia > 0)
+		int experienceGain = currentExperience - lastExperience;//SECURITY
+		if(experienceGain > 0)
 		{
 			//dodwanie doświadczenia do gracza 
-			player.playerExperience.AddExperience(diferencia);
+			player.playerExperience.AddExperience(experienceGain);
 			//zapisanie że na tym poziomie zostałe to doświadczenie (SECURITY)
 			PlayerPrefsElite.SetInt("SA_levelLastExp_"+levelID,currentExperience,0);
 		}
@@ -802,7 +802,7 @@ public class LevelManager : MonoBehaviour {
 			finally
 			{
 				if (reader != null)
-					((System.IDisposable)reader).Dispose();
+					reader.Dispose();
 			}
 		}
 	}
