@@ -51,7 +51,7 @@ public class LevelManager : MonoBehaviour {
 
 	public bool extraLightsActive;
 
-	protected float LEVEL_STARTED_TIME;
+	protected float levelStartedTime;
 
 	//0 - armor; 1 - stamina; 2 - knife
 	[HideInInspector]
@@ -164,8 +164,8 @@ public class LevelManager : MonoBehaviour {
 	//If we didnt used the loading Scene
 	public virtual void OnAwakeLevelWithoutLoadingState()
 	{
-		LEVEL_STARTED_TIME = Time.realtimeSinceStartup;
-		PlayerPrefsElite.SetFloat("SA_LevelStartTime",LEVEL_STARTED_TIME,0);
+		levelStartedTime = Time.realtimeSinceStartup;
+		PlayerPrefsElite.SetFloat("SA_LevelStartTime",levelStartedTime,0);
 		StartCoroutine(ShowQuestMessage());
 	}
 	//If we used the Loading Scene
@@ -173,12 +173,12 @@ public class LevelManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.HasKey("SA_LevelStartTime") && PlayerPrefsElite.VerifyFloat("SA_LevelStartTime",0))
 		{
-			LEVEL_STARTED_TIME = PlayerPrefs.GetFloat("SA_LevelStartTime",Time.realtimeSinceStartup);
+			levelStartedTime = PlayerPrefs.GetFloat("SA_LevelStartTime",Time.realtimeSinceStartup);
 		}
 		else
 		{
-			LEVEL_STARTED_TIME = Time.realtimeSinceStartup;
-			PlayerPrefsElite.SetFloat("SA_LevelStartTime",LEVEL_STARTED_TIME,0);
+			levelStartedTime = Time.realtimeSinceStartup;
+			PlayerPrefsElite.SetFloat("SA_LevelStartTime",levelStartedTime,0);
 		}
 		
 		StartCoroutine(ShowQuestMessage());
@@ -663,9 +663,9 @@ public class LevelManager : MonoBehaviour {
 			if(!player.playerAchievements.LookIfDone(PlayerAchievements.AID_9_SPEEDY_GONZALES))
 			{
 				// The limit is 420 s, which is 7 minutes of real time measured from
-				// LEVEL_STARTED_TIME. A non-positive span, such as a start time stored from an
+				// levelStartedTime. A non-positive span, such as a start time stored from an
 				// earlier session, does not count.
-				float timePassed = Time.realtimeSinceStartup - LEVEL_STARTED_TIME;
+				float timePassed = Time.realtimeSinceStartup - levelStartedTime;
 				if(timePassed > 0 && timePassed <= 420)
 				{
 					player.playerAchievements.UnlockAchievement(PlayerAchievements.AID_9_SPEEDY_GONZALES);

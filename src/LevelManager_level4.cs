@@ -70,8 +70,8 @@ public class LevelManager_level4 : LevelManager
 
     public override void OnAwakeLevelWithoutLoadingState()
     {
-        LEVEL_STARTED_TIME = Time.realtimeSinceStartup;
-        PlayerPrefsElite.SetFloat("SA_LevelStartTime", LEVEL_STARTED_TIME);
+        levelStartedTime = Time.realtimeSinceStartup;
+        PlayerPrefsElite.SetFloat("SA_LevelStartTime", levelStartedTime);
 
         // Resets store entry 6 to 0 only on a fresh start, not when resuming from a loading state.
         PlayerPrefsElite.SetInt("SA_AchievementStore_" + 6, 0);
@@ -92,12 +92,12 @@ public class LevelManager_level4 : LevelManager
         //Check if there is a start level
         if (PlayerPrefs.HasKey("SA_LevelStartTime") && PlayerPrefsElite.VerifyFloat("SA_LevelStartTime", 0))
         {
-            LEVEL_STARTED_TIME = PlayerPrefs.GetFloat("SA_LevelStartTime", Time.realtimeSinceStartup);
+            levelStartedTime = PlayerPrefs.GetFloat("SA_LevelStartTime", Time.realtimeSinceStartup);
         }
         else
         {
-            LEVEL_STARTED_TIME = Time.realtimeSinceStartup;
-            PlayerPrefsElite.SetFloat("SA_LevelStartTime", LEVEL_STARTED_TIME);
+            levelStartedTime = Time.realtimeSinceStartup;
+            PlayerPrefsElite.SetFloat("SA_LevelStartTime", levelStartedTime);
         }
 
         //Force to disable the starting animation
