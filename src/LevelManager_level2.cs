@@ -32,11 +32,11 @@ public class LevelManager_level2 : LevelManager {
 	void Start()
 	{
 		ShowExtraInterface();
-		// a is the bottom-left corner of the button in screen space. b is the side of a square tip
-		// area anchored to the top-right corner of the screen.
-		Vector2 a = new Vector2(_tButton.position.x,_tButton.position.y) - new Vector2(_tButton.sizeDelta.x * _tButton.lossyScale.x,_tButton.sizeDelta.y * _tButton.lossyScale.y) * 0.5f;
-		float b = Screen.height * 0.95f - a.y + _tButton.sizeDelta.y * _tButton.lossyScale.y;
-		_rButtonTip = new Rect(Screen.width - b,Screen.height - b,b,b);
+		// buttonCorner is the bottom-left corner of the button in screen space. tipSize is the side
+		// of a square tip area anchored to the top-right corner of the screen.
+		Vector2 buttonCorner = new Vector2(_tButton.position.x,_tButton.position.y) - new Vector2(_tButton.sizeDelta.x * _tButton.lossyScale.x,_tButton.sizeDelta.y * _tButton.lossyScale.y) * 0.5f;
+		float tipSize = Screen.height * 0.95f - buttonCorner.y + _tButton.sizeDelta.y * _tButton.lossyScale.y;
+		_rButtonTip = new Rect(Screen.width - tipSize,Screen.height - tipSize,tipSize,tipSize);
 		outsideColor = outsideImage.color;
 		insideColor = insideImage.color;
 		// hideAlpha and showAlpha call each other when each finishes, so the button pulses without
