@@ -34,7 +34,7 @@ public class LevelManager_level4 : LevelManager
         AwakeFunc();
 
         // The result is not used.
-        ActiveObject_enemy[] aaa = FindObjectsOfType<ActiveObject_enemy>();
+        ActiveObject_enemy[] sceneEnemies = FindObjectsOfType<ActiveObject_enemy>();
 
         string[] correct = null;
         string[] wrong = null;
