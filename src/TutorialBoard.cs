@@ -221,13 +221,13 @@ public class TutorialBoard_Disarm : TutorialBoard
 		if(target.target_defaultMovement.Length > 1)
 		{
 			// Distance is measured on the ground plane (x and z), ignoring height.
-			Vector2 tarrrgetVector = new Vector2(tutorial.player.playerActions.playerTransform.position.x, tutorial.player.playerActions.playerTransform.position.z);
+			Vector2 playerGroundPosition = new Vector2(tutorial.player.playerActions.playerTransform.position.x, tutorial.player.playerActions.playerTransform.position.z);
 			float minDistance = float.MaxValue;
 			float distance;
 			
 			for(int ii = 0; ii < target.target_defaultMovement.Length; ii++)
 			{
-				distance = Vector2.Distance(tarrrgetVector, new Vector2(target.target_defaultMovement[ii].position.x, target.target_defaultMovement[ii].position.z));
+				distance = Vector2.Distance(playerGroundPosition, new Vector2(target.target_defaultMovement[ii].position.x, target.target_defaultMovement[ii].position.z));
 				
 				if(distance < minDistance)
 				{
