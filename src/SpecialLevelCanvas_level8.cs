@@ -57,10 +57,9 @@ public class SpecialLevelCanvas_level8 : SpecialLevelCanvas
 		yield return new WaitForSeconds(0.1f);
 		
 		RectTransform _tSpecialCanvas = this.gameObject.GetComponent<RectTransform>();
-		Transform _tSpecialCanvasTransform = _tSpecialCanvas.transform;
 		// The stored size is sizeDelta times localScale; for example 800x600 at scale 0.5 gives
 		// 400x300.
-		this.canvasSizeDelta.Set(_tSpecialCanvas.sizeDelta.x * _tSpecialCanvasTransform.localScale.x, _tSpecialCanvas.sizeDelta.y * _tSpecialCanvasTransform.localScale.y);
+		this.canvasSizeDelta.Set(_tSpecialCanvas.sizeDelta.x * _tSpecialCanvas.localScale.x, _tSpecialCanvas.sizeDelta.y * _tSpecialCanvas.localScale.y);
 	}
 
 	/// <summary>
