@@ -39,7 +39,7 @@ public class OutroScript : MonoBehaviour {
 		// Stores which level the book opens at before scene 0 is loaded.
 		PlayerPrefs.SetInt("SA_MainBookOpenLevel", nextLevelToLoad);
         
-        StartCoroutine(player.LoadLevel(0));
+        StartCoroutine(player.LoadLevel(MainMenu.MAINMENU_LEVEL_ID));
     }
 
     public void RateButton() {
