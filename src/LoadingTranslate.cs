@@ -9,18 +9,18 @@ public class LoadingTranslate : MonoBehaviour
 
     void Awake()
     {
-        GameObject tempObj = GameObject.FindGameObjectWithTag("Player");
+        GameObject playerObject = GameObject.FindGameObjectWithTag("Player");
 
         // Without a tagged Player carrying a Player component, the texts keep their scene values
         // but loading still proceeds.
-        if (tempObj)
+        if (playerObject)
         {
-            Player tempPlayer = tempObj.GetComponent<Player>();
+            Player player = playerObject.GetComponent<Player>();
 
-            if (tempPlayer)
+            if (player)
             {
-                loadingText.text = tempPlayer.translator.systemWords[17];
-                tipText.text = tempPlayer.translator.GetLoadingTip(false);
+                loadingText.text = player.translator.systemWords[17];
+                tipText.text = player.translator.GetLoadingTip(false);
             }
         }
 
