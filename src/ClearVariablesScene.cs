@@ -6,16 +6,16 @@ public class ClearVariablesScene : MonoBehaviour
 
 	void Start ()
 	{
-		GameObject go = GameObject.Find("LoadingText");
-		if(go){
-			UnityEngine.UI.Text cText = go.GetComponent<UnityEngine.UI.Text>();
-			if(cText){
+		GameObject loadingTextObject = GameObject.Find("LoadingText");
+		if(loadingTextObject){
+			UnityEngine.UI.Text loadingText = loadingTextObject.GetComponent<UnityEngine.UI.Text>();
+			if(loadingText){
 				switch(Application.systemLanguage){
 				case SystemLanguage.Polish:
-					cText.text = "Wczytywanie";
+					loadingText.text = "Wczytywanie";
 					break;
 				default:
-					cText.text = "Loading";
+					loadingText.text = "Loading";
 					break;
 				}
 			}
