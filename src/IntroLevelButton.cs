@@ -26,7 +26,7 @@ public class IntroLevelButton : MonoBehaviour {
 			lockObject.SetActive(false);
 			// Saved experience over the level's maximum, e.g. 30 of 60 gives 0.5 and two stars.
 			// Only an exact 1 gives three stars.
-			float expRate = (float)PlayerPrefs.GetInt("SA_levelLastExp_" + levelID, 0) / (float) mainMenu.levelMax_experience[levelID];
+			float expRate = (float)PlayerPrefs.GetInt("SA_levelLastExp_" + levelID, 0) / mainMenu.levelMax_experience[levelID];
 
 			if(expRate == 1)
 			{
