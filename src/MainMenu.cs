@@ -348,17 +348,17 @@ public class MainMenu : MonoBehaviour {
 				} else {
 					// мы уже сохранили место касания
 					
-					float endX = bookGestureStart_OX - Input.mousePosition.x;
+					float swipeDistance = bookGestureStart_OX - Input.mousePosition.x;
 					// A swipe counts only after moving more than half the screen width, set in
 					// onChangeResolution. On a 1080-pixel-wide screen that is 540 pixels.
-					if (endX > BOOK_GESTURE_MIN) { // свайп в лево
+					if (swipeDistance > BOOK_GESTURE_MIN) { // свайп в лево
 						// A left swipe on the last chapter page does nothing, matching the hidden
 						// Next button there.
 						if (pageCurrent != chapterPrimaryObjects.Length) {
 							Book_nextPage();
 						}
 					}
-					else if (endX < -BOOK_GESTURE_MIN) { // свайп в право
+					else if (swipeDistance < -BOOK_GESTURE_MIN) { // свайп в право
 						Book_prevPage();
 					}
 				}
