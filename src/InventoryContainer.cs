@@ -60,11 +60,11 @@ public class InventoryContainer : MonoBehaviour {
 					{
 						// A fresh image copy is parented to the slot and reset to the slot's local
 						// origin at scale 1.
-						Transform equipmentTemp = (Instantiate(levelManager.player.playerEquipment.currentEquipment[i].myImageObject)as GameObject).transform;
-						equipmentTemp.SetParent(equipmentSlots[i]);
-						equipmentTemp.localPosition = new Vector3(0,0,0);
-						equipmentTemp.localScale = new Vector3(1,1,1);
-						equipmentSprites[i] = equipmentTemp.gameObject;
+						Transform equipmentImage = (Instantiate(levelManager.player.playerEquipment.currentEquipment[i].myImageObject)as GameObject).transform;
+						equipmentImage.SetParent(equipmentSlots[i]);
+						equipmentImage.localPosition = new Vector3(0,0,0);
+						equipmentImage.localScale = new Vector3(1,1,1);
+						equipmentSprites[i] = equipmentImage.gameObject;
 						
 						levelManager.player.playerEquipment.currentEquipment[i].Translate();
 						equipmentTexts[i].text = levelManager.player.playerEquipment.currentEquipment[i].myDescription;
