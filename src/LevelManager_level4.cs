@@ -33,9 +33,6 @@ public class LevelManager_level4 : LevelManager
     {
         AwakeFunc();
 
-        // The result is not used.
-        ActiveObject_enemy[] sceneEnemies = FindObjectsOfType<ActiveObject_enemy>();
-
         string[] correct = null;
         string[] wrong = null;
 
